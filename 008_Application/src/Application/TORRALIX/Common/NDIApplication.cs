@@ -1,6 +1,5 @@
 using System.Text.Json;
 using System.Text.Json.Nodes;
-using Components.UI.Controls.Extensions;
 using Microsoft.Extensions.DependencyInjection;
 using Microsoft.Extensions.Hosting;
 using System;
@@ -42,12 +41,19 @@ namespace Application.TORRALIX.Common
 
         public static IHost _Host { get; private set; }
         public static IHostBuilder _HostBuilder { get; private set; }
+        public static IHost Host => _Host;
+        public static IHostBuilder HostBuilder => _HostBuilder;
+
+        /// <summary>
+        /// The program's own telemetry id; each program sets it before Build.
+        /// </summary>
+        public static OpenTelemetryAppOid AppOid { get; set; } = OpenTelemetryAppOid.Launcher;
 
         public static void Init()
         {
             _HostBuilder = new HostBuilder()
                 .ConfigureLogging(logging => {
-                    AddOpenTelemetryLogging(OpenTelemetryAppOid.Launcher, logging);
+                    AddOpenTelemetryLogging(AppOid, logging);
                 })
                 .ConfigureServices((context, services) => {
                     AddSettingsServices(services);
@@ -89,7 +95,7 @@ namespace Application.TORRALIX.Common
                         bool? optIn = settings["collect_data"]?.GetValue<bool>();
                         if (hasSeen != null &&  optIn != null)
                         {
-                            otel.LogEvent(optIn.GetValueOrDefault() ? OpenTelemetryEvent.OptIn : OpenTelemetryEvent.OptOut);
+                            otel.LogEvent(optIn.GetValueOrDefault() ? OpenTelemetryEvent.DataOptIn : OpenTelemetryEvent.DataOptOut);
                             // Removing "ntfboot" means the consent choice is reported only once.
                             // On later runs hasSeen is null and nothing is logged.
                             settings.Remove("ntfboot");
@@ -102,6 +108,16 @@ namespace Application.TORRALIX.Common
                 {
                 }
             }
+        }
+
+        /// <summary>
+        /// Registers the help launcher; it opens the help page that the argument names. The program's own
+        /// executable is the process it checks for, since the launcher starts no process of its own.
+        /// </summary>
+        public static void AddHelpLauncherService(string argument)
+        {
+            _HostBuilder.ConfigureServices((context, services) =>
+                services.AddSingleton(s => new NDILauncherService(s.GetRequiredService<ILogger<NDILauncherService>>(), Environment.ProcessPath, argument)));
         }
 
         public static void AddOpenTelemetryLogging(OpenTelemetryAppOid applicationOid, ILoggingBuilder loggingBuilder)

@@ -1,5 +1,4 @@
 using DynamicData.Binding;
-using Newtonsoft.Json;
 using ReactiveUI;
 using System.Reactive.Concurrency;
 using System.Reactive.Disposables;

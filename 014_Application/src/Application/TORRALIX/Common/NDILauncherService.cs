@@ -1,4 +1,3 @@
-using Components.UI.Controls;
 using Microsoft.Extensions.Logging;
 using ReactiveUI;
 using System.Diagnostics;
@@ -111,7 +110,7 @@ namespace Application.TORRALIX.Common
                 }
 
                 //Local offline doc if PDF file exists.
-                else if (ControlsHelper.IsNOTNullOrEmptyOrEmptySpace(offlineDocPdf))
+                else if (!string.IsNullOrWhiteSpace(offlineDocPdf))
                 {
                     link = offlineDocPdf;
                 }

@@ -11,7 +11,7 @@ namespace Application.TORRALIX.Common
         /// </summary>
         private readonly ConcurrentDictionary<IObserver<T>, object?> m_subscribers = new ConcurrentDictionary<IObserver<T>, object?>();
         // Allow inner classes to send notifications to subscribers
-        internal void Notify(T? value)
+        public void Notify(T? value)
         {
             // Null values are never delivered to subscribers.
             if (value is null)

@@ -45,11 +45,11 @@ public sealed class OpenTelemetryService : ISingletonService, ILogger, IDisposab
     public OpenTelemetryService(ILoggerFactory loggerFactory)
     {
         m_factory = loggerFactory;
-        var settingsPath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), "TORRALIX", "torralix-data-settings.v1.json");
+        var settingsPath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), "NDI", "ndi-data-settings.v1.json");
         // The watcher callback re-reads the flag on every write to the settings file. If the
         // watcher cannot be created, the flag is read only once, below.
-        m_watcher = WatchFile(settingsPath, () => m_canLog = TORRALIXCommonUtils.IsDataCollectionFlagTrue());
-        m_canLog = TORRALIXCommonUtils.IsDataCollectionFlagTrue();
+        m_watcher = WatchFile(settingsPath, () => m_canLog = NDICommonUtils.IsDataCollectionFlagTrue());
+        m_canLog = NDICommonUtils.IsDataCollectionFlagTrue();
     }
 
     #endregion

@@ -9,7 +9,6 @@ using System.Reflection;
 using System.Threading;
 using System.Threading.Tasks;
 using Application.TORRALIX.Common.Attributes;
-using Components.UI.Controls.Utilities;
 using DynamicData.Binding;
 using Microsoft.Extensions.Logging;
 using ReactiveUI;

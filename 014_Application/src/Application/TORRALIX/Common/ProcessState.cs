@@ -1,5 +1,3 @@
-using Application.TORRALIX.Common.Services;
-
 namespace Application.TORRALIX.Common
 {
     /// <summary>

@@ -136,6 +136,11 @@ public abstract class ReactiveObjectBase : ReactiveObject, ICompositDisposable
     }
 
     /// <summary>
+    /// Called by the woven setters of [Reactive] properties, so that ReactiveUI observers see the change.
+    /// </summary>
+    protected void OnPropertyChanged(string propertyName) => this.RaisePropertyChanged(propertyName);
+
+    /// <summary>
     /// Disposes the current set, with the commands it holds.
     /// </summary>
     public virtual void Dispose()

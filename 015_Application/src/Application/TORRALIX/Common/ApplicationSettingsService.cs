@@ -1,4 +1,3 @@
-using Application.TORRALIX.Common.Services;
 using Microsoft.Extensions.DependencyInjection;
 using Microsoft.Extensions.Logging;
 using ReactiveUI;
@@ -9,7 +8,7 @@ using System.Reactive;
 
 namespace Application.TORRALIX.Common
 {
-    public class ApplicationSettingsService : ReactiveObjectBase
+    public class ApplicationSettingsService : ReactiveObjectBase, ISingletonService
     {
         #region Private Fields
 
@@ -23,10 +22,10 @@ namespace Application.TORRALIX.Common
 
         public static readonly string _BASE_PATH = System.IO.Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "TORRALIX");
         /// <summary>
-        /// The folder name is the simple name of this assembly, taken from the text of FullName
-        /// before the first comma.
+        /// The folder name is the simple name of the program's assembly, taken from the text of
+        /// FullName before the first comma.
         /// </summary>
-        public static readonly string _FULL_PATH = System.IO.Path.Combine(_BASE_PATH, System.Reflection.Assembly.GetExecutingAssembly().FullName.Split(',')[0]);
+        public static readonly string _FULL_PATH = System.IO.Path.Combine(_BASE_PATH, (System.Reflection.Assembly.GetEntryAssembly() ?? System.Reflection.Assembly.GetExecutingAssembly()).FullName.Split(',')[0]);
 
         #endregion
 

@@ -1,0 +1,27 @@
+using System.Runtime.CompilerServices;
+using Application.TORRALIX.Common;
+
+namespace Apps.Tests.Common;
+
+public static class TestSupport
+{
+    /// <summary>
+    /// NDIApplication scans the assemblies loaded when it is first used; touching it before any test
+    /// loads a WPF assembly (which can't load here) keeps that scan to this assembly and Common.
+    /// </summary>
+    [ModuleInitializer]
+    internal static void ScanBeforeWpfAssembliesLoad() => _ = NDIApplication._HostBuilder;
+
+    public static void WaitUntil(Func<bool> condition, int timeoutMs = 10000)
+    {
+        var end = DateTime.UtcNow.AddMilliseconds(timeoutMs);
+        while (!condition())
+        {
+            if (DateTime.UtcNow > end)
+            {
+                throw new TimeoutException("Condition not met in time.");
+            }
+            Thread.Sleep(10);
+        }
+    }
+}
