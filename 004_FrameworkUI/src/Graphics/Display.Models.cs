@@ -134,8 +134,10 @@ namespace Framework.UI.Graphics
         public void CopyFrom(ref DisplayMode mode)
         {
             DevMode deviceMode = mode.DevMode;
-            // Copies into this mode's existing DevMode through Copy rather than replacing it.
-            this.DevMode.Copy(ref deviceMode);
+            // DevMode is a struct, so the copy is made on a local and stored back.
+            DevMode ownMode = this.DevMode;
+            ownMode.Copy(ref deviceMode);
+            this.DevMode = ownMode;
             AspectRatioX = mode.AspectRatioX;
             AspectRatioY = mode.AspectRatioY;
             DisplayName = mode.DisplayName;

@@ -1,6 +1,3 @@
-using Framework.UI.Collections;
-using Framework.UI.Logging.Trace;
-using Framework.UI.Infrastructure;
 using Framework.UI.UnifiedDisplayManager;
 using Microsoft.Win32;
 using System;
@@ -242,10 +239,8 @@ public sealed class Display
                 MonitorOptions.MONITOR_DEFAULTTONULL), ref moninfo);
             rect.X = moninfo.WorkArea.Left;
             rect.Y = moninfo.WorkArea.Top;
-            // Subtracts Left and Top from the native rectangle's Width and Height, so the result
-            // depends on what those members hold.
-            rect.Width = moninfo.WorkArea.Width - moninfo.WorkArea.Left;
-            rect.Height = moninfo.WorkArea.Height - moninfo.WorkArea.Top;
+            rect.Width = moninfo.WorkArea.Width;
+            rect.Height = moninfo.WorkArea.Height;
         }
         else
         {
@@ -328,7 +323,7 @@ public sealed class Display
 
     public float GetDPI()
     {
-        if(DisplayManager.CanUseUdm)
+        if(UnifiedDisplayManager.DisplayManager.CanUseUdm)
         {
             return GetDPI_NEW();
         }
@@ -338,7 +333,7 @@ public sealed class Display
     private float GetDPI_NEW()
     {
         // Not cached. It asks the manager on every call and overwrites the old cached value.
-        _Dpi = DisplayManager.GetDPIByName(this.DisplayName);
+        _Dpi = UnifiedDisplayManager.DisplayManager.GetDPIByName(this.DisplayName);
         return _Dpi.Value;
     }
 

@@ -62,10 +62,8 @@ namespace Framework.UI.Graphics
                         float width = disp.Width / dpi;
                         float height = disp.Height / dpi;
                         
-                        // Adds left to width before halving, which is the centre only when the
-                        // display starts at zero.
-                        DialogHost.Left = ((left + width) / 2f) - (DialogWidth/2f);
-                        DialogHost.Top = ((top + height) / 2f) - (DialogHeight / 2f);
+                        DialogHost.Left = left + (width / 2f) - (DialogWidth/2f);
+                        DialogHost.Top = top + (height / 2f) - (DialogHeight / 2f);
                     }
                 }
             };

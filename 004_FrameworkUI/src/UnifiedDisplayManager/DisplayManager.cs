@@ -399,10 +399,9 @@ public static class DisplayManager
                 // contains it, the window is left unchanged.
                 if (e.ScreenRect.Contains(point))
                 {
-                    // Converts a percentage to a multiplier; 150 becomes 1.5 when Value is
-                    // floating point. The point becomes the window's top-left corner, not its
-                    // centre.
-                    var dpiDivisor = e.CurrentDPI.Value / 100;
+                    // Converts a percentage to a multiplier; 150 becomes 1.5. The point becomes
+                    // the window's top-left corner, not its centre.
+                    var dpiDivisor = e.CurrentDPI.Value / 100f;
                     
                     wind.WindowStartupLocation = WindowStartupLocation.Manual;
                     wind.Top = point.Y * dpiDivisor;
@@ -413,7 +412,7 @@ public static class DisplayManager
         }
         else
         {
-            var dpiDivisor = Graphics.DisplayManager.PrimaryDisplay.GetDPI();
+            var dpiDivisor = Graphics.DisplayManager.PrimaryDisplay.GetDPIDivisor();
             wind.WindowStartupLocation = WindowStartupLocation.Manual;
             wind.Top = point.Y * dpiDivisor;
             wind.Left = point.X * dpiDivisor;
@@ -422,7 +421,7 @@ public static class DisplayManager
 
     /// <summary>
     /// Returns the scaling of the named active display. If that display is not found, it falls back
-    /// to the primary display, then the first active one, and finally 1 when nothing is active.
+    /// to the primary display, then the first active one, and finally 100 when nothing is active.
     /// Throws when the manager cannot be used.
     /// </summary>
     public static float GetDPIByName(string name)
@@ -432,7 +431,7 @@ public static class DisplayManager
             return GetActiveDisplays.Single(x => x.DeviceName == name).CurrentDPIValues.Current;
         else if (GetActiveDisplays.Count == 0)
         {
-            return 1;
+            return 100;
         }
         else if (GetPrimaryDisplay != null)
         {
@@ -444,7 +443,7 @@ public static class DisplayManager
         }
         else
         {
-            return 1;
+            return 100;
         }
     }
 

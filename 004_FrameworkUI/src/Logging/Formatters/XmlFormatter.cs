@@ -10,7 +10,7 @@ public class XmlFormatter : LogFormatter
 {
     public override string Format(LogEntry entry)
     {
-        return XmlUtil.SerializeToString<LogEntry>(entry);
+        return XmlUtil.SerializeToString(entry);
     }
 
     public override string Tail { get { return "</ArrayOfLogEntry>"; } }

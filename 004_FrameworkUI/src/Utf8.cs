@@ -4,10 +4,10 @@ using System.Runtime.CompilerServices;
 using System.Text;
 using System.Security;
 
-namespace Application.TORRALIX.Router
+namespace Framework.UI
 {
     [SuppressUnmanagedCodeSecurity]
-    public static class UTF
+    public static class Utf8
     {
         [MethodImpl(MethodImplOptions.AggressiveInlining)]
         public static IntPtr StringToUtf8(string managedString)

@@ -1,0 +1,9 @@
+namespace Framework.UI.Logging
+{
+    public enum LogLevel
+    {
+        TRACE,
+        INFO,
+        ERROR,
+    }
+}
