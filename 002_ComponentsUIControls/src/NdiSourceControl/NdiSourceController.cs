@@ -7,6 +7,7 @@ using System.Linq;
 using System.Runtime.InteropServices;
 using System.Text;
 using System.Timers;
+using Timer = System.Timers.Timer;
 
 using static NewTek.NDIlib;
 
@@ -134,9 +135,6 @@ public sealed class NdiSourceController
                 Source = source
             });
         }
-
-        if (!s.Any())
-            return;
 
         foreach (var item in s)
         {

@@ -7,7 +7,7 @@ namespace Components.UI.Controls.Utilities;
 /// <summary>
 /// Opens the online help page for a button, or the bundled PDF when the page cannot be reached.
 /// </summary>
-public class TORRALIXHelpLauncher {
+public class NDIHelpLauncher {
     [DllImport("wininet.dll", CharSet = CharSet.Unicode)]
     internal static extern bool InternetCheckConnection(string lpszUrl, int dwFlags, int dwReserved);
 

@@ -1,4 +1,4 @@
-namespace PrisaDex.NdiGroupEditor
+namespace Components.UI.WindowedControls
 {
     public class DisplayWarningDialogNoCancel : Framework.UI.DialogModel
     {
