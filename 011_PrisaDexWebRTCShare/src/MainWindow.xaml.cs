@@ -9,6 +9,7 @@ using System.Timers;
 using System.Windows;
 using System.Windows.Input;
 using System.Windows.Navigation;
+using Timer = System.Timers.Timer;
 using LocalStr = Framework.UI.Localization.LocalizedString;
 
 namespace PrisaDex.WebRTCShare
@@ -202,6 +203,8 @@ namespace PrisaDex.WebRTCShare
 
         private void CopyToClipboardClicked(object sender, RoutedEventArgs e)
         {
+            // The feedback goes to the button that was clicked: the incoming view has its own.
+            var button = (FrameworkElement)sender;
             _ = Application.Current.Dispatcher.BeginInvoke(() =>
             {
                 if (!string.IsNullOrEmpty(m_NDIChannelUrl))
@@ -220,7 +223,7 @@ namespace PrisaDex.WebRTCShare
                         // the link.
                         if (Clipboard.GetData(DataFormats.Text) is string text && !string.IsNullOrEmpty(text) && !text.Equals(m_NDIChannelUrl))
                         {
-                            CopyToClipboard.ToolTip = LocalStr.GetStringResource("CantCopyToClipboard");
+                            button.ToolTip = LocalStr.GetStringResource("CantCopyToClipboard");
                             e.Handled = true;
                             return;
                         }
@@ -230,12 +233,12 @@ namespace PrisaDex.WebRTCShare
                 }
                 else
                 {
-                    CopyToClipboard.ToolTip = LocalStr.GetStringResource("NothingToCopyToClipboard");
+                    button.ToolTip = LocalStr.GetStringResource("NothingToCopyToClipboard");
                     e.Handled = true;
                     return;
                 }
 
-                CopyToClipboard.ToolTip = LocalStr.GetStringResource("CopiedToClipboard");
+                button.ToolTip = LocalStr.GetStringResource("CopiedToClipboard");
                 e.Handled = true;
             });
         }

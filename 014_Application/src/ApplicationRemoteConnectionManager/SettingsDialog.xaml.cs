@@ -77,7 +77,7 @@ namespace ApplicationRemoteConnectionManager
             }
 
             // Accepted ports are 1 to 65535. A rejected value is reset to the snapshot port.
-            if (m_mainWindow.IsTurnEnabled && m_mainWindow.TurnPort < 1 || m_mainWindow.TurnPort > ushort.MaxValue)
+            if (m_mainWindow.IsTurnEnabled && (m_mainWindow.TurnPort < 1 || m_mainWindow.TurnPort > ushort.MaxValue))
             {
                 var cancelDialog = new CancelDialogModel($"\r\"{m_mainWindow.TurnPort}\" is not a valid port number, use a value between 1 and {ushort.MaxValue}.", "ERROR", "OK");
                 Framework.UI.DialogModel.OpenDialog(cancelDialog, this);
@@ -85,14 +85,8 @@ namespace ApplicationRemoteConnectionManager
                 return;
             }
 
-            // With TURN off, authentication is cleared, so the password match check and the
-            // password save below are skipped.
-            if (!m_mainWindow.IsTurnEnabled)
-            {
-                m_mainWindow.RequiresTurnAuth = false;
-            }
-
-            if (m_mainWindow.RequiresTurnAuth && this.PasswordTextBox.Password != this.PasswordTextBox2.Password)
+            // With TURN off, the password match check is skipped.
+            if (m_mainWindow.IsTurnEnabled && m_mainWindow.RequiresTurnAuth && this.PasswordTextBox.Password != this.PasswordTextBox2.Password)
             {
                 var cancelDialog = new CancelDialogModel("\rThe passwords entered do not match.", "ERROR", "OK");
                 Framework.UI.DialogModel.OpenDialog(cancelDialog, this);
@@ -114,6 +108,13 @@ namespace ApplicationRemoteConnectionManager
 
                 if (DialogModel.OpenDialog(cancelDialog, this)!.DialogResult == false)
                     return;
+            }
+
+            // With TURN off, authentication is cleared once the change is confirmed, so the
+            // password save below is skipped.
+            if (!m_mainWindow.IsTurnEnabled)
+            {
+                m_mainWindow.RequiresTurnAuth = false;
             }
 
             // The password is taken from the box only when authentication is required. Otherwise
@@ -186,6 +187,7 @@ namespace ApplicationRemoteConnectionManager
                         m_mainWindow.TurnPassword = savedTurnPassword;
                         m_mainWindow.TurnPort = savedTurnPort;
                         m_mainWindow.RequiresTurnAuth = savedTurnAuthentication;
+                        m_mainWindow.IsTurnEnabled = savedTurnEnabled;
                         break;
                     }
             }

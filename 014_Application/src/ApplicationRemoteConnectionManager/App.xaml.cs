@@ -1,0 +1,6 @@
+namespace ApplicationRemoteConnectionManager
+{
+    public partial class App : System.Windows.Application
+    {
+    }
+}
