@@ -23,6 +23,7 @@ namespace Application.Network.WebCam.UI {
         /// that Build creates.
         /// </summary>
         private void Application_Startup(object sender, StartupEventArgs e) {
+            NDIApplication.AppOid = OpenTelemetryAppOid.VirtualInput;
             NDIApplication.Build();
             this.DispatcherUnhandledException += Current_DispatcherUnhandledException;
 

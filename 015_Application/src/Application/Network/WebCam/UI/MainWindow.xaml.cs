@@ -33,10 +33,11 @@ namespace Application.Network.WebCam.UI {
 			// Library access wrapper
 			wcl = new LibraryAccess();
 			if(wcl.IsValid == false) {
+				// No owner: this window is never shown.
 				_ = DialogModel.OpenDialog(new DisplayWarningDialogNoCancel(
 					LocalizedString.GetStringResource("Error"),
 					"Error accessing WebCam library. Be sure the drivers are correctly installed."
-				));
+				), null);
 				Close();
 				return;
 			}
@@ -140,6 +141,7 @@ namespace Application.Network.WebCam.UI {
 			// Window state is stored before Shutdown so it is saved along with the library's data.
 			wcl?.SetSupplementSaveData("IsPinned", PinUI ? "true" : "false");
 			wcl?.SetSupplementSaveData("IsExpanded", _windowExpanded ? "true" : "false");
+			wcl?.SaveSettings(_maxInputs);
 			wcl?.Shutdown();
 
 			// Release system level protection
@@ -677,6 +679,9 @@ namespace Application.Network.WebCam.UI {
 			if(wcl == null) {
 				return;
 			}
+
+			// The saved sources, options and window flags are read before anything uses them.
+			wcl.LoadSettings(Math.Min(wcl.MaxCameras, wcl.MaxMics));
 
 			// The stored flag is compared case-insensitively. Any other value means not pinned.
 			PinUI = wcl.SupplementalSaveData("IsPinned").Equals("true", StringComparison.OrdinalIgnoreCase);
