@@ -261,7 +261,7 @@ namespace Application.Network.WebCam.UI {
 			SourceMenuItem retValue = parent_menu; // current parent menu
 			bool deleteOnFail = false;
 
-			ParseNDISourceName(partial_source, out string name, out string subName);
+			SourceNames.ParseNDISourceName(partial_source, out string name, out string subName);
 			if(retValue == null) {
 				retValue = new SourceMenuItem {
 					Header = name,
@@ -712,7 +712,7 @@ namespace Application.Network.WebCam.UI {
 			for(int idx = 0; idx < _maxInputs; ++idx) {
 				string secondaryName = wcl.Source(idx);
 				// Only sources that were saved and whose URI builds get a preview at startup.
-				if(!string.IsNullOrEmpty(secondaryName) && BuildSourceUri(secondaryName, out Uri? uri_out)) {
+				if(!string.IsNullOrEmpty(secondaryName) && SourceNames.BuildSourceUri(secondaryName, out Uri? uri_out)) {
 					_camPreviews[idx].Source = uri_out;
 					_setSources[idx] = uri_out;
 					_camPreviews[idx].ToolTip = secondaryName;
@@ -745,20 +745,6 @@ namespace Application.Network.WebCam.UI {
 				ResizeAndPositionWindow();
 				_ = ToggleArrows();
 			}
-		}
-
-		/// <summary>
-		/// Create our built URI for previewing
-		/// </summary>
-		/// <param name="source_name">Source name in URL form</param>
-		/// <param name="built_uri">New URI</param>
-		/// <returns>True if built</returns>
-		private static bool BuildSourceUri(string source_name, out Uri? built_uri) {
-			ParseNDISourceName(source_name, out string name, out string subName);
-			// Name parts are URL-encoded, so spaces and other reserved characters in them cannot
-			// break the URI.
-			string normalizedUrl = $"ndi:///{System.Net.WebUtility.UrlEncode(name)}/{System.Net.WebUtility.UrlEncode(subName)}?low_quality=true&audio=false&rgb=true&zennonia";
-			return Uri.TryCreate(normalizedUrl, UriKind.Absolute, out built_uri);
 		}
 
 		/// <summary>
@@ -873,7 +859,7 @@ namespace Application.Network.WebCam.UI {
 				return;
 			}
 			// Nothing is applied or saved unless the URI builds and the library is present.
-			if(BuildSourceUri(source_name, out Uri? built_uri) && wcl != null) {
+			if(SourceNames.BuildSourceUri(source_name, out Uri? built_uri) && wcl != null) {
 				// An empty source name stores null, so the preview shows nothing while the library
 				// records the empty name as "none".
 				_setSources[input_index] = (String.IsNullOrEmpty(source_name) == true ? null : built_uri);
@@ -885,36 +871,6 @@ namespace Application.Network.WebCam.UI {
 				wcl.SetSource(input_index, source_name);
 				_camPreviews[input_index].ToolTip = source_name;
 				wcl.SaveSettings(_maxInputs);
-			}
-		}
-
-		/// <summary>
-		/// Parse NDI source name into name and subName
-		/// </summary>
-		/// <param name="ndiName">Full name, e.g. machinename (Camera #)</param>
-		/// <param name="name">Machine name, e.g. machinename</param>
-		/// <param name="subName">SubName, e.g. Camera</param>
-		private static void ParseNDISourceName(string ndiName, out string name, out string subName) {
-			name = subName = string.Empty;
-			try {
-				int leftParen = ndiName.IndexOf('(');
-				// A subname is only taken when the name ends with ')' and a '(' comes before it.
-				// The first '(' is used, so "PC1 (Cam (2))" gives name "PC1" and subName "Cam
-				// (2)".
-				int rightParen = ndiName.EndsWith(')') == true ? ndiName.Length - 1 : -1;
-				if(leftParen < 0 || rightParen < 0 || rightParen < leftParen) {
-					// With no usable parentheses the whole string is the name and subName stays
-					// empty. For example, "PC1" gives "PC1" and "".
-					name = ndiName;
-					return;
-				}
-				// The machine name is trimmed, but the subname is kept as written between the
-				// parentheses.
-				name = ndiName.Substring(0, leftParen).Trim();
-				subName = ndiName.Substring(leftParen + 1, rightParen - leftParen - 1);
-			} catch {
-				// Any failure yields two empty strings rather than a partial result.
-				name = subName = string.Empty;
 			}
 		}
 
