@@ -10,7 +10,12 @@ public static class TestSupport
     /// loads a WPF assembly (which can't load here) keeps that scan to this assembly and Common.
     /// </summary>
     [ModuleInitializer]
-    internal static void ScanBeforeWpfAssembliesLoad() => _ = NDIApplication._HostBuilder;
+    internal static void ScanBeforeWpfAssembliesLoad()
+    {
+        // The shared network-video config lives under AllUsersProfile: a folder of this run's own.
+        Environment.SetEnvironmentVariable("AllUsersProfile", Path.Combine(Path.GetTempPath(), $"apps-tests-{Environment.ProcessId}"));
+        _ = NDIApplication._HostBuilder;
+    }
 
     public static void WaitUntil(Func<bool> condition, int timeoutMs = 10000)
     {

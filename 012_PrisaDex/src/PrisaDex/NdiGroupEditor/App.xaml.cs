@@ -129,6 +129,17 @@ namespace PrisaDex.NdiGroupEditor
             }
         }
 
+        /// <summary>
+        /// The network dialog's named elements hand themselves to the model as they load.
+        /// </summary>
+        private void NetworkModelElement_Loaded(object sender, RoutedEventArgs e)
+        {
+            if (sender is FrameworkElement element && element.DataContext is Network.NetworkModel model)
+            {
+                model.LoadedCommand.Execute(element);
+            }
+        }
+
         private void CurrentDomain_UnhandledException(object sender, UnhandledExceptionEventArgs e)
         {
             // Shown for any exception that reaches the AppDomain, including exceptions from non-UI
@@ -140,7 +151,7 @@ namespace PrisaDex.NdiGroupEditor
         {
             base.OnStartup(args);
 
-            UnifiedDisplayManager.LaunchConfig.DisableUdm = true;    // ironic way to turn on dark theme!
+            Framework.UI.UnifiedDisplayManager.LaunchConfig.DisableUdm = true;    // ironic way to turn on dark theme!
 
             // Parse command line
             var mode = "unknown";    // assume NDI
@@ -181,6 +192,7 @@ namespace PrisaDex.NdiGroupEditor
                 base.Exit += Application_Exit;
                 // The host is built, and the exit and dispatcher handlers attached, only when no
                 // product was given or it is literally "unknown".
+                NDIApplication.AppOid = OpenTelemetryAppOid.AccessManager;
                 NDIApplication.Build();
                 Current.DispatcherUnhandledException += Current_DispatcherUnhandledException;    // only for NDI products...ignore exceptions for selroto errors
             }

@@ -11,9 +11,9 @@ namespace PrisaDex.NdiGroupEditor
         public ObservableProperty<string> Name { get; } = new ObservableProperty<string>(string.Empty);
         public readonly GroupType GroupType;
 
-        public bool HasEditableName => !Name.Equals("Public");
+        public bool HasEditableName => !Name.Value.Equals("Public");
 
-        public override string DialogTitle => GroupType == GroupType.INPUT? LocalizedString.GetStringResource("ConfigureNDIOutputGroup"): LocalizedString.GetStringResource("ConfigureNDIReceiveGroup");
+        public override string DialogTitle => GroupType == GroupType.Output? LocalizedString.GetStringResource("ConfigureNDIOutputGroup"): LocalizedString.GetStringResource("ConfigureNDIReceiveGroup");
 
         /// <summary>
         /// Name and Memo start as empty strings when only the type is given.

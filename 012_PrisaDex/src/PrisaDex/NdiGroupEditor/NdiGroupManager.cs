@@ -32,7 +32,7 @@ namespace PrisaDex.NdiGroupEditor
             // groups nor networks are ignored.
             if (model is GroupModel groupModel)
             {
-                if (groupModel.GroupType == GroupModel.Group.Output)
+                if (groupModel.GroupType == GroupType.Output)
                 {
                     OutputList.Remove(groupModel);
                 }
@@ -55,7 +55,7 @@ namespace PrisaDex.NdiGroupEditor
         {
             if (model is GroupModel groupModel)
             {
-                if (groupModel.GroupType == GroupModel.Group.Output)
+                if (groupModel.GroupType == GroupType.Output)
                 {
                     OutputList.Add(groupModel);
                 }

@@ -3,9 +3,9 @@ using System;
 namespace PrisaDex.NdiGroupEditor.Attributes;
 
 /// <summary>
-/// Valid only on fields, so on an enum it can mark only members.
+/// Valid on fields and on classes: a class carries the root of its fields' paths.
 /// </summary>
-[AttributeUsage(AttributeTargets.Field, Inherited = false, AllowMultiple = false)]
+[AttributeUsage(AttributeTargets.Field | AttributeTargets.Class, Inherited = false, AllowMultiple = false)]
 public sealed class PathAttribute : StringAttribute
 {
     public PathAttribute(string value)

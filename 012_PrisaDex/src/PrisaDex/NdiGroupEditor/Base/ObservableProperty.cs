@@ -27,7 +27,7 @@ public class ObservableProperty<T>: INotifyPropertyChanged
         }
     }
 
-    public ObservableProperty(T value)
+    public ObservableProperty(T value = default)
     {
         // A null argument is skipped, leaving the value at default without raising an event.
         if (value != null)

@@ -15,7 +15,6 @@ using Framework.UI;
 using Framework.UI.Commands;
 using static Framework.UI.Crypto;
 using PrisaDex.NdiGroupEditor.Base;
-using PrisaDex.NdiGroupEditor.Controls.Base;
 using PrisaDex.NdiGroupEditor.Serialization;
 
 namespace PrisaDex.NdiGroupEditor.Network;
@@ -105,7 +104,7 @@ public class NetworkModel : BaseModel, IDataErrorInfo
             }
 
             _DeviceName = value;
-            NotifyPropertyChanged();
+            NotifyPropertyChanged(nameof(DeviceName));
         }
     }
 

@@ -28,4 +28,14 @@ public interface IJValue
     /// If the json token value was serialized out with a value, assign that value on construction versus defaultValue to the returned backing property field and json token value.
     /// </summary>
     JProperty BackingProperty { get; set; }
+
+    /// <summary>
+    /// The default as it is written to json.
+    /// </summary>
+    JToken DefaultToken { get; }
+
+    /// <summary>
+    /// Adds BackingProperty to the document when the key was missing from it; set by the loader.
+    /// </summary>
+    Action? Attach { get; set; }
 }

@@ -1,5 +1,6 @@
 using System.ComponentModel;
 
+using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 
 /// <summary>
@@ -14,8 +15,15 @@ namespace PrisaDex.NdiGroupEditor.Serialization
     /// </summary>
     public class JValue<T> : IJValue
     {
-        public JValue(T value)
+        private readonly JsonSerializer _serializer = new();
+
+        public JValue(T value, JsonConverter? converter = null)
         {
+            if (converter != null)
+            {
+                _serializer.Converters.Add(converter);
+            }
+
             // A non-null default is required. Value returns it when there is no backing token, and
             // writes it when Value is set to null.
             if (value == null)
@@ -39,22 +47,30 @@ namespace PrisaDex.NdiGroupEditor.Serialization
                 {
                     return (T)DefaultValue;
                 }
-                return BackingValue.ToObject<T>()!;
+                return BackingValue.ToObject<T>(_serializer)!;
             }
             set
             {
-                if (value != null)
+                // An unchanged value writes nothing, so an untouched document is saved as it was
+                // read. A key the document lacks is added to it on its first change.
+                JToken token = JToken.FromObject(value != null ? value : DefaultValue, _serializer);
+                if (JToken.DeepEquals(BackingProperty.Value, token))
                 {
-                    BackingProperty.Value = JToken.FromObject(value);
+                    return;
                 }
-                else
+                BackingProperty.Value = token;
+                if (BackingProperty.Parent == null)
                 {
-                    BackingProperty.Value = JToken.FromObject(DefaultValue);
+                    Attach?.Invoke();
                 }
             }
         }
 
         public object DefaultValue { get; private set; }
+
+        public JToken DefaultToken => JToken.FromObject(DefaultValue, _serializer);
+
+        public Action? Attach { get; set; }
 
         /// <summary>
         /// A placeholder until Load binds the property from the file.

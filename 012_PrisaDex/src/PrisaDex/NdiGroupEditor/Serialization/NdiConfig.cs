@@ -55,7 +55,7 @@ namespace PrisaDex.NdiGroupEditor.Serialization
 
         [Attributes.Path("multicast.recv.subnets")]
         [JsonConverter(typeof(MulticastRecvSubnetsConverter))]
-        public readonly JValue<string[]> MulticastRecvSubnets = new JValue<string[]>(Array.Empty<string>());
+        public readonly JValue<string[]> MulticastRecvSubnets = new JValue<string[]>(Array.Empty<string>(), new MulticastRecvSubnetsConverter());
 
         /// <summary>
         /// The JRoot constructor runs first, so the key map is complete before Load binds it.
@@ -114,45 +114,33 @@ namespace PrisaDex.NdiGroupEditor.Serialization
                     // The dotted key walks nested objects. The found value's Parent is the
                     // property that gets bound.
                     property = _workingCopy.SelectToken(kvp.Key)?.Parent as JProperty;
-                    if (property == null) // token was not found, add it
+                    if (property == null) // token was not found: it is added when its value is first changed
                     {
                         string[] path = kvp.Key.Split('.');
-                        JToken? insertMe = _workingCopy;
-                        JToken? defaultValue = JToken.FromObject(kvp.Value.DefaultValue);
-
-                        // Walks each path segment. It creates empty objects for missing
-                        // intermediate segments and puts the default at the leaf. Starting from
-                        // {"ndi":{}}, the key "ndi.groups.send" adds "groups":{} and then
-                        // "send":"".
-                        for (int depth = 0; depth < path.Length; depth++)
+                        JProperty detached = new JProperty(path[path.Length - 1], kvp.Value.DefaultToken);
+                        JObject document = _workingCopy;
+                        kvp.Value.Attach = () =>
                         {
-                            var p = path[depth];
-                            bool lastDepth = depth == path.Length - 1;
-                            var found = insertMe?.SelectToken(p);
-                            if (found == null && insertMe != null)
+                            // Walks each path segment, creating empty objects for missing
+                            // intermediate segments, and puts the property at the leaf. Starting
+                            // from {"ndi":{}}, the key "ndi.groups.send" adds "groups":{} and then
+                            // "send". An existing segment that is not an object stops the walk.
+                            JObject parent = document;
+                            for (int depth = 0; depth < path.Length - 1; depth++)
                             {
-                                // Each existing intermediate segment must be an object. Otherwise
-                                // the cast below throws, the outer catch ends loading, and later
-                                // fields keep their placeholder property.
-                                JToken add = lastDepth ? defaultValue : new JObject();
-                                ((JObject)insertMe).Add(p, add);
-                                insertMe = insertMe.SelectToken(p);
-                            }
-                            else if (found != null)
-                            {
-                                insertMe = found;
-                                if (lastDepth)
+                                if (parent[path[depth]] == null)
                                 {
-                                    insertMe.Replace(defaultValue);
+                                    parent.Add(path[depth], new JObject());
                                 }
+                                if (parent[path[depth]] is not JObject next)
+                                {
+                                    return;
+                                }
+                                parent = next;
                             }
-                        }
-
-                        var newread = _workingCopy.SelectToken(kvp.Key)?.Parent as JProperty;
-                        if (newread != null)
-                        {
-                            property = newread;
-                        }
+                            parent.Add(detached);
+                        };
+                        property = detached;
                     }
 
                     if (property != null)

@@ -1,0 +1,102 @@
+using Newtonsoft.Json.Linq;
+using PrisaDex.NdiGroupEditor;
+using PrisaDex.NdiGroupEditor.Network;
+using PrisaDex.NdiGroupEditor.Serialization;
+using Xunit;
+
+namespace Apps.Tests.GroupEditor;
+
+/// <summary>
+/// These share the one config file the editor writes, so they run one after another.
+/// </summary>
+public class GroupEditorTests
+{
+    private static JObject Write(string json)
+    {
+        File.WriteAllText(Constants.NET_CONFIG_PATH, json);
+        return JObject.Parse(json);
+    }
+
+    private static JObject Read() => JObject.Parse(File.ReadAllText(Constants.NET_CONFIG_PATH));
+
+    [Fact]
+    public void SavingAnUntouchedConfigChangesNothing()
+    {
+        var original = Write("{\"ndi\":{\"groups\":{\"send\":\"A\"},\"other\":{\"kept\":1}}}");
+        var config = new NdiConfig();
+
+        config.GroupsSend.Value = config.GroupsSend.Value;
+        config.TcpRecvEnabled.Value = config.TcpRecvEnabled.Value;
+        config.Save();
+
+        Assert.True(JToken.DeepEquals(original, Read()));
+    }
+
+    [Fact]
+    public void GroupsTransportsAndMachineNameRoundTripThroughTheConfig()
+    {
+        Write("{\"ndi\":{}}");
+        var config = new NdiConfig();
+        config.GroupsSend.Value = ConfigEntries.Join(new[] { "Public", "Studio B" });
+        config.TcpRecvEnabled.Value = false;
+        config.Proxy.Value = "EDIT-PC";
+        config.Save();
+
+        var loaded = new NdiConfig();
+
+        Assert.Equal(new[] { "Public", "Studio B" }, ConfigEntries.Split(loaded.GroupsSend.Value));
+        Assert.Empty(ConfigEntries.Split(loaded.GroupsRecv.Value));
+        Assert.Equal(false, loaded.TcpRecvEnabled.Value);
+        Assert.Equal("EDIT-PC", Read()["ndi"]!["machinename"]!.Value<string>());
+    }
+
+    [Fact]
+    public void MulticastIsStoredOnlyWhenValidWithSubnetsAsText()
+    {
+        Write("{\"ndi\":{\"multicast\":{\"recv\":{\"subnets\":\"10.0.0.0,10.1.0.0\"}}}}");
+        var config = new NdiConfig();
+        var model = new MulticastModel();
+        ConfigEntries.ReadMulticast(config, model);
+        Assert.Equal("10.0.0.0,10.1.0.0", model.SubNet.Value);
+
+        model.TTL.Value = "300";
+        Assert.False(ConfigEntries.WriteMulticast(config, model));
+
+        model.TTL.Value = "8";
+        model.SubNet.Value = "10.2.0.0";
+        Assert.True(ConfigEntries.WriteMulticast(config, model));
+        config.Save();
+
+        var saved = Read()["ndi"]!["multicast"]!;
+        Assert.Equal(8, saved["send"]!["ttl"]!.Value<int>());
+        Assert.Equal("10.2.0.0", saved["recv"]!["subnets"]!.Value<string>());
+    }
+
+    [Fact]
+    public void MemosAreKeptApartAndReadBack()
+    {
+        string path = Path.Combine(Path.GetTempPath(), $"memos-{Guid.NewGuid():N}.xml");
+        try
+        {
+            MemoStore.Save(path, new Dictionary<string, string> { ["Studio B"] = "second floor", ["Public"] = "" });
+
+            Assert.Equal(new Dictionary<string, string> { ["Studio B"] = "second floor" }, MemoStore.Load(path));
+            Assert.Empty(MemoStore.Load(path + ".missing"));
+        }
+        finally
+        {
+            File.Delete(path);
+        }
+    }
+
+    [Fact]
+    public void SourceEntriesNameTheirDeviceAndAdaptersDefaultToAuto()
+    {
+        Assert.Equal(NetworkDeviceType.SonyCamera, ConfigEntries.DeviceTypeOf("NDI-HX-SONY-PTZ-V1://192.0.2.10"));
+        Assert.Equal(NetworkDeviceType.SonyCamera, ConfigEntries.DeviceTypeOf(NetworkModel.CryptoUrl + "AAAA"));
+        Assert.Equal(NetworkDeviceType.NDISource, ConfigEntries.DeviceTypeOf("192.0.2.11"));
+        Assert.Equal(ConfigEntries.AutoAdapter, ConfigEntries.AdapterName(new[] { "198.51.100.99" }));
+        Assert.Empty(ConfigEntries.AllowedAdapters(ConfigEntries.AutoAdapter));
+        Assert.Equal(ConfigEntries.AutoAdapter, NicInfo._InterfaceNames[0]);
+    }
+}
