@@ -35,6 +35,7 @@ public partial class App : System.Windows.Application, IDisposable
 	{
 		// The host is built first because the unhandled-exception handler below resolves its
 		// logger from NDIApplication._Host.
+		NDIApplication.AppOid = OpenTelemetryAppOid.Router;
 		NDIApplication.Build();
 
 		Current.DispatcherUnhandledException += Current_DispatcherUnhandledException;
@@ -62,6 +63,9 @@ public partial class App : System.Windows.Application, IDisposable
 
 	private async void Application_Exit(object sender, ExitEventArgs e)
 	{
+		// Releases the destinations' routings.
+		Dispose();
+
 		using (NDIApplication._Host)
 		{
 			await NDIApplication._Host.StopAsync();

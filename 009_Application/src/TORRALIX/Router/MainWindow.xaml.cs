@@ -232,7 +232,8 @@ namespace Application.TORRALIX.Router
 				}
 			}
 
-			_serializationModel.ResetAll();
+			_serializationModel.ResetAll(loadingPreset);
+			bool complete = true;
 
 			// Deserialize may yield null. In that case the collections keep their previous
 			// contents and the method returns false.
@@ -263,7 +264,7 @@ namespace Application.TORRALIX.Router
 				{
 					// Test to see if we don't have any input models, if not create the default models,
 					// so something is in the preview UI list.
-					return false;
+					complete = false;
 				}
 			}
 
@@ -278,7 +279,7 @@ namespace Application.TORRALIX.Router
 			// later load.
 			RouterOutputModel.RouterOutputInstances.Clear();
 
-			return _serializationModel != null;
+			return _serializationModel != null && complete;
 		}
 
 		private void HandleRoutingNameChangedEvent()
@@ -319,19 +320,20 @@ namespace Application.TORRALIX.Router
 
 		private void PopulateRouterModels()
 		{
-			for (int i = 0; i < Default.NumInputs; ++i)
+			// Counting on from what a loaded file already holds keeps indexes and routing names unique.
+			for (int i = _routerInputModels.Count; i < Default.NumInputs; ++i)
 			{
 				RouterInputModel input = new RouterInputModel(i);
 				_routerInputModels.Add(input);
 			}
 
-			for (int i = 0; i < Default.NumOutputs; ++i)
+			for (int i = _routerOutputModels.Count; i < Default.NumOutputs; ++i)
 			{
 				RouterOutputModel output = new RouterOutputModel(i);
 				_routerOutputModels.Add(output);
 			}
 
-			for (int i = 0; i < Default.NumPresets; ++i)
+			for (int i = _routerPresetModels.Count; i < Default.NumPresets; ++i)
 			{
 				RouterPresetModel preset = new RouterPresetModel(i);
 				_routerPresetModels.Add(preset);
@@ -467,8 +469,8 @@ namespace Application.TORRALIX.Router
 
 		/// <summary>
 		/// This returns false for a sender that is not a TextBox, and for any case-insensitive
-		/// match with an existing routing name. That includes the output being edited, so
-		/// re-entering its current name counts as a duplicate and the box reverts.
+		/// match with the routing name of another output; the output being edited may keep its
+		/// own name.
 		/// </summary>
 		protected bool ValidateNDIRouterOutputNames(FrameworkElement srcElement)
 		{
@@ -479,7 +481,7 @@ namespace Application.TORRALIX.Router
 
 			foreach (RouterOutputModel output in _routerOutputModels)
 			{
-				if (string.Equals(textBox.Text, output.RoutingName, StringComparison.OrdinalIgnoreCase))
+				if (output != textBox.DataContext && string.Equals(textBox.Text, output.RoutingName, StringComparison.OrdinalIgnoreCase))
 				{
 					return false;
 				}
@@ -500,7 +502,8 @@ namespace Application.TORRALIX.Router
 					RouterStyleDataJsonString = JsonConvert.SerializeObject(routerItem)
 				};
 
-				DataObject _dataObject = new DataObject(RouterDataOject.Name, routerDataObject);
+				// The JSON text itself goes on the clipboard, which takes strings across processes.
+				DataObject _dataObject = new DataObject(RouterDataOject.Name, routerDataObject.RouterStyleDataJsonString);
 				return _dataObject;
 			}
 
@@ -602,6 +605,10 @@ namespace Application.TORRALIX.Router
 			if (!_ignoreEvent)
 			{
 				RouterInputModel? routerInputModel = InputButtonPropertiesPopup.DataContext as RouterInputModel;
+				if (routerInputModel != null && e is SourceItem sourceItem)
+				{
+					routerInputModel.SourceItem = sourceItem;
+				}
 				// Only the currently selected source reroutes the selected destinations.
 				if (routerInputModel != null && routerInputModel.IsSelected)
 				{
@@ -889,16 +896,25 @@ namespace Application.TORRALIX.Router
 
 		private void WindowClose_Clicked(object sender, RoutedEventArgs e)
 		{
-			// Settings are saved before Dispose, which disposes every destination model.
+			// Closing saves the settings (OnClosed) before Dispose, which disposes every
+			// destination model.
 			Close();
-			SaveRouterSettings();
 			Dispose();
+		}
+
+		/// <summary>
+		/// However the window closes, the settings are saved.
+		/// </summary>
+		protected override void OnClosed(EventArgs e)
+		{
+			SaveRouterSettings();
+			base.OnClosed(e);
 		}
 
 		public void OnHelpClicked(object sender, RoutedEventArgs e)
 		{
 			NDIHelpLauncher helpLaucher = new NDIHelpLauncher();
-			helpLaucher.HelpClicked("/NDIRouterLearnButton");
+			helpLaucher.HelpClicked("/TORRALIXRouterLearnButton");
 		}
 
 		private void NDIRoutingNameEditModeKeyPress(object sender, KeyEventArgs e)
@@ -1065,7 +1081,7 @@ namespace Application.TORRALIX.Router
 
 			if (!Clipboard.ContainsData(RouterDataOject.Name)) return;
 
-			RouterDataOject? routerDataObject = Clipboard.GetData(RouterDataOject.Name) as RouterDataOject;
+			RouterDataOject? routerDataObject = Clipboard.GetData(RouterDataOject.Name) is string json ? new RouterDataOject { RouterStyleDataJsonString = json } : null;
 			if (routerDataObject == null) return;
 			if (!string.IsNullOrEmpty(routerDataObject.RouterStyleDataJsonString))
 			{

@@ -15,5 +15,5 @@ public class RouterListViewItem : ListViewItem
 		set => SetValue(TextDecorationsProperty, value);
 	}
 
-	public static readonly DependencyProperty TextDecorationsProperty = DependencyProperty.Register("TextDecorations", typeof(TextDecorationCollection), typeof(ListViewItem), new PropertyMetadata(null));
+	public static readonly DependencyProperty TextDecorationsProperty = DependencyProperty.Register("TextDecorations", typeof(TextDecorationCollection), typeof(RouterListViewItem), new PropertyMetadata(null));
 }

@@ -11,8 +11,8 @@ namespace Application.TORRALIX.Router.Models
     /// </summary>
     public class RouterInputModel : RouterBaseModel
     {
-        private TorralixSourceControl.SourceItem _sourceItem;
-        public TorralixSourceControl.SourceItem SourceItem { get { return _sourceItem; } set
+        private Components.UI.Controls.NdiSourceControl.SourceItem _sourceItem;
+        public Components.UI.Controls.NdiSourceControl.SourceItem SourceItem { get { return _sourceItem; } set
             {
                 if(_sourceItem == value) return;
                 _sourceItem = value;
