@@ -19,6 +19,7 @@ namespace Application_Network_TestPatterns
         {
             // Builds and starts the shared host before any handler reads NDIApplication._Host; the
             // unhandled-exception handler below depends on it.
+            NDIApplication.AppOid = OpenTelemetryAppOid.TestPatterns;
             NDIApplication.Build();
 
             Current.DispatcherUnhandledException += Current_DispatcherUnhandledException;

@@ -1,6 +1,5 @@
 using Components.UI.Controls.Utilities;
 using Framework.UI.Graphics;
-using Framework.UI.Graphics.GDI32;
 using Microsoft.Win32;
 using System;
 using System.CodeDom.Compiler;
@@ -20,6 +19,7 @@ using System.Windows.Controls.Primitives;
 using System.Windows.Media;
 using System.Windows.Shapes;
 using TestPatternsCLR;
+using Path = System.IO.Path;
 
 namespace Application_Network_TestPatterns;
 /// <summary>
@@ -95,7 +95,8 @@ public partial class MainWindow : Window, IDisposable, INotifyPropertyChanged
         // static field, so the name stays held for the life of the process.
         for (var id = 1; id < 9; id++)
         {
-            var newMutexName = $"NDITestPatternsInstance{id}";
+            // Global names, so the limit holds across every session on the machine.
+            var newMutexName = $"Global\\NDITestPatternsInstance{id}";
             try
             {
                 _UniqueInstanceHandle = new(false, System.Threading.EventResetMode.AutoReset, newMutexName, out bool unique);
@@ -130,6 +131,7 @@ public partial class MainWindow : Window, IDisposable, INotifyPropertyChanged
         {
             MessageBox.Show("This application is disabled.\n\nPlease contact your administrator.");
             Close();
+            Environment.Exit(0);
         }
 
         m_scrollViewer = new();

@@ -88,6 +88,12 @@ namespace Application_Network_TestPatterns
 
         private void Pattern_Deleted(object sender, PatternImageSource e)
         {
+            // Only imported patterns have files of their own to delete.
+            if (!e.Pattern.IsUserImage)
+            {
+                return;
+            }
+
             // Removing the item fires CollectionChanged, which rebuilds the list and reselects.
             m_surfaces.Remove(e);
             // The alpha file is optional; the other three are deleted unconditionally. The first
