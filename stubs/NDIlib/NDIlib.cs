@@ -43,11 +43,26 @@ namespace NewTek
             public IntPtr p_groups;
         }
 
-        private sealed class Endpoint
+        internal sealed class Endpoint
         {
             public string Name = string.Empty;
             public string Groups = string.Empty;
             public string? RoutedTo;
+            public bool Advertised;
+            public int Port;
+        }
+
+        /// <summary>
+        /// The senders and routings registered now (for the advanced API stand-ins).
+        /// </summary>
+        internal static ICollection<Endpoint> Endpoints => _endpoints.Values;
+
+        internal static void Advertise(IntPtr sender, bool advertised)
+        {
+            if (_endpoints.TryGetValue(sender, out var endpoint))
+            {
+                endpoint.Advertised = advertised;
+            }
         }
 
         private sealed class Finder
@@ -77,7 +92,7 @@ namespace NewTek
                 return IntPtr.Zero;
             }
             IntPtr handle = NewHandle();
-            _endpoints[handle] = new Endpoint { Name = FullName(text), Groups = Read(groups) };
+            _endpoints[handle] = new Endpoint { Name = FullName(text), Groups = Read(groups), Port = 5960 + (int)handle };
             return handle;
         }
 

@@ -93,9 +93,17 @@ namespace Application_Network_TestPatterns
         {
         }
 
-        public static bool send_advertiser_add_sender(IntPtr advertiser, IntPtr sender, bool clock_video) => advertiser != IntPtr.Zero && sender != IntPtr.Zero;
+        public static bool send_advertiser_add_sender(IntPtr advertiser, IntPtr sender, bool clock_video)
+        {
+            NDIlib.Advertise(sender, true);
+            return advertiser != IntPtr.Zero && sender != IntPtr.Zero;
+        }
 
-        public static bool send_advertiser_del_sender(IntPtr advertiser, IntPtr sender) => advertiser != IntPtr.Zero && sender != IntPtr.Zero;
+        public static bool send_advertiser_del_sender(IntPtr advertiser, IntPtr sender)
+        {
+            NDIlib.Advertise(sender, false);
+            return advertiser != IntPtr.Zero && sender != IntPtr.Zero;
+        }
 
         public static void send_send_video_v2(IntPtr sender, ref video_frame_v2_t frame)
         {

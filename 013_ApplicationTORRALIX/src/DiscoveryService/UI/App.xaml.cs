@@ -59,6 +59,9 @@ public partial class App : System.Windows.Application
       // part of the host.
       PreFlight();
 
+      // ReactiveUI.WPF is not served: its main-thread scheduler is set to this dispatcher here.
+      RxApp.MainThreadScheduler = new System.Reactive.Concurrency.SynchronizationContextScheduler(SynchronizationContext.Current!);
+      NDIApplication.AppOid = OpenTelemetryAppOid.DiscoveryServer;
       NDIApplication.Build();
 
       Current.DispatcherUnhandledException += Current_DispatcherUnhandledException;
@@ -73,6 +76,9 @@ public partial class App : System.Windows.Application
    {
       NDIApplication.HostBuilder.ConfigureServices((context, services) =>
       {
+         services.AddSingleton<MainWindow>();
+         services.AddSingleton<ViewModels.MainWindowViewModel>();
+         services.AddSingleton<ViewModels.DiscoverySettingsViewModel>();
       });
 
       NDIApplication.HostBuilder.ConfigureLogging(context =>

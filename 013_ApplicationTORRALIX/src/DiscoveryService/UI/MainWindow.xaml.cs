@@ -32,7 +32,7 @@ public partial class MainWindow
 
             _logger.LogError(_eventId, "{ErrorMessage}", x);
 
-            dialog.OpenDialog(this);
+            DialogModel.OpenDialog(dialog, this);
          })
          .AddToDisposables(this);
 

@@ -95,11 +95,12 @@ namespace Application.TORRALIX.DiscoveryService.UI.Classes
             new Dictionary<object, (ListenerViewModel, InputReceiverViewModel)>();
 
         /// <summary>
-        /// Calling this twice without Dispose subscribes the first collection twice and leaves it
-        /// attached.
+        /// A second call (the view loads again when it is re-parented) first detaches from the
+        /// collection it follows, so nothing is subscribed twice.
         /// </summary>
         public void Initialize(ObservableCollection<ListenerViewModel> listeners)
         {
+            Dispose();
             _listeners = listeners;
             _listeners.CollectionChanged += OnListenersCollectionChanged;
             foreach (ListenerViewModel listener in _listeners)

@@ -6,6 +6,11 @@ namespace Application.TORRALIX.DiscoveryService.UI.Models {
 	/// update when stream details change.
 	/// </summary>
 	public class AudioInformation : ReactiveUI.ReactiveObject {
+		/// <summary>
+		/// Called by the woven setters of the [Reactive] properties, so ReactiveUI observers see the change.
+		/// </summary>
+		protected void OnPropertyChanged(string propertyName) => ReactiveUI.IReactiveObjectExtensions.RaisePropertyChanged(this, propertyName);
+
 		[Reactive]
 		public string Codec { get; set; }
 

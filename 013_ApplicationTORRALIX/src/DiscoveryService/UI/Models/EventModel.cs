@@ -1,7 +1,6 @@
 using System.Runtime.InteropServices;
 using Application.TORRALIX.Common;
 using ReactiveUI.Fody.Helpers;
-using Application.TORRALIX.DiscoveryService.PInvoke;
 using static Application.TORRALIX.DiscoveryService.PInvoke.NDIlibAdvanced;
 
 namespace Application.TORRALIX.DiscoveryService.UI.Models;

@@ -6,6 +6,11 @@ namespace Application.TORRALIX.DiscoveryService.UI.Models;
 
 public class SourceInformation : ReactiveObject
 {
+    /// <summary>
+    /// Called by the woven setters of the [Reactive] properties, so ReactiveUI observers see the change.
+    /// </summary>
+    protected void OnPropertyChanged(string propertyName) => ReactiveUI.IReactiveObjectExtensions.RaisePropertyChanged(this, propertyName);
+
     [Reactive] public string Name { get; set; }
     [Reactive] public string Url { get; set; }
     [Reactive] public bool IsConnected { get; set; }

@@ -6,6 +6,11 @@ namespace Application.TORRALIX.DiscoveryService.UI.Models {
 	/// exactly as set.
 	/// </summary>
 	public class VideoInformation : ReactiveUI.ReactiveObject {
+		/// <summary>
+		/// Called by the woven setters of the [Reactive] properties, so ReactiveUI observers see the change.
+		/// </summary>
+		protected void OnPropertyChanged(string propertyName) => ReactiveUI.IReactiveObjectExtensions.RaisePropertyChanged(this, propertyName);
+
 		[Reactive]
 		public string Alpha { get; set; }
 

@@ -1,3 +1,4 @@
+using System.IO;
 using System.Net;
 using System.Reactive;
 using System.Reactive.Linq;
@@ -26,6 +27,7 @@ public sealed class DiscoverySettingsViewModel : BaseViewModel, IDiscoverySettin
     private FileSystemWatcher? _fileWatcher;
     private string? _accessDiscoverySettingsIp;
     private string? _accessDiscoverySettingsFullIPs;
+    private string? _connectionAddress;
         
     #region Reactive Properties
 
@@ -53,25 +55,24 @@ public sealed class DiscoverySettingsViewModel : BaseViewModel, IDiscoverySettin
         base.Dispose();
     }
 
-    private void PrepareConnectionAddress()
+    private string? PrepareConnectionAddress()
     {
         // The shared settings file wins over localhost, and localhost wins over the typed text, so
         // the typed address is kept as typed while either option is on.
         if (UseAccessManagerSettings)
         {
-            IPAddressString = _accessDiscoverySettingsIp;
-            return;
+            return _accessDiscoverySettingsIp;
         }
 
         if (UseLocalHost)
         {
-            IPAddressString = "127.0.0.1";
-            return;
+            return "127.0.0.1";
         }
             
         // remove any spaces from the string
         if (IPAddressString is not null && IPAddressString.Contains(' '))
             IPAddressString = new string(IPAddressString.Where(c => !char.IsWhiteSpace(c)).ToArray());
+        return IPAddressString;
     }
 
     public void CheckIfDiscoveryAvailability()
@@ -214,18 +215,18 @@ public sealed class DiscoverySettingsViewModel : BaseViewModel, IDiscoverySettin
                 // finder or listener attached to the previous server.
                 await listenerService.DisconnectAsync();
                 await finderService.DisconnectAsync();
-                PrepareConnectionAddress();
-                CheckIfValidAddress(IPAddressString);
+                _connectionAddress = PrepareConnectionAddress();
+                CheckIfValidAddress(_connectionAddress);
                 if (!IsValidIpAddress) 
                     return;
                 
                 ConnectionState = EConnectionState.Connecting;
-                StatusMessage = "Attempting to connect at " + IPAddressString + "...";
+                StatusMessage = "Attempting to connect at " + _connectionAddress + "...";
                 
-                var listenerAddress = IPAddressString!;
+                var listenerAddress = _connectionAddress!;
                 // The values are copied before Task.Run so the background work does not read view
                 // model properties off the UI thread.
-                var finderAddress   = UseAccessManagerSettings ? _accessDiscoverySettingsFullIPs! : IPAddressString!;
+                var finderAddress   = UseAccessManagerSettings ? _accessDiscoverySettingsFullIPs! : _connectionAddress!;
                 var showSendAdvOnly = ShowSenderAdvertiserOnly;
                 
                 // Connect the finder and the listener on a thread pool thread, keeping the UI responsive
@@ -287,13 +288,13 @@ public sealed class DiscoverySettingsViewModel : BaseViewModel, IDiscoverySettin
         // BoolToEnum.
         this.WhenAnyValue(x => x.ConnectionState)
                .Where(x => ConnectionState == EConnectionState.Connecting)
-               .Select(x => "Attempting to connect at " + IPAddressString + "...")
+               .Select(x => "Attempting to connect at " + _connectionAddress + "...")
                .BindTo(this, x => x.StatusMessage)
                .AddToDisposables(this);
   
         this.WhenAnyValue(x => x.ConnectionState)
                .Where(x => ConnectionState == EConnectionState.Connected)
-               .Select(x => "Connected to Discovery Server at " + IPAddressString)
+               .Select(x => "Connected to Discovery Server at " + _connectionAddress)
                .BindTo(this, x => x.StatusMessage)
                .AddToDisposables(this);
 

@@ -2,7 +2,7 @@ using System;
 using System.Collections.ObjectModel;
 using System.Runtime.InteropServices;
 using Application.TORRALIX.Common;
-using Application.TORRALIX.DiscoveryService.PInvoke.NDIlibAdvanced;
+using static Application.TORRALIX.DiscoveryService.PInvoke.NDIlibAdvanced;
 using Application.TORRALIX.DiscoveryService.UI.Models;
 using ReactiveUI.Fody.Helpers;
 
@@ -82,18 +82,16 @@ public class ReceiverViewModel : BaseViewModel
 
 	private void Parse()
 	{
-		// FullName like "HOST (Receiver)" splits into MachineName "HOST " and ReceiverName
+		// FullName like "HOST (Receiver)" splits into MachineName "HOST" and ReceiverName
 		// "Receiver".
 		var strings = FullName?.Split('(');
 
 		switch (strings?.Length)
 		{
 			case > 1:
-				MachineName = strings[0];
+				MachineName = strings[0].Trim();
 				var result = strings[1];
-				// Assumes the text after '(' ends with ')'; an empty remainder would give a
-				// negative length and throw.
-				ReceiverName = result.Substring(0, result.Length - 1); //cut )
+				ReceiverName = result.TrimEnd(')'); //cut )
 				break;
 			case 1:
 				MachineName = "";

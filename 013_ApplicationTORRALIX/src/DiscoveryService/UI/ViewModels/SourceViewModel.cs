@@ -1,7 +1,7 @@
 using System;
 using System.Runtime.InteropServices;
 using Application.TORRALIX.Common;
-using Application.TORRALIX.DiscoveryService.PInvoke.NDIlibAdvanced;
+using static Application.TORRALIX.DiscoveryService.PInvoke.NDIlibAdvanced;
 using Application.TORRALIX.DiscoveryService.UI.Models;
 using ReactiveUI.Fody.Helpers;
 
@@ -117,7 +117,7 @@ public class SourceViewModel : BaseViewModel
 		switch (strings?.Length)
 		{
 			case > 1:
-				MachineName = strings[0];
+				MachineName = strings[0].Trim();
 				// One ')' per '(' is assumed at the end: "PC (Cam (1))" gives Name "1" by trimming
 				// two characters, with "Cam " in ParsedSubNames.
 				var strLast = strings[^1];

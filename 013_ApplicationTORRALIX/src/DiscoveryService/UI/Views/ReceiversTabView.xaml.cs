@@ -163,6 +163,18 @@ namespace Application.TORRALIX.DiscoveryService.UI.Views
             }
         }
 
+        /// <summary>
+        /// The source chosen in a receiver's menu is sent to that receiver.
+        /// </summary>
+        private void SourceCombo_SelectedItemChangedEvent(object? sender, string sourceName)
+        {
+            if (this.DataContext is MainWindowViewModel vm && sender is FrameworkElement { DataContext: FlatListItem { Data: ReceiverViewModel receiver } }
+                && !string.IsNullOrEmpty(sourceName))
+            {
+                vm.ListenerService.ConnectReceiver(receiver, sourceName);
+            }
+        }
+
         private void ClearListenerSearchButton_Click(object sender, RoutedEventArgs e)
         {
             if (this.DataContext is not MainWindowViewModel vm)

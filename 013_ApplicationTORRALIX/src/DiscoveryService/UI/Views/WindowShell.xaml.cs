@@ -3,7 +3,6 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
 using Application.TORRALIX.Common;
-using Application.TORRALIX.Common.Extensions;
 using Application.TORRALIX.DiscoveryService.UI.ViewModels;
 
 namespace Application.TORRALIX.DiscoveryService.UI.Views;
