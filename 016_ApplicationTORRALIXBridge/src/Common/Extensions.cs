@@ -18,7 +18,7 @@ public static class Extensions
   /// </summary>
   /// <param name="value">The value to be formatted</param>
   /// <returns>A string, formatted to the proper bandwith unit equivallent</returns>
-  public static string ToBandwidthUnit( this uint value )
+  public static string ToBandwidthUnit( this ulong value )
   {
     // Each unit covers values up to 1000 times the previous one; values past the last bound stay
     // in the last unit.
@@ -41,10 +41,7 @@ public static class Extensions
   /// <returns>A string, formatted to the proper bandwith unit equivallent</returns>
   public static string ToBandwidthUnitFromKbits( this uint value )
   {
-    // The multiplication is uint and unchecked by default, so inputs above 4294967 Kbit/s wrap
-    // around.
-    value *= 1000; // Convert to bits
-    return ToBandwidthUnit( value );
+    return ToBandwidthUnit( value * 1000UL ); // Convert to bits
   }
 
   /// <summary>
@@ -55,9 +52,7 @@ public static class Extensions
   /// <returns>A string, formatted to the proper bandwith unit equivallent</returns>
   public static string ToBandwidthUnitFromBytes( this uint value )
   {
-    // Bytes to bits; inputs above 536870911 wrap around in unchecked uint arithmetic.
-    value *= 8;
-    return ToBandwidthUnit( value );
+    return ToBandwidthUnit( value * 8UL ); // Bytes to bits
   }
 
   private static string DigitsAfterDecimal( double value, int digitsAfterDecimal = 1 )

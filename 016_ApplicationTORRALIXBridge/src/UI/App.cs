@@ -1,3 +1,4 @@
+using Application.TORRALIX.Bridge.Common.Logging;
 using Application.TORRALIX.Bridge.Common.Data;
 using Application.TORRALIX.Bridge.Common.Services;
 using Application.TORRALIX.Bridge.UI.Views;
@@ -123,8 +124,29 @@ public partial class App : System.Windows.Application
         {
             services.AddSingleton(LogSink._Instance);
             services.AddSingleton(new LaunchArgumentsService(e.Args));
+            // The windows and view models the program fetches from the host.
+            services.AddSingleton<MainWindow>();
+            services.AddSingleton<ViewModels.MainWindowViewModel>();
+            services.AddSingleton<Common.ViewModels.HostViewModel>();
+            services.AddSingleton<Common.ViewModels.ConnectionViewModel>();
+            services.AddSingleton<Common.ViewModels.LocalViewModel>();
+            services.AddTransient<LoggingWindow>();
+            services.AddTransient<ViewModels.LoggingWindowViewModel>();
+            services.AddTransient<SystemStatsWindow>();
+            services.AddTransient<ViewModels.SystemStatsViewModel>();
+            services.AddTransient<ConfirmationDialog>();
+            services.AddTransient<ViewModels.ConfirmationDialogViewModel>();
+            services.AddTransient<HXEncoderSettingsDialog>();
+            services.AddTransient<Common.ViewModels.HXEncoderSettingsViewModel>();
+            services.AddTransient<CompatibilityCheckDialog>();
+            services.AddTransient<Common.ViewModels.CompatibilityCheckViewModel>();
+            services.AddTransient<Common.ViewModels.ConnectionTestViewModel>();
 
         });
+
+        // ReactiveUI.WPF is not served: its main-thread scheduler is set to this dispatcher here.
+        RxApp.MainThreadScheduler = new System.Reactive.Concurrency.SynchronizationContextScheduler(SynchronizationContext.Current!);
+        NDIApplication.AppOid = OpenTelemetryAppOid.BridgeDesktop;
 
         // Build 
         NDIApplication.Build();

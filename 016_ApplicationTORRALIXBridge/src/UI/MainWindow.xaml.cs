@@ -56,10 +56,10 @@ namespace Application.TORRALIX.Bridge.UI
 
 				if (shutdown && ViewModel!.IsRunningAggregate)
 				{
-					// Each process host maps to a flag that is true once its state is Stopped,
-					// Failed or UserStopped; combined below, shutdown only runs when every flag is
+					// Each process host maps to a flag that is true once it has exited or faulted, or
+					// never started (Ready); combined below, shutdown only runs when every flag is
 					// true.
-					var subj = ProcessHost._ProcessHosts.Select(x => Observable.Select(x.WhenAnyValue(y => y.ProcessState), y => y is ProcessState.Stopped or ProcessState.Failed or ProcessState.UserStopped));
+					var subj = ProcessHost._ProcessHosts.Select(x => Observable.Select(x.WhenAnyValue(y => y.ProcessState), y => y is ProcessState.Exited or ProcessState.Faulted or ProcessState.Ready));
 
 					discoveryService.Kill();
 					// The subscription is made before StopAsync is called so no state change is
@@ -78,9 +78,9 @@ namespace Application.TORRALIX.Bridge.UI
 					})
 					.AddToDisposables(this);
 					// ToArray forces the lazy Select so StopAsync is actually called; the tasks
-					// are not awaited. TORRALIXLauncherService hosts are left out of the stop
+					// are not awaited. NDILauncherService hosts are left out of the stop
 					// calls but still count toward the all-stopped check.
-					ProcessHost._ProcessHosts.Where(x => (x is TORRALIXLauncherService) == false).Select(x => x.StopAsync()).ToArray();
+					ProcessHost._ProcessHosts.Where(x => (x is NDILauncherService) == false).Select(x => x.StopAsync()).ToArray();
 				}
 				else if (shutdown)
 				{
@@ -88,7 +88,7 @@ namespace Application.TORRALIX.Bridge.UI
 
 					// Nothing is running here, so the app shuts down straight away without waiting
 					// on process states.
-					ProcessHost._ProcessHosts.Where(x => (x is TORRALIXLauncherService) == false).Select(x => x.StopAsync()).ToArray();
+					ProcessHost._ProcessHosts.Where(x => (x is NDILauncherService) == false).Select(x => x.StopAsync()).ToArray();
 
 					System.Windows.Application.Current.Shutdown();
 				}

@@ -83,12 +83,7 @@ public class ChildHost : ProcessHost
 
 public class CommonLibraryTests
 {
-    private static readonly Lazy<IHost> _host = new(() =>
-    {
-        NDIApplication.AppOid = OpenTelemetryAppOid.TestPatterns;
-        NDIApplication.AddHelpLauncherService("/NDIBridgeLearnButton");
-        return NDIApplication.Build();
-    });
+    private static Lazy<IHost> _host => TestSupport.Host;
 
     private static string ChildScript => Path.Combine(AppContext.BaseDirectory, "Common", "child.sh");
 

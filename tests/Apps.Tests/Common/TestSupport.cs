@@ -1,5 +1,6 @@
 using System.Runtime.CompilerServices;
 using Application.TORRALIX.Common;
+using Microsoft.Extensions.Hosting;
 
 namespace Apps.Tests.Common;
 
@@ -16,6 +17,18 @@ public static class TestSupport
         Environment.SetEnvironmentVariable("AllUsersProfile", Path.Combine(Path.GetTempPath(), $"apps-tests-{Environment.ProcessId}"));
         _ = NDIApplication._HostBuilder;
     }
+
+    /// <summary>
+    /// The run's one host (NDIApplication holds a single one), with the help launcher and the Bridge's
+    /// registrations: its WPF assembly can't be scanned here, so its services are registered as its App does.
+    /// </summary>
+    public static readonly Lazy<IHost> Host = new(() =>
+    {
+        NDIApplication.AppOid = OpenTelemetryAppOid.TestPatterns;
+        NDIApplication.AddHelpLauncherService("/NDIBridgeLearnButton");
+        Bridge.BridgeTests.Register(NDIApplication._HostBuilder);
+        return NDIApplication.Build();
+    });
 
     public static void WaitUntil(Func<bool> condition, int timeoutMs = 10000)
     {

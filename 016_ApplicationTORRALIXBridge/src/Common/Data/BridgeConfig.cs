@@ -1,7 +1,7 @@
 using System.Text.Json.Serialization;
-using Application.TORRALIX.Bridge.Common.Helpers;
+using Application.TORRALIX.Common;
 using Application.TORRALIX.Common.Attributes;
-using Application.TORRALIX.Common.Serialization.TORRALIX;
+using Application.TORRALIX.Common.Serialization.NDI;
 using ReactiveUI.Fody.Helpers;
 
 namespace Application.TORRALIX.Bridge.Common.Data;
@@ -16,7 +16,7 @@ public class BridgeConfig : ApplicationSettings
 
     [Reactive]
     [JsonPropertyName("torralix")]
-    public TORRALIXRoot TORRALIXRoot { get; set; }
+    public NDIRoot NDIRoot { get; set; }
     
     [Reactive]
     [JsonPropertyName("bridge")]
@@ -27,7 +27,7 @@ public class BridgeConfig : ApplicationSettings
     /// </summary>
     public BridgeConfig()
     {
-        TORRALIXRoot = new TORRALIXRoot();
+        NDIRoot = new NDIRoot();
         LaunchConfig = new BridgeLaunchConfig();
     }
 }

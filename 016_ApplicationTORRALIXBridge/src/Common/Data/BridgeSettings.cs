@@ -1,19 +1,25 @@
 using System;
 using System.Diagnostics.CodeAnalysis;
 using System.Text.Json.Serialization;
-using Application.TORRALIX.Bridge.Common.Helpers;
 using Application.TORRALIX.Bridge.Common.Logging;
 using Application.TORRALIX.Bridge.Common.Models;
 using Application.TORRALIX.Common;
-using Application.TORRALIX.Common.Graphics;
 using DynamicData.Binding;
 using ReactiveUI;
 using ReactiveUI.Fody.Helpers;
 
 namespace Application.TORRALIX.Bridge.Common.Data;
 
-public interface IConnectionData
+/// <summary>
+/// Where and how a host or join connects: what the bridge is launched with.
+/// </summary>
+public interface IConnectionData : IBridgeData
 {
+    ushort Port { get; set; }
+    uint BufferLength { get; set; }
+    string IPAddressString { get; set; }
+    string EncryptionKey { get; set; }
+    EReflectionMode ReflectionMode { get; set; }
 }
 
 /// <summary>

@@ -1,7 +1,7 @@
 using System.Text.Json.Serialization;
 using Application.TORRALIX.Common;
 using Application.TORRALIX.Common.Attributes;
-using Application.TORRALIX.Common.Serialization.TORRALIX;
+using Application.TORRALIX.Common.Serialization.NDI;
 using ReactiveUI.Fody.Helpers;
 
 namespace Application.TORRALIX.Bridge.Common.Data;
@@ -16,7 +16,7 @@ public sealed class DestinationSettings : ApplicationSettings
     
     [Reactive]
     [JsonPropertyName("torralix")]
-    public TORRALIXRoot TORRALIXRoot { get; set; }
+    public NDIRoot NDIRoot { get; set; }
     
     [Reactive]
     [JsonPropertyName("proxyhx")]
@@ -27,7 +27,7 @@ public sealed class DestinationSettings : ApplicationSettings
     /// </summary>
     public DestinationSettings()
     {
-        TORRALIXRoot = new TORRALIXRoot();
+        NDIRoot = new NDIRoot();
         ProxyHXRoot = new ProxyHXRoot();
     }
 }

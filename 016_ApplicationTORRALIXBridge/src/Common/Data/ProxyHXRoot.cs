@@ -2,7 +2,6 @@ using System;
 using System.Reactive.Linq;
 using System.Text.Json.Serialization;
 using Application.TORRALIX.Common;
-using Application.TORRALIX.Common.Graphics;
 using ReactiveUI;
 using ReactiveUI.Fody.Helpers;
 
@@ -71,7 +70,7 @@ public class ProxyHXRoot : ReactiveObjectBase, IHXEncoderSettingsData, IDataDefi
     
     [Reactive]
     [JsonIgnore]
-    public bool TORRALIX4CompatibilityMode { get; set; }
+    public bool NDI4CompatibilityMode { get; set; }
     
     public ProxyHXRoot()
     {
@@ -91,7 +90,7 @@ public class ProxyHXRoot : ReactiveObjectBase, IHXEncoderSettingsData, IDataDefi
             .WhenAnyValue(
                 x => x.InputsToEncode, 
                 x => x.OutputEncoder,
-                x => x.TORRALIX4CompatibilityMode,
+                x => x.NDI4CompatibilityMode,
                 (input, encoder, compat) =>
                 {
                     // Pattern order matters: NONE input wins over everything, then a
@@ -100,7 +99,7 @@ public class ProxyHXRoot : ReactiveObjectBase, IHXEncoderSettingsData, IDataDefi
                     var codec = (input, encoder) switch
                     {
                         (EInputsToEncode.NONE, _) => "none",
-                        (_, EOutputEncoderType.TORRALIX_HIGH_BANDWIDTH) => "torralix",
+                        (_, EOutputEncoderType.NDI_HIGH_BANDWIDTH) => "torralix",
                         (EInputsToEncode.TORRALIX_HIGH_BANDWIDTH, EOutputEncoderType.H264) => "h264",
                         (EInputsToEncode.TORRALIX_HIGH_BANDWIDTH, EOutputEncoderType.HEVC) => "hevc",
                         (EInputsToEncode.TORRALIX_HIGH_BANDWIDTH, EOutputEncoderType.HEVC10) => "hevc10",

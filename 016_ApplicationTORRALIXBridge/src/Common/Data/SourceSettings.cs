@@ -1,7 +1,7 @@
 using System.Text.Json.Serialization;
 using Application.TORRALIX.Common;
 using Application.TORRALIX.Common.Attributes;
-using Application.TORRALIX.Common.Serialization.TORRALIX;
+using Application.TORRALIX.Common.Serialization.NDI;
 using ReactiveUI.Fody.Helpers;
 
 namespace Application.TORRALIX.Bridge.Common.Data;
@@ -16,13 +16,13 @@ public sealed class SourceSettings : ApplicationSettings
     
     [Reactive]
     [JsonPropertyName("torralix")]
-    public TORRALIXRoot TORRALIXRoot { get; set; }
+    public NDIRoot NDIRoot { get; set; }
 
     /// <summary>
     /// The root is created eagerly so the written file always includes it.
     /// </summary>
     public SourceSettings()
     {
-        TORRALIXRoot = new TORRALIXRoot();
+        NDIRoot = new NDIRoot();
     }
 }

@@ -16,6 +16,8 @@ public class LogEntry
     public string? Facility { get; init; }
     public LogLevel LogLevel { get; init; }
     public string? EventName { get; init; }
+    // An exception can't be written as JSON, so the export and readback carry its message only.
+    [System.Text.Json.Serialization.JsonIgnore]
     public Exception? Exception { get; init; }
     
     public LogEntry(string? message, EventId eventId, LogLevel logLevel, Exception? exception)

@@ -3,7 +3,6 @@ using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Linq;
 using Application.TORRALIX.Common;
-using Application.TORRALIX.Common.Logging;
 using Microsoft.Extensions.Logging;
 
 namespace Application.TORRALIX.Bridge.Common.Logging;

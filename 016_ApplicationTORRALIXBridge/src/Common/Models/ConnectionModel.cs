@@ -1,5 +1,4 @@
 using Application.TORRALIX.Bridge.Common.Data;
-using Application.TORRALIX.Bridge.Common.Extensions;
 using Application.TORRALIX.Common;
 using ReactiveUI;
 using ReactiveUI.Fody.Helpers;

@@ -8,12 +8,9 @@ using System.Threading.Tasks;
 using Application.TORRALIX.Bridge.Common.Attributes;
 using Application.TORRALIX.Bridge.Common.Data;
 using Application.TORRALIX.Bridge.Common.Models;
-using Application.TORRALIX.Bridge.Common.Serialization;
-using Application.TORRALIX.Bridge.Common.Serialization.Tally;
 using Application.TORRALIX.Common;
 using Application.TORRALIX.Common.Attributes;
 using Application.TORRALIX.Common.Converters;
-using Application.TORRALIX.Common.Data;
 using Application.TORRALIX.Common.Serialization;
 using Application.TORRALIX.Common.Serialization.NDI;
 using Application.TORRALIX.Common.ValueConverters;
@@ -23,6 +20,7 @@ using DynamicData.Binding;
 using Framework;
 
 using Microsoft.Extensions.Logging;
+using ReactiveUI;
 
 using ReactiveUI.Fody.Helpers;
 
@@ -119,6 +117,38 @@ namespace Application.TORRALIX.Bridge.Common.Services
 		[LoggedStatistic("System 3D", "%")]
 		[OutputBinding("System3D", typeof(Bridge.Common.ValueExtractors.ProxyHXGPUUsageExtrator), typeof(StringToFloatValueConverter))]
 		public float System3D { get; set; }
+
+		/// <summary>
+		/// The proxy program, started with its source and destination configs.
+		/// </summary>
+		public ProxyHXService(ILogger<ProxyHXService> logger, SourceSettings srcSettings, DestinationSettings destSettings,
+			DiscoveryService discoveryService, ApplicationSettingsService settingsService)
+			: base("Application.NDI.ProxyHX.x64.exe", logger)
+		{
+			const string facilityName = "ProxyHX";
+			m_logger = logger;
+			m_eventId = new EventId(1, facilityName);
+			m_srcSettings = srcSettings;
+			m_destSettings = destSettings;
+			m_discoveryService = discoveryService;
+			m_settingsService = settingsService;
+
+			this.WhenAnyValue(x => x.ProcessState)
+				.Subscribe(x => logger.Log(LogLevel.Information, m_eventId, $"[{facilityName}] {x}"))
+				.AddToDisposables(this);
+			Errors.Subscribe(x => logger.Log(LogLevel.Error, m_eventId, $"[{facilityName}] {x}"))
+				.AddToDisposables(this);
+
+			// Each time the GPU can't take another encoder or decoder, the limit is counted.
+			m_limitHandle = this.WhenAnyValue(x => x.EncodingLimitReached, x => x.DecodingLimitReached)
+				.Where(x => x.Item1 || x.Item2)
+				.Subscribe(_ =>
+				{
+					GPULimitCount++;
+					GPULimitsReached = true;
+				});
+			BuildStatisticsLoggers();
+		}
 
 		private void BuildStatisticsLoggers()
 		{

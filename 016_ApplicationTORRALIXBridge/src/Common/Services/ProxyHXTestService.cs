@@ -6,6 +6,7 @@ using System.Reactive.Linq;
 using Application.TORRALIX.Bridge.Common.Data;
 using Application.TORRALIX.Common;
 using Microsoft.Extensions.Logging;
+using ReactiveUI;
 using ReactiveUI.Fody.Helpers;
 
 namespace Application.TORRALIX.Bridge.Common.Services;
@@ -34,7 +35,7 @@ public class ProxyHXTestService : ProcessHost, ISingletonService {
   }
 
   [Reactive]
-  public bool TestStateUnknown {
+  public bool TestFailedToComplete {
     get; private set;
   }
 
@@ -81,6 +82,52 @@ public class ProxyHXTestService : ProcessHost, ISingletonService {
   [Reactive]
   public IReadOnlyList<string> GPUList {
     get; private set;
+  }
+
+  /// <summary>
+  /// Runs the proxy program in its test mode, in passes, until a GPU is found. A pass prints
+  /// "GPU is NAME" for each GPU, "H264 encoding is supported" (or "not supported") for each codec
+  /// and direction, and "Windows 10 or later is required" where it can't run.
+  /// </summary>
+  public ProxyHXTestService(ILogger<ProxyHXTestService> logger)
+    : base("Application.NDI.ProxyHX.x64.exe", logger, "-test") {
+    const string facilityName = "ProxyHX Test";
+    m_eventId = new EventId(1, facilityName);
+    m_gpuLock = new object();
+    m_retest = new SerialDisposable();
+    m_gpuList = new List<string>();
+    GPUList = Array.Empty<string>();
+    m_retest.AddToDisposables(this);
+
+    Output.Subscribe(line => {
+      var parts = line.Split(separator, 2, StringSplitOptions.TrimEntries);
+      if (parts.Length < 2) {
+        return;
+      }
+      bool supported = !parts[1].StartsWith("not", StringComparison.OrdinalIgnoreCase);
+      switch (parts[0]) {
+        case "GPU": AddGPU(parts[1], facilityName, logger); break;
+        case "H264 encoding": SupportsH264Encoding = supported; break;
+        case "H264 decoding": SupportsH264Decoding = supported; break;
+        case "HEVC encoding": SupportsHEVCEncoding = supported; break;
+        case "HEVC decoding": SupportsHEVCDecoding = supported; break;
+        case "HEVC10 encoding": SupportsHEVC10Encoding = supported; break;
+        case "HEVC10 decoding": SupportsHEVC10Decoding = supported; break;
+        case "Windows 10 or later": Windows10PlusError = true; break;
+      }
+    }).AddToDisposables(this);
+
+    // A pass ends when the program exits; one that could not run at all leaves the test unfinished.
+    this.WhenAnyValue(x => x.ProcessState)
+      .Where(x => x is ProcessState.Exited && m_attempt > 0)
+      .Subscribe(_ => {
+        TestFailedToComplete = Exit == null;
+        HasCompatibleGPU = SnapshotGPUs().Any(x => !string.Equals(x, "Auto", StringComparison.OrdinalIgnoreCase));
+        OnTestPassCompleted(facilityName, logger);
+      })
+      .AddToDisposables(this);
+
+    StartTestPass(facilityName, logger);
   }
 
   private void AddGPU(String gpu, string facilityName, ILogger logger) {

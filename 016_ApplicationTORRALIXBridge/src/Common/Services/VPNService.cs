@@ -5,6 +5,7 @@ using System.Reactive.Linq;
 using System.Threading.Tasks;
 using DynamicData.Binding;
 using Microsoft.Extensions.Logging;
+using ReactiveUI;
 using ReactiveUI.Fody.Helpers;
 using Application.TORRALIX.Common;
 using Application.TORRALIX.Common.Attributes;
@@ -57,6 +58,51 @@ namespace Application.TORRALIX.Bridge.Common.Services
         [Reactive, OutputBinding("SendCongestionWindow", typeof(VPNStatsValueExtrator), typeof(StringToUintValueConverter))] public uint SendCongestionWindow { get; set; }                 = 0;
         [Reactive, LoggedStatistic("Receive Dropped Packets", "Count"), OutputBinding("RecvDroppedPackets", typeof(VPNStatsValueExtrator), typeof(StringToUintValueConverter))] public uint RecvDroppedPackets { get; set; }                  = 0;
         [Reactive, LoggedStatistic("Receive Reordered Packets", "Count"), OutputBinding("RecvReorderedPackets", typeof(VPNStatsValueExtrator), typeof(StringToUintValueConverter))] public uint RecvReorderedPackets { get; set; }                  = 0;
+
+        /// <summary>
+        /// The bridge program, started with the path of its bridge.json. Besides its statistics it reports
+        /// its link as "Connected=1 ActiveConnections=2 Warmup=0 MaxBufferDelay=500 ConnTest=1" (any of
+        /// these), the nodes that can't run a connection test as "ConnTestUnsupported=a,b", and a test's
+        /// result as a line holding "TotalMaxBufferNeeded=".
+        /// </summary>
+        public VPNService(ILogger<VPNService> logger, BridgeConfig bridgeConfig, DestinationSettings destSettings,
+            DiscoveryService discoveryService, ApplicationSettingsService settingsService)
+            : base("Application.NDI.Bridge.x64.exe", logger)
+        {
+            const string facilityName = "Bridge";
+            m_logger = logger;
+            m_eventId = new EventId(1, facilityName);
+            m_bridgeConfig = bridgeConfig;
+            m_destSettings = destSettings;
+            m_discoveryService = discoveryService;
+            m_settingsService = settingsService;
+
+            this.WhenAnyValue(x => x.ProcessState)
+                .Subscribe(x => logger.Log(LogLevel.Information, m_eventId, $"[{facilityName}] {x}"))
+                .AddToDisposables(this);
+            Errors.Subscribe(x => logger.Log(LogLevel.Error, m_eventId, $"[{facilityName}] {x}"))
+                .AddToDisposables(this);
+            Output.Subscribe(ReadLinkState).AddToDisposables(this);
+            BuildStatisticsLoggers();
+        }
+
+        private void ReadLinkState(string line)
+        {
+            if (line.Contains("TotalMaxBufferNeeded="))
+            {
+                ConnectionTestResult = line;
+                return;
+            }
+
+            var extract = new VPNStatsValueExtrator();
+            uint? Value(string key) => uint.TryParse(extract.ExtractionFunction(key)(line), out var value) ? value : null;
+            if (Value("Connected") is uint connected) Connected = connected != 0;
+            if (Value("ActiveConnections") is uint connections) ActiveConnections = connections;
+            if (Value("Warmup") is uint warmup) InJoinWarmupPeriod = warmup != 0;
+            if (Value("MaxBufferDelay") is uint maximum) MaximumBufferLength = maximum;
+            if (Value("ConnTest") is uint test) HasConnectionTest = test != 0;
+            if (extract.ExtractionFunction("ConnTestUnsupported")(line) is string nodes) UnsupportedConnectionTestNodes = nodes;
+        }
 
         /// <summary>
         /// Makes one information-level log subscription for each property marked with

@@ -3,7 +3,6 @@ using ReactiveUI;
 using System;
 using System.Text.Json.Serialization;
 using System.Text.Json;
-using Application.TORRALIX.Common.Models;
 using DynamicData;
 using Microsoft.Extensions.DependencyInjection;
 using Microsoft.Extensions.Logging;

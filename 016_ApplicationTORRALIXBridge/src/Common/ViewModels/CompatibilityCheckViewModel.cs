@@ -2,8 +2,7 @@ using System.Linq;
 using System.Reactive.Linq;
 using Application.TORRALIX.Bridge.Common.Services;
 using Application.TORRALIX.Bridge.UI.ViewModels;
-using Application.TORRALIX.Common.Extensions;
-using Application.TORRALIX.Common.Services;
+using Application.TORRALIX.Common;
 using ReactiveUI;
 using ReactiveUI.Fody.Helpers;
 

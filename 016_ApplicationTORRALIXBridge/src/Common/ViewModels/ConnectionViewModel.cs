@@ -8,7 +8,6 @@ using Microsoft.Extensions.Logging;
 using ReactiveUI;
 using ReactiveUI.Fody.Helpers;
 using ReactiveUI.Validation.Extensions;
-using Splat;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -92,7 +91,7 @@ public partial class ConnectionViewModel : LocalViewModel, IConnectionData
         this.WhenAnyValue(x => x.Port).Select(x => x.ToString()).BindTo(this, x => x.PortString).AddToDisposables(this);
         // An empty port box leaves Port as it was. Text that is not a number, or is larger than
         // 65535, makes ushort.Parse throw.
-        this.WhenAnyValue(x => x.PortString).Where(x => !string.IsNullOrEmpty(x)).Select(x => ushort.Parse(x)).BindTo(this, x => x.Port).AddToDisposables(this);
+        this.WhenAnyValue(x => x.PortString).Where(x => ushort.TryParse(x, out _)).Select(x => ushort.Parse(x)).BindTo(this, x => x.Port).AddToDisposables(this);
         
         // The address is only converted once the validation rule passes, so Parse never sees a
         // partial or malformed string while the user is typing.

@@ -228,7 +228,7 @@ public class HostViewModel : ConnectionViewModel, IHostData
             {
                 // Start and stop follow each service's own ProcessState separately. If only one of
                 // the two services is running, one click stops that one and starts the other.
-                _ = hxService.StartProxyHXAsync(hostClientSettings: settings.HostModel);
+                _ = hxService.StartProxyHXAsync(connectionData: settings.HostModel);
             }
 
             // The buffer length is pushed directly, skipping the 16 ms throttled binding. The
@@ -275,7 +275,7 @@ public class HostViewModel : ConnectionViewModel, IHostData
             .Where(x => x is {Item1: false, Item2: true })
             .Subscribe(x => {
                 // Start up system services on the set port.
-                _ = hxService.StartProxyHXAsync(hostClientSettings: settings.HostModel);
+                _ = hxService.StartProxyHXAsync(connectionData: settings.HostModel);
                 // Both services are started unconditionally here. Unlike StartCommand, this does
                 // not check whether they are already running.
                 this.m_vpnService.StartVPNAsync(this);
@@ -302,7 +302,7 @@ public class HostViewModel : ConnectionViewModel, IHostData
         // Both rates are formatted together. A change to either one re-emits the message, but only
         // while the host is running.
         this.m_vpnService.WhenAnyValue(x => x.SendBps, y => y.ReceiveBps).Where(x => IsRunning)
-            .Select(x => $"Send: {Extensions.ToBandwidthUnitFromBytes(x.Item1)}; Receive: {Extensions.ToBandwidthUnitFromBytes(x.Item2)}")
+            .Select(x => $"Send: {Bridge.Common.Extensions.ToBandwidthUnitFromBytes(x.Item1)}; Receive: {Bridge.Common.Extensions.ToBandwidthUnitFromBytes(x.Item2)}")
             .BindTo(this, x => x.BandwidthMessage)
             .AddToDisposables(this);
 
@@ -327,7 +327,10 @@ public class HostViewModel : ConnectionViewModel, IHostData
         SetupPortForwardingTestBindings();
 
         // Run the port forwarding test, if unnecessary then the view will simply not show the connection status, but this call also acquires the public port (even if we dont show it)
-        m_portForwardingService?.RunTestAsync(this.Port);
+        // Initialize runs from the base constructor, before the port is set, so the first test waits for it.
+        this.WhenAnyValue(x => x.Port).Where(x => x != 0).Take(1)
+            .Subscribe(x => m_portForwardingService?.RunTestAsync(x))
+            .AddToDisposables(this);
     }
 
     /// <summary>

@@ -2,7 +2,6 @@ using Application.TORRALIX.Bridge.Common.Data;
 using Application.TORRALIX.Bridge.Common.Services;
 using Application.TORRALIX.Common;
 using Application.TORRALIX.Common.Attributes;
-using Application.TORRALIX.Common.Logger;
 using Microsoft.Extensions.DependencyInjection;
 using Microsoft.Extensions.Logging;
 using ReactiveUI;

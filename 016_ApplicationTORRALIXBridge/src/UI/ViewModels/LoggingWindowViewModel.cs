@@ -1,8 +1,7 @@
 using Application.TORRALIX.Bridge.Common.Data;
 using Application.TORRALIX.Bridge.Common.Logging;
-using Application.TORRALIX.Bridge.Common.Sinks;
 using Application.TORRALIX.Bridge.UI.Data;
-using Application.TORRALIX.Bridge.UI.Plots;
+using Application.TORRALIX.Common;
 using Application.TORRALIX.Common.Attributes;
 using Components.UI.Controls;
 using OxyPlot;
@@ -73,8 +72,29 @@ public class LoggingWindowViewModel : BaseWindowViewModel
     public bool ReadbackMode { get; set; } = true;
 
     /// <summary>
-    /// Turns every filter on and enters readback mode before loading, so OnLog ignores live entries
-    /// while saved ones are shown.
+    /// Follows the log sink live: entries are filtered into LogEntries, time series are collected per
+    /// facility, and the chart of the chosen series is redrawn every second.
+    /// </summary>
+    public LoggingWindowViewModel(LogSink logSink)
+    {
+        m_logSink = logSink;
+        LogEntries = new ObservableConcurrentQueue<LogEntry>();
+        Facilities = new ObservableCollection<FacilityViewModel>();
+        TimeSeriesFacilities = new ObservableCollection<TimeSeriesFacility>();
+        ReadbackMode = false;
+
+        PlotController = new PlotController();
+        PlotController.BindMouseDown(OxyMouseButton.Left, new DelegatePlotCommand<OxyMouseDownEventArgs>(Plot_HandleMouseDown));
+
+        logSink.LogEntries.Subscribe(OnLog).AddToDisposables(this);
+        logSink.LogEntries.Where(x => x.Type == LogType.TimeSeries).Subscribe(OnTimeSeriesLog).AddToDisposables(this);
+        this.WhenAnyValue(x => x.SelectedTimeSeries).Subscribe(OnSelectionChanged).AddToDisposables(this);
+        Observable.Interval(TimeSpan.FromSeconds(1)).Subscribe(AddLogEntry).AddToDisposables(this);
+    }
+
+    /// <summary>
+    /// Turns every filter on, shows the saved entries, then enters readback mode so OnLog ignores
+    /// live entries.
     /// </summary>
     public async Task<bool> TryLoadJsonAsync(Stream json)
     {
@@ -84,7 +104,6 @@ public class LoggingWindowViewModel : BaseWindowViewModel
         LogCritical = true;
         LogTimeSeries = true;
         LogInformation = true;
-        ReadbackMode = true;
         var entries = await JsonSerializer.DeserializeAsync<List<LogEntry>>(json);
         // Sorting by Timestamp gives the sink entries in time order whatever order the file stored
         // them in; a null or "null" document returns false and logs nothing.
@@ -94,6 +113,7 @@ public class LoggingWindowViewModel : BaseWindowViewModel
             return false;
 
         m_logSink.LogRange(result);
+        ReadbackMode = true;
         return true;
     }
 

@@ -11,7 +11,6 @@ using DynamicData.Binding;
 using ReactiveUI;
 using ReactiveUI.Fody.Helpers;
 using Components.UI.Config;
-using Framework.UI.Models;
 using OxyPlot;
 using OxyPlot.Axes;
 using OxyPlot.Legends;
@@ -148,6 +147,8 @@ public class SystemStatsViewModel : BaseWindowViewModel
     set;
   }
 
+  // Created by the constructor below, so the base class must not bind it.
+  [DoNotBind]
   public ReactiveCommand<Unit, Unit> ResetStatisticsCommand { get; }
 
   #endregion

@@ -2,7 +2,7 @@ using System.Collections.Concurrent;
 using System.Collections.Specialized;
 using System.Windows;
 
-namespace Application.TORRALIX.Common.Data;
+namespace Application.TORRALIX.Bridge.UI.Data;
 
 public sealed class ObservableConcurrentQueue<T> : ConcurrentQueue<T>, INotifyCollectionChanged
 {

@@ -1,0 +1,267 @@
+using System.Reactive.Linq;
+using System.Text.Json;
+using Application.TORRALIX.Bridge.Common;
+using Application.TORRALIX.Bridge.Common.Data;
+using Application.TORRALIX.Bridge.Common.Logging;
+using Application.TORRALIX.Bridge.Common.Services;
+using Application.TORRALIX.Bridge.Common.ViewModels;
+using Application.TORRALIX.Bridge.UI.ViewModels;
+using Application.TORRALIX.Common;
+using Apps.Tests.Common;
+using Microsoft.Extensions.DependencyInjection;
+using Microsoft.Extensions.Hosting;
+using Microsoft.Extensions.Logging;
+using Xunit;
+
+namespace Apps.Tests.Bridge;
+
+/// <summary>
+/// The Bridge's jobs through its view models and services, against the helper stand-ins in stubs/BridgeHelpers.
+/// The services are shared singletons, so these tests run one after another in this class.
+/// </summary>
+public class BridgeTests
+{
+    /// <summary>
+    /// What the Bridge's App registers, and what the host's scan would find in its assembly.
+    /// </summary>
+    public static void Register(IHostBuilder builder)
+    {
+        builder.ConfigureLogging(logging => logging.AddProvider(new LogSinkProvider()));
+        builder.ConfigureServices((_, services) =>
+        {
+            foreach (var type in new[] { typeof(BridgeSettings), typeof(BridgeConfig), typeof(SourceSettings), typeof(DestinationSettings) })
+            {
+                services.AddSingleton(type);
+                services.AddSingleton(typeof(ApplicationSettings), s => s.GetRequiredService(type));
+            }
+            foreach (var type in new[] { typeof(DiscoveryService), typeof(VPNService), typeof(ProxyHXService), typeof(ProxyHXTestService), typeof(PortForwardingService) })
+            {
+                services.AddSingleton(type);
+                services.AddSingleton(typeof(ISingletonService), s => s.GetRequiredService(type));
+            }
+            services.AddSingleton(LogSink._Instance);
+            services.AddSingleton(new LaunchArgumentsService([]));
+            services.AddSingleton<MainWindowViewModel>();
+            services.AddSingleton<HostViewModel>();
+            services.AddSingleton<ConnectionViewModel>();
+            services.AddSingleton<LocalViewModel>();
+            services.AddTransient<LoggingWindowViewModel>();
+            services.AddTransient<SystemStatsViewModel>();
+            services.AddTransient<HXEncoderSettingsViewModel>();
+            services.AddTransient<CompatibilityCheckViewModel>();
+            services.AddTransient<ConnectionTestViewModel>();
+        });
+    }
+
+    private static IServiceProvider Services => TestSupport.Host.Value.Services;
+
+    private static T Get<T>() where T : notnull => Services.GetRequiredService<T>();
+
+    private static JsonElement ReadJson(ApplicationSettings settings, string section) =>
+        JsonDocument.Parse(File.ReadAllText(settings.GetSettingsFilePath())).RootElement.GetProperty(section);
+
+    private static void Toggle(LocalViewModel viewModel, bool running)
+    {
+        viewModel.StartCommand.Execute().Subscribe();
+        TestSupport.WaitUntil(() => viewModel.IsRunning == running);
+    }
+
+    [Fact]
+    public void HostingWritesTheEnteredPortAndANewKeyAndShowsTheClientsFromTheHelper()
+    {
+        var window = Get<MainWindowViewModel>();
+        var host = window.HostViewModel;
+        // The port test has run with the default port and found the public address.
+        TestSupport.WaitUntil(() => host.IPAddressString == "203.0.113.7" && !host.IsPortValidationRunning);
+
+        host.PortString = "6001";
+        var key = host.ResetEncryptionCommand.Execute().Wait();
+        Toggle(host, true);
+        try
+        {
+            TestSupport.WaitUntil(() => host.StatusMessage == "Bridge is active with 1 client connections.");
+            TestSupport.WaitUntil(() => host.BandwidthMessage == "Send: 1000 Kbit/s; Receive: 2 Mbit/s");
+            var launch = ReadJson(Get<BridgeConfig>(), "bridge");
+            Assert.Equal(6001, launch.GetProperty("port").GetInt32());
+            Assert.Equal(key, launch.GetProperty("secure").GetString());
+            Assert.True(launch.GetProperty("host").GetBoolean());
+            Assert.Equal("127.0.0.1:5960", ReadJson(Get<BridgeConfig>(), "torralix").GetProperty("networks").GetProperty("discovery").GetString());
+            // The entered port is the saved one.
+            Assert.Equal(6001, Get<BridgeSettings>().HostModel.Port);
+        }
+        finally
+        {
+            Toggle(host, false);
+        }
+    }
+
+    [Fact]
+    public void JoiningWritesTheHostsAddressAndShowsTheLink()
+    {
+        var join = Get<MainWindowViewModel>().JoinViewModel;
+        join.IPAddressString = "192.0.2.10";
+        join.ReflectionMode = EReflectionMode.ReceiveOnly;
+
+        Toggle(join, true);
+        try
+        {
+            TestSupport.WaitUntil(() => join.StatusMessage == "Connected to host.");
+            var launch = ReadJson(Get<BridgeConfig>(), "bridge");
+            Assert.True(launch.GetProperty("join").GetBoolean());
+            Assert.Equal("192.0.2.10", launch.GetProperty("address").GetString());
+            Assert.True(launch.GetProperty("receiveonly").GetBoolean());
+        }
+        finally
+        {
+            Toggle(join, false);
+        }
+    }
+
+    [Fact]
+    public void TheLocalProxyWritesItsConfigsWithTheChosenCodecAndShowsItsBandwidth()
+    {
+        var local = Get<MainWindowViewModel>().LocalViewModel;
+        var model = Get<BridgeSettings>().LocalModel;
+        model.InputsToEncode = EInputsToEncode.ALL;
+        model.OutputEncoder = EOutputEncoderType.HEVC;
+        model.NDI4CompatibilityMode = true;
+        model.Quality = 50;
+        local.SendGroupNames = "studio";
+
+        Toggle(local, true);
+        try
+        {
+            TestSupport.WaitUntil(() => local.BandwidthMessage == "4.8 Mbit/s");
+            Assert.Equal("NDI Bridge is running.", local.StatusMessage);
+            var proxy = ReadJson(Get<DestinationSettings>(), "proxyhx");
+            Assert.Equal("passthrough_hevc_aac", proxy.GetProperty("codec").GetString());
+            Assert.Equal(0.5, proxy.GetProperty("bitrate").GetDouble());
+            Assert.True(proxy.GetProperty("machinefilter").GetBoolean());
+            Assert.Equal(2u, Get<ProxyHXService>().NumOfVidHChannels);
+        }
+        finally
+        {
+            Toggle(local, false);
+        }
+    }
+
+    [Fact]
+    public void TheConnectionTestAdviceIsCappedAtTheBridgesMaximumAndApplied()
+    {
+        var host = Get<MainWindowViewModel>().HostViewModel;
+        Toggle(host, true);
+        try
+        {
+            var test = host.ConnectionTestViewModel;
+            TestSupport.WaitUntil(() => test.HasConnectionTestRequirements);
+            test.ToggleConnectionTestStateCommand.Execute().Subscribe();
+            TestSupport.WaitUntil(() => test.RecommendedBufferLength == 640);
+            Assert.Equal("Recommended Buffer: 640 ms", test.TestTextBox);
+
+            test.ApplyBufferCommand.Execute().Subscribe();
+            Assert.Equal(640u, host.BufferLength);
+            TestSupport.WaitUntil(() => Get<VPNService>().BufferLength == 640);
+        }
+        finally
+        {
+            Toggle(host, false);
+        }
+    }
+
+    [Fact]
+    public void EncoderSettingsOfferTheCodecsTheGpuTestFoundAndMapQualityToBitrate()
+    {
+        var settings = Get<HXEncoderSettingsViewModel>();
+        TestSupport.WaitUntil(() => settings.GPUList?.Count == 1);
+
+        Assert.Equal(["Test GPU"], settings.GPUList);
+        Assert.Equal([EOutputEncoderType.H264, EOutputEncoderType.NDI_HIGH_BANDWIDTH], settings.OutputEncoderTypes!.Keys);
+        settings.SelectedGPU = "unknown";
+        Assert.Equal("Test GPU", settings.SelectedGPU);
+
+        settings.MediumQualityCommand.Execute().Subscribe();
+        Assert.True(settings.IsMediumQuality);
+        Assert.Equal("8Mbit at 1080p60", settings.QualityMbitDescription);
+
+        // With nothing to encode, high bandwidth output falls back to a codec the GPU offers.
+        settings.OutputEncoder = EOutputEncoderType.NDI_HIGH_BANDWIDTH;
+        settings.InputsToEncode = EInputsToEncode.NONE;
+        Assert.Equal(EOutputEncoderType.H264, settings.OutputEncoder);
+        Assert.False(settings.SettingsEnabled);
+    }
+
+    [Fact]
+    public void TheCompatibilityCheckShowsWhatTheGpuTestReported()
+    {
+        var check = Get<CompatibilityCheckViewModel>();
+        TestSupport.WaitUntil(() => check.TestCompleted);
+
+        Assert.True(check.HasCompatibleGPU);
+        Assert.True(check.SupportsH264Encoding && check.SupportsH264Decoding);
+        Assert.False(check.HasHEVCCodec);
+        Assert.False(check.TestFailedToComplete);
+        Assert.False(check.ShowError);
+    }
+
+    [Fact]
+    public void StatisticsShowTheHelpersTrafficWhileRunning()
+    {
+        var local = Get<MainWindowViewModel>().LocalViewModel;
+        var stats = Get<SystemStatsViewModel>();
+        Toggle(local, true);
+        try
+        {
+            TestSupport.WaitUntil(() => stats.ProcessGPUEncodeString == "12.5 %" && stats.UpTime > TimeSpan.Zero);
+        }
+        finally
+        {
+            Toggle(local, false);
+        }
+        TestSupport.WaitUntil(() => stats.UpTime == TimeSpan.Zero);
+    }
+
+    [Fact]
+    public void LoggedEntriesKeepTheirFacilityAndValueThroughTheExportedJson()
+    {
+        // The log window's own queue needs WPF's dispatcher, so this follows the entries its export writes
+        // and its readback reads; an entry holding an exception used to stop the export.
+        var seen = new List<LogEntry>();
+        using var subscription = LogSink._Instance.LogEntries.Subscribe(seen.Add);
+        var logger = Get<ILoggerFactory>().CreateLogger("test");
+        logger.Log(LogLevel.Information, new EventId((int)LogType.TimeSeries, "ProxyHX:Total (Kbit/s)"), "[ProxyHX:Total (Kbit/s)] value: 4756");
+        logger.Log(LogLevel.Error, new EventId((int)LogType.General, "Bridge"), new InvalidOperationException("boom"), "helper failed");
+        var entries = seen.Where(x => x.Facility is "ProxyHX" or "Bridge").ToList();
+
+        var readback = JsonSerializer.Deserialize<List<LogEntry>>(JsonSerializer.Serialize(entries))!;
+
+        Assert.Equal(4756, readback[0].Value);
+        Assert.Equal(("ProxyHX", "Total (Kbit/s)", LogType.TimeSeries), (readback[0].Facility, readback[0].EventName, readback[0].Type));
+        Assert.Equal(("Bridge", LogLevel.Error, "helper failed"), (readback[1].Facility, readback[1].LogLevel, readback[1].Message));
+    }
+
+    [Fact]
+    public void LaunchFlagsMatchAnywhereInTheArgumentsWhateverTheCase()
+    {
+        var flags = new LaunchArgumentsService(["/HOST", "--/autorun"]);
+        Assert.True(flags.HostFlag && flags.AutorunFlag);
+        Assert.False(flags.JoinFlag || flags.LocalFlag || flags.NoGuiFlag);
+    }
+
+    [Fact]
+    public void BadPortTextIsIgnoredAndTheNextGoodOneIsTaken()
+    {
+        var join = Get<MainWindowViewModel>().JoinViewModel;
+        join.PortString = "6010";
+        join.PortString = "70000";
+        Assert.Equal(6010, join.Port);
+        join.PortString = "6011";
+        Assert.Equal(6011, join.Port);
+    }
+
+    [Fact]
+    public void BandwidthTextDoesNotWrapAboveFourGigabit()
+    {
+        Assert.Equal("4.8 Gbit/s", 600_000_000u.ToBandwidthUnitFromBytes());
+        Assert.Equal("5 Gbit/s", 5_000_000u.ToBandwidthUnitFromKbits());
+    }
+}
