@@ -32,9 +32,9 @@ namespace Application.TORRALIX.Bridge.Common.Services
         private readonly ApplicationSettingsService m_settingsService = null;
         private int _connectionsTestSupported                               = 0;
 
-        [Reactive] public uint MaximumBufferLength { get; set; }                        = 0;
+        [Reactive, OutputBinding("MaxBufferDelay", typeof(VPNStatsValueExtrator), typeof(StringToUintValueConverter))] public uint MaximumBufferLength { get; set; } = 0;
         [Reactive] public bool Connected { get; set; }                                  = false;
-        [Reactive] public uint ActiveConnections { get; set; }                          = 0;
+        [Reactive, OutputBinding("ActiveConnections", typeof(VPNStatsValueExtrator), typeof(StringToUintValueConverter))] public uint ActiveConnections { get; set; } = 0;
         [Reactive] public bool InJoinWarmupPeriod { get; set; }                         = false;
         [Reactive, InputBinding("bufferdelay")] public uint BufferLength { get; set; }  = 0;
         [Reactive, InputBinding("reportstats")] public uint ReportStatsInterval { get; set; }   = 0;
@@ -60,8 +60,8 @@ namespace Application.TORRALIX.Bridge.Common.Services
         [Reactive, LoggedStatistic("Receive Reordered Packets", "Count"), OutputBinding("RecvReorderedPackets", typeof(VPNStatsValueExtrator), typeof(StringToUintValueConverter))] public uint RecvReorderedPackets { get; set; }                  = 0;
 
         /// <summary>
-        /// The bridge program, started with the path of its bridge.json. Besides its statistics it reports
-        /// its link as "Connected=1 ActiveConnections=2 Warmup=0 MaxBufferDelay=500 ConnTest=1" (any of
+        /// The bridge program, started with the path of its bridge.json. Besides its statistics and the
+        /// counts bound above it reports its link flags as "Connected=1 Warmup=0 ConnTest=1" (any of
         /// these), the nodes that can't run a connection test as "ConnTestUnsupported=a,b", and a test's
         /// result as a line holding "TotalMaxBufferNeeded=".
         /// </summary>
@@ -97,9 +97,7 @@ namespace Application.TORRALIX.Bridge.Common.Services
             var extract = new VPNStatsValueExtrator();
             uint? Value(string key) => uint.TryParse(extract.ExtractionFunction(key)(line), out var value) ? value : null;
             if (Value("Connected") is uint connected) Connected = connected != 0;
-            if (Value("ActiveConnections") is uint connections) ActiveConnections = connections;
             if (Value("Warmup") is uint warmup) InJoinWarmupPeriod = warmup != 0;
-            if (Value("MaxBufferDelay") is uint maximum) MaximumBufferLength = maximum;
             if (Value("ConnTest") is uint test) HasConnectionTest = test != 0;
             if (extract.ExtractionFunction("ConnTestUnsupported")(line) is string nodes) UnsupportedConnectionTestNodes = nodes;
         }
