@@ -80,15 +80,11 @@ public enum RuntimeMode
 }
 
 /// <summary>
-/// What the proxy's GPU test failed on.
+/// What the proxy's GPU test failed on; the test service keeps it but never sets a value.
 /// </summary>
-[Flags]
 public enum ProxyHXError
 {
-    None = 0,
-    NoGPU = 1,
-    EncoderUnavailable = 2,
-    DecoderUnavailable = 4,
+    None,
 }
 
 /// <summary>
