@@ -1,7 +1,9 @@
 // Stand-in for the network-video runtime's advanced listener API as the discovery program calls it (native,
 // not available here). Discovery servers run at addresses; send listeners connected to a running server
 // list the advertised senders, finders list every sender, receive listeners list the receivers that
-// receiver advertisers announce, pass their events on, and carry the "connect" command to them.
+// receiver advertisers announce, carry the "connect" command to them and relay what each one shows: its
+// source's address and the stream details that source's frames carried. Everything runs on this machine,
+// so senders and receivers have its address.
 using System.Collections.Concurrent;
 using System.Runtime.InteropServices;
 using NewTek;
@@ -72,7 +74,6 @@ namespace Application.TORRALIX.DiscoveryService.PInvoke
         private sealed class Listener
         {
             public string Address = string.Empty;
-            public readonly ConcurrentQueue<(string Uuid, string Name, string Value)> Events = new();
             public readonly List<IntPtr> Memory = new();
         }
 
@@ -132,7 +133,7 @@ namespace Application.TORRALIX.DiscoveryService.PInvoke
             {
                 p_uuid = Text(state, x.Name),
                 p_name = Text(state, x.Name),
-                p_address = Text(state, "127.0.0.1"),
+                p_address = Text(state, x.Address),
                 port = (uint)x.Port,
                 p_groups = ToNative(state, new[] { Text(state, x.Groups) }),
                 num_groups = 1,
@@ -149,7 +150,7 @@ namespace Application.TORRALIX.DiscoveryService.PInvoke
             return ToNative(state, sources.Select(x => new NDIlib_source_v2_t
             {
                 p_ndi_name = Text(state, x.Name),
-                p_url_address = Text(state, $"127.0.0.1:{x.Port}"),
+                p_url_address = Text(state, $"{x.Address}:{x.Port}"),
             }).ToList());
         }
 
@@ -169,7 +170,7 @@ namespace Application.TORRALIX.DiscoveryService.PInvoke
                     p_name = Text(state, x.Name),
                     p_input_uuid = Text(state, x.InputName),
                     p_input_name = Text(state, x.InputName),
-                    p_address = Text(state, "127.0.0.1"),
+                    p_address = Text(state, NDIlib.MachineAddress),
                     p_commands = p_commands,
                     num_commands = commands.Length,
                     events_subscribed = true,
@@ -178,16 +179,22 @@ namespace Application.TORRALIX.DiscoveryService.PInvoke
         }
 
         /// <summary>
-        /// The receivers' events since the last call.
+        /// What each receiver shows now: the source, whether it is there, its address and its stream details.
         /// </summary>
         public static IntPtr listener_get_events(IntPtr listener, out int count)
         {
             var events = new List<NDIlib_listener_event>();
             if (Connected(listener, out var state))
             {
-                while (state!.Events.TryDequeue(out var e))
+                foreach (var receiver in _receivers.Values.Where(x => x.Source != null))
                 {
-                    events.Add(new NDIlib_listener_event { p_uuid = Text(state, e.Uuid), p_name = Text(state, e.Name), p_value = Text(state, e.Value) });
+                    var source = NDIlib.Endpoints.FirstOrDefault(x => x.Name == receiver.Source);
+                    var values = new Dictionary<string, string>(source?.Details ?? new()) { ["source-name"] = receiver.Source!, ["connection-state"] = source != null ? "connected" : "disconnected" };
+                    if (source != null)
+                    {
+                        values["source-url"] = $"{source.Address}:{source.Port}";
+                    }
+                    events.AddRange(values.Select(e => new NDIlib_listener_event { p_uuid = Text(state, receiver.Uuid), p_name = Text(state, e.Key), p_value = Text(state, e.Value) }));
                 }
             }
             count = events.Count;
@@ -195,7 +202,7 @@ namespace Application.TORRALIX.DiscoveryService.PInvoke
         }
 
         /// <summary>
-        /// The receiver's "connect" command: it shows the source and reports the connection to every listener.
+        /// The receiver's "connect" command: it shows the source.
         /// </summary>
         public static bool listener_send_connect(IntPtr listener, string receiverUuid, string sourceName)
         {
@@ -206,12 +213,6 @@ namespace Application.TORRALIX.DiscoveryService.PInvoke
             }
 
             receiver.Source = sourceName;
-            bool found = NDIlib.Endpoints.Any(x => x.Name == sourceName);
-            foreach (var other in _listeners.Values)
-            {
-                other.Events.Enqueue((receiver.Uuid, "source-name", sourceName));
-                other.Events.Enqueue((receiver.Uuid, "connection-state", found ? "connected" : "disconnected"));
-            }
             return true;
         }
 

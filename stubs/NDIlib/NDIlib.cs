@@ -50,6 +50,29 @@ namespace NewTek
             public string? RoutedTo;
             public bool Advertised;
             public int Port;
+            public string Address = MachineAddress;
+            /// <summary>What its last frames carried, as "name=value" stream details (set by the send stand-in).</summary>
+            public readonly ConcurrentDictionary<string, string> Details = new();
+        }
+
+        /// <summary>
+        /// This machine's address on its network (loopback when it has none): where its senders are found.
+        /// </summary>
+        internal static readonly string MachineAddress = System.Net.NetworkInformation.NetworkInterface.GetAllNetworkInterfaces()
+            .Where(x => x.OperationalStatus == System.Net.NetworkInformation.OperationalStatus.Up)
+            .SelectMany(x => x.GetIPProperties().UnicastAddresses).Select(x => x.Address)
+            .FirstOrDefault(x => x.AddressFamily == System.Net.Sockets.AddressFamily.InterNetwork && !System.Net.IPAddress.IsLoopback(x))?.ToString()
+            ?? System.Net.IPAddress.Loopback.ToString();
+
+        internal static void Describe(IntPtr sender, params (string Name, string Value)[] details)
+        {
+            if (_endpoints.TryGetValue(sender, out var endpoint))
+            {
+                foreach (var (name, value) in details)
+                {
+                    endpoint.Details[name] = value;
+                }
+            }
         }
 
         /// <summary>

@@ -110,6 +110,10 @@ namespace Application_Network_TestPatterns
             if (sender != IntPtr.Zero && frame.p_data != IntPtr.Zero && frame.xres > 0 && frame.yres > 0)
             {
                 _videoFrames.AddOrUpdate(sender, 1, (_, count) => count + 1);
+                bool alpha = frame.FourCC is FourCC_type_e.FourCC_type_UYVA or FourCC_type_e.FourCC_type_PA16;
+                NDIlib.Describe(sender, ("video-present", "true"), ("video-resolution", $"{frame.xres}x{frame.yres}"),
+                    ("video-frame-rate", $"{frame.frame_rate_N}/{frame.frame_rate_D}"), ("video-frame-type", frame.frame_format_type.ToString().Replace("frame_format_type_", "")),
+                    ("video-has-alpha", alpha.ToString().ToLowerInvariant()));
             }
         }
 
@@ -117,6 +121,7 @@ namespace Application_Network_TestPatterns
         {
             if (frame.sample_rate > 0)
             {
+                NDIlib.Describe(sender, ("audio-present", "true"), ("audio-channels", frame.no_channels.ToString()), ("audio-sample-rate", frame.sample_rate.ToString()));
                 Thread.Sleep(TimeSpan.FromSeconds((double)frame.no_samples / frame.sample_rate));
             }
         }

@@ -27,6 +27,7 @@ public static class TestSupport
         NDIApplication.AppOid = OpenTelemetryAppOid.TestPatterns;
         NDIApplication.AddHelpLauncherService("/NDIBridgeLearnButton");
         Bridge.BridgeTests.Register(NDIApplication._HostBuilder);
+        NDIApplication._HostBuilder.ConfigureServices((_, services) => Discovery.DiscoveryTests.Register(services));
         return NDIApplication.Build();
     });
 

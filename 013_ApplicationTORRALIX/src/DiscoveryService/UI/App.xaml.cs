@@ -18,13 +18,18 @@ public partial class App : System.Windows.Application
 
    /// <summary>
    /// Runs from the static constructor, so a named event is waited on before any window exists; a
-   /// later launch that signals the same name brings this window back to the front.
+   /// later launch signals the same name, which brings this window back to the front, and exits.
    /// </summary>
    private static async void ProcessCheck()
    {
       string eventName = "ApplicationNDIDiscovery";
       
-      var eventWaitHandle = new EventWaitHandle(false, EventResetMode.AutoReset, eventName);
+      var eventWaitHandle = new EventWaitHandle(false, EventResetMode.AutoReset, eventName, out bool createdNew);
+      if (!createdNew)
+      {
+         eventWaitHandle.Set();
+         Environment.Exit(0);
+      }
 
       await Task.Run(() =>
       {

@@ -25,12 +25,12 @@ public sealed class FinderService : ISingletonService, IDisposable
 	private IDisposable? _poll;
 	private bool _advertisersOnly;
 
-	/// <summary>Raised with the new SourceViewModel as sender.</summary>
 	/// <summary>
-	/// Where the bound collections change: the UI thread (ReactiveUI's main thread).
+	/// Where the bound collections change and the events are raised: the UI thread (ReactiveUI's main thread).
 	/// </summary>
 	internal IScheduler UiScheduler { get; set; } = RxApp.MainThreadScheduler;
 
+	/// <summary>Raised with the new SourceViewModel as sender.</summary>
 	public event EventHandler? NewSource;
 
 	/// <summary>Raised with the removed SourceViewModel as sender.</summary>
@@ -126,8 +126,11 @@ public sealed class FinderService : ISingletonService, IDisposable
 				}
 				else if (_sources.TryAdd(source.FullName, source))
 				{
-					UiScheduler.Schedule(() => AddToDevice(source));
-					NewSource?.Invoke(source, EventArgs.Empty);
+					UiScheduler.Schedule(() =>
+					{
+						AddToDevice(source);
+						NewSource?.Invoke(source, EventArgs.Empty);
+					});
 				}
 			}
 
@@ -147,8 +150,11 @@ public sealed class FinderService : ISingletonService, IDisposable
 	{
 		if (_sources.TryRemove(source.FullName, out _))
 		{
-			UiScheduler.Schedule(() => RemoveFromDevice(source));
-			RemovedSource?.Invoke(source, EventArgs.Empty);
+			UiScheduler.Schedule(() =>
+			{
+				RemoveFromDevice(source);
+				RemovedSource?.Invoke(source, EventArgs.Empty);
+			});
 		}
 	}
 

@@ -25,7 +25,7 @@ public sealed class ListenerService : ReactiveObjectBase, ISingletonService
 	private IDisposable? _poll;
 
 	/// <summary>
-	/// Where the bound collections change: the UI thread (ReactiveUI's main thread).
+	/// Where the bound collections change and the events are raised: the UI thread (ReactiveUI's main thread).
 	/// </summary>
 	internal IScheduler UiScheduler { get; set; } = RxApp.MainThreadScheduler;
 
@@ -86,13 +86,9 @@ public sealed class ListenerService : ReactiveObjectBase, ISingletonService
 		lock (_lock)
 		{
 			IsConnected = _listener != IntPtr.Zero && listener_is_connected(_listener);
-			if (!IsConnected)
-			{
-				return;
-			}
-
 			var seen = new HashSet<string>();
-			IntPtr receivers = listener_get_receivers(_listener, out int count);
+			int count = 0;
+			IntPtr receivers = IsConnected ? listener_get_receivers(_listener, out count) : IntPtr.Zero;
 			for (int i = 0; i < count; i++)
 			{
 				var receiver = new ReceiverViewModel(Marshal.PtrToStructure<NDIlib_receiver_t>(IntPtr.Add(receivers, i * Marshal.SizeOf<NDIlib_receiver_t>())));
@@ -108,14 +104,22 @@ public sealed class ListenerService : ReactiveObjectBase, ISingletonService
 				else if (_receivers.TryAdd(receiver.ReceiverId, receiver))
 				{
 					receiver.BuildTooltip();
-					UiScheduler.Schedule(() => AddToListener(receiver));
-					NewReceiver?.Invoke(receiver, EventArgs.Empty);
+					UiScheduler.Schedule(() =>
+					{
+						AddToListener(receiver);
+						NewReceiver?.Invoke(receiver, EventArgs.Empty);
+					});
 				}
 			}
 
+			// A lost server keeps no receiver listed, as a disconnect does.
 			foreach (ReceiverViewModel gone in _receivers.Values.Where(x => !seen.Contains(x.ReceiverId)).ToList())
 			{
 				Remove(gone);
+			}
+			if (!IsConnected)
+			{
+				return;
 			}
 
 			IntPtr events = listener_get_events(_listener, out count);

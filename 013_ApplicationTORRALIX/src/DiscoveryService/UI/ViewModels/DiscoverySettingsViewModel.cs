@@ -211,14 +211,17 @@ public sealed class DiscoverySettingsViewModel : BaseViewModel, IDiscoverySettin
 
             try
             {
+                // A bad address is refused before the live connection is dropped.
+                var address = PrepareConnectionAddress();
+                CheckIfValidAddress(address);
+                if (!IsValidIpAddress) 
+                    return;
+
                 // The old connections are torn down first so that a reconnect never leaves the
                 // finder or listener attached to the previous server.
                 await listenerService.DisconnectAsync();
                 await finderService.DisconnectAsync();
-                _connectionAddress = PrepareConnectionAddress();
-                CheckIfValidAddress(_connectionAddress);
-                if (!IsValidIpAddress) 
-                    return;
+                _connectionAddress = address;
                 
                 ConnectionState = EConnectionState.Connecting;
                 StatusMessage = "Attempting to connect at " + _connectionAddress + "...";
@@ -237,7 +240,7 @@ public sealed class DiscoverySettingsViewModel : BaseViewModel, IDiscoverySettin
                     listenerService.Connect(listenerAddress);
                 });
                 
-                SharedSourceMenu.Instance.Initialize(finderService);
+                InitializeSourceMenu(finderService);
             }
             finally
             {
@@ -303,8 +306,19 @@ public sealed class DiscoverySettingsViewModel : BaseViewModel, IDiscoverySettin
                .Select(x => "Disconnecting...")
                .BindTo(this, x => x.StatusMessage)
                .AddToDisposables(this);
+
+        this.WhenAnyValue(x => x.ConnectionState)
+               .Where(x => ConnectionState == EConnectionState.Disconnected)
+               .Select(x => "Disconnected")
+               .BindTo(this, x => x.StatusMessage)
+               .AddToDisposables(this);
     }
     
+    /// <summary>
+    /// The source menu is made of WPF items: apart, so that connecting runs where WPF can't load (the tests).
+    /// </summary>
+    private static void InitializeSourceMenu(FinderService finderService) => SharedSourceMenu.Instance.Initialize(finderService);
+
     /// <summary>
     /// A drop only moves the state back to Connecting when it was Connected, so Disconnecting or
     /// Disconnected states set by the commands are not overwritten.
