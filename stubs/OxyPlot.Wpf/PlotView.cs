@@ -19,8 +19,11 @@ namespace OxyPlot.Wpf
         public PlotModel? Model { get => (PlotModel?)GetValue(ModelProperty); set => SetValue(ModelProperty, value); }
         public IPlotController? Controller { get => (IPlotController?)GetValue(ControllerProperty); set => SetValue(ControllerProperty, value); }
 
-        public PlotModel? ActualModel => Model;
-        Model? IView.ActualModel => Model;
+        /// <summary>
+        /// The model, kept apart from the dependency property so that InvalidatePlot can read it off the UI thread.
+        /// </summary>
+        public PlotModel? ActualModel { get; private set; }
+        Model? IView.ActualModel => ActualModel;
         public IController ActualController => Controller ?? (Controller = new PlotController());
         public OxyRect ClientArea => new OxyRect(0, 0, ActualWidth, ActualHeight);
 
@@ -28,6 +31,7 @@ namespace OxyPlot.Wpf
         {
             if (oldModel != null)
                 ((IPlotModel)oldModel).AttachPlotView(null);
+            ActualModel = Model;
             if (Model != null)
                 ((IPlotModel)Model).AttachPlotView(this);
             InvalidatePlot(true);
@@ -35,10 +39,11 @@ namespace OxyPlot.Wpf
 
         public void InvalidatePlot(bool updateData = true)
         {
-            if (Model != null)
+            var model = ActualModel;
+            if (model != null)
             {
-                lock (Model.SyncRoot)
-                    ((IPlotModel)Model).Update(updateData);
+                lock (model.SyncRoot)
+                    ((IPlotModel)model).Update(updateData);
             }
             Dispatcher.BeginInvoke(InvalidateVisual);
         }

@@ -99,7 +99,9 @@ public partial class App : System.Windows.Application
 
     protected async void Application_Startup(object sender, StartupEventArgs e)
     {
-
+        // ReactiveUI.WPF is not served: its main-thread scheduler is set to this dispatcher here,
+        // before any window's view model runs.
+        RxApp.MainThreadScheduler = new System.Reactive.Concurrency.SynchronizationContextScheduler(SynchronizationContext.Current!);
 
         if (CheckIsServiceRunning())
         {
@@ -144,8 +146,6 @@ public partial class App : System.Windows.Application
 
         });
 
-        // ReactiveUI.WPF is not served: its main-thread scheduler is set to this dispatcher here.
-        RxApp.MainThreadScheduler = new System.Reactive.Concurrency.SynchronizationContextScheduler(SynchronizationContext.Current!);
         NDIApplication.AppOid = OpenTelemetryAppOid.BridgeDesktop;
 
         // Build 

@@ -1,3 +1,4 @@
+using System.Net;
 using System.Reactive.Linq;
 using System.Text.Json;
 using Application.TORRALIX.Bridge.Common;
@@ -11,6 +12,7 @@ using Apps.Tests.Common;
 using Microsoft.Extensions.DependencyInjection;
 using Microsoft.Extensions.Hosting;
 using Microsoft.Extensions.Logging;
+using ReactiveUI;
 using Xunit;
 
 namespace Apps.Tests.Bridge;
@@ -71,8 +73,8 @@ public class BridgeTests
     {
         var window = Get<MainWindowViewModel>();
         var host = window.HostViewModel;
-        // The port test has run with the default port and found the public address.
-        TestSupport.WaitUntil(() => host.IPAddressString == "203.0.113.7" && !host.IsPortValidationRunning);
+        // The port test has run with the default port and found the public address (this machine's, from the stand-in).
+        TestSupport.WaitUntil(() => IPAddress.TryParse(host.IPAddressString, out var address) && !IPAddress.IsLoopback(address) && !host.IsPortValidationRunning);
 
         host.PortString = "6001";
         var key = host.ResetEncryptionCommand.Execute().Wait();
@@ -131,17 +133,97 @@ public class BridgeTests
         Toggle(local, true);
         try
         {
-            TestSupport.WaitUntil(() => local.BandwidthMessage == "4.8 Mbit/s");
+            // Two channels at the config's 0.5 Mbit/s and the audio; a new quality reaches the running proxy.
+            TestSupport.WaitUntil(() => Get<ProxyHXService>().TotalKbits == 1256);
+            model.Quality = 100;
+            TestSupport.WaitUntil(() => local.BandwidthMessage == "2.3 Mbit/s");
             Assert.Equal("NDI Bridge is running.", local.StatusMessage);
             var proxy = ReadJson(Get<DestinationSettings>(), "proxyhx");
             Assert.Equal("passthrough_hevc_aac", proxy.GetProperty("codec").GetString());
-            Assert.Equal(0.5, proxy.GetProperty("bitrate").GetDouble());
+            Assert.Equal(0.5, proxy.GetProperty("bitrate").GetDouble(), 2);
             Assert.True(proxy.GetProperty("machinefilter").GetBoolean());
             Assert.Equal(2u, Get<ProxyHXService>().NumOfVidHChannels);
         }
         finally
         {
             Toggle(local, false);
+        }
+    }
+
+    [Fact]
+    public void TheLocalTabShowsTheGpuAlertWhenTheProxyCantOpenAnEncoder()
+    {
+        var local = Get<MainWindowViewModel>().LocalViewModel;
+        var model = Get<BridgeSettings>().LocalModel;
+        model.InputsToEncode = EInputsToEncode.TORRALIX_HIGH_BANDWIDTH;
+        model.OutputEncoder = EOutputEncoderType.HEVC10;
+
+        Toggle(local, true);
+        try
+        {
+            TestSupport.WaitUntil(() => local.GPULimitsReached);
+        }
+        finally
+        {
+            Toggle(local, false);
+        }
+    }
+
+    [Fact]
+    public void AFailingOrMissingHelperIsReportedAsAnError()
+    {
+        var local = Get<MainWindowViewModel>().LocalViewModel;
+        var errors = new List<string>();
+        using var subscription = local.ErrorCommand.Subscribe(errors.Add);
+        // The GPU test shares the proxy's program: it has run before the program is taken away.
+        TestSupport.WaitUntil(() => Get<ProxyHXTestService>().TestCompleted);
+        string helper = Path.Combine(AppContext.BaseDirectory, "Application.NDI.ProxyHX.x64.exe"), aside = helper + ".aside";
+        File.Move(helper, aside);
+        try
+        {
+            File.WriteAllText(helper, "#!/bin/sh\necho \"bad config\" >&2\nexit 3\n");
+            File.SetUnixFileMode(helper, UnixFileMode.UserRead | UnixFileMode.UserWrite | UnixFileMode.UserExecute);
+            local.StartCommand.Execute().Subscribe();
+            TestSupport.WaitUntil(() => errors.Contains("ProxyHX stopped with exit code 3.") && !local.IsRunning);
+
+            File.Delete(helper);
+            local.StartCommand.Execute().Subscribe();
+            TestSupport.WaitUntil(() => errors.Contains("ProxyHX could not be started.") && !local.IsRunning);
+        }
+        finally
+        {
+            File.Delete(helper);
+            File.Move(aside, helper);
+        }
+    }
+
+    [Fact]
+    public async Task APortChangedDuringItsTestIsRetestedAndQuitStopsTheRetest()
+    {
+        var host = Get<MainWindowViewModel>().HostViewModel;
+        var portTest = Get<PortForwardingService>();
+        var lines = new List<string>();
+        TestSupport.WaitUntil(() => !host.IsPortValidationRunning);
+        using var subscription = portTest.Output.Subscribe(lines.Add);
+        try
+        {
+            host.VerifyIPSettings = true;
+            TestSupport.WaitUntil(() => portTest.IsRunning);
+            host.PortString = "6020";
+
+            // The retest starts once the first test has given its result, and holds its own process.
+            TestSupport.WaitUntil(() => lines.Count(x => x.StartsWith("public")) == 2);
+            Assert.Equal(ProcessState.Running, portTest.ProcessState);
+            Assert.True(portTest.MemoryUse > 0);
+
+            // Quit stops every helper: the retest ends before its result.
+            await portTest.StopAsync();
+            TestSupport.WaitUntil(() => portTest.ProcessState == ProcessState.Exited);
+            Assert.Single(lines, x => x.StartsWith("external"));
+        }
+        finally
+        {
+            host.VerifyIPSettings = false;
         }
     }
 
@@ -154,13 +236,15 @@ public class BridgeTests
         {
             var test = host.ConnectionTestViewModel;
             TestSupport.WaitUntil(() => test.HasConnectionTestRequirements);
+            // 20 Mbit/s needs 10 s of buffer on the stand-in's link, more than the bridge's 2000 ms.
+            test.Bitrate = 20;
             test.ToggleConnectionTestStateCommand.Execute().Subscribe();
-            TestSupport.WaitUntil(() => test.RecommendedBufferLength == 640);
-            Assert.Equal("Recommended Buffer: 640 ms", test.TestTextBox);
+            TestSupport.WaitUntil(() => test.RecommendedBufferLength == 2000);
+            Assert.Equal("Recommended Buffer: 2000 ms", test.TestTextBox);
 
             test.ApplyBufferCommand.Execute().Subscribe();
-            Assert.Equal(640u, host.BufferLength);
-            TestSupport.WaitUntil(() => Get<VPNService>().BufferLength == 640);
+            Assert.Equal(2000u, host.BufferLength);
+            TestSupport.WaitUntil(() => Get<VPNService>().BufferLength == 2000);
         }
         finally
         {

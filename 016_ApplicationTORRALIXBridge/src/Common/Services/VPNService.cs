@@ -82,6 +82,11 @@ namespace Application.TORRALIX.Bridge.Common.Services
                 .AddToDisposables(this);
             Errors.Subscribe(x => logger.Log(LogLevel.Error, m_eventId, $"[{facilityName}] {x}"))
                 .AddToDisposables(this);
+            // A helper that can't be started or ends with an error is reported to the view models.
+            this.WhenAnyValue(x => x.Exit).Where(x => x is not (null or 0)).Select(x => $"{facilityName} stopped with exit code {x}.")
+                .Merge(this.WhenAnyValue(x => x.ProcessState).Where(x => x == ProcessState.Faulted).Select(_ => $"{facilityName} could not be started."))
+                .Subscribe(x => ErrorCommand.Execute(x).Subscribe().Dispose())
+                .AddToDisposables(this);
             Output.Subscribe(ReadLinkState).AddToDisposables(this);
             BuildStatisticsLoggers();
         }
@@ -99,7 +104,8 @@ namespace Application.TORRALIX.Bridge.Common.Services
             if (Value("Connected") is uint connected) Connected = connected != 0;
             if (Value("Warmup") is uint warmup) InJoinWarmupPeriod = warmup != 0;
             if (Value("ConnTest") is uint test) HasConnectionTest = test != 0;
-            if (extract.ExtractionFunction("ConnTestUnsupported")(line) is string nodes) UnsupportedConnectionTestNodes = nodes;
+            const string unsupported = "ConnTestUnsupported=";
+            if (line.Split(' ').FirstOrDefault(x => x.StartsWith(unsupported)) is string nodes) UnsupportedConnectionTestNodes = nodes[unsupported.Length..];
         }
 
         /// <summary>

@@ -26,6 +26,7 @@ namespace Application.TORRALIX.Bridge.Common.ViewModels {
         [Reactive] public bool IsNotShuttingDown { get; set; }
         [Reactive] public bool IsPortValidationRunning { get; set; }
         [Reactive] public bool EnabledBridgeNameClearButton { get; set; }
+        [Reactive] public bool GPULimitsReached { get; set; }
 
 
         private string DefaultMachineName => $"{Environment.MachineName}-Bridge";
@@ -267,6 +268,12 @@ namespace Application.TORRALIX.Bridge.Common.ViewModels {
                 .Select(x => x.ToBandwidthUnitFromKbits())
                 .BindTo(this, x => x.BandwidthMessage)
                 .AddToDisposables(this);
+
+            hxService.WhenAnyValue(x => x.GPULimitsReached)
+                .BindTo(this, x => x.GPULimitsReached)
+                .AddToDisposables(this);
+
+            hxService.ErrorCommand.Subscribe(x => ErrorCommand.Execute(x).Subscribe().Dispose()).AddToDisposables(this);
 
             this.WhenAnyValue(x => x.IsRunning)
              .Where(x => x)

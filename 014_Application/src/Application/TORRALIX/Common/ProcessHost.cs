@@ -274,11 +274,12 @@ public class ProcessHost : ReactiveObjectBase
                     m_job.AddProcess(m_process.SafeHandle);
 
                     // Waits for both stream end-of-data signals (null Data) as well as exit, so no
-                    // late output lines arrive after Exit is set.
+                    // late output lines arrive after Exit is set. The state turns Exited only in
+                    // the finally below, once this run is cleared: what it starts (a retest) keeps
+                    // its own process and state.
                     if (m_process.WaitForExit(-1) && outputWaitHandle.WaitOne(-1) && errorWaitHandle.WaitOne(-1))
                     {
                         Exit = m_process.ExitCode;
-                        ProcessState = ProcessState.Exited;
 
                         if (Exit == default(int))
                             m_logger.LogInformation(m_eventId, $"[{ProcessName}] Exit code: {Exit}.");
@@ -290,17 +291,18 @@ public class ProcessHost : ReactiveObjectBase
                 // The process was disposed by the using block. Clearing the field makes
                 // InputAsync, Kill and MemoryUse treat it as gone.
                 m_process = null;
-                ShutdownRequested = false;
             }
             catch (Exception e)
             {
-                // The finally block always overwrites this with Exited, so Faulted never remains
-                // visible.
+                // The finally block always overwrites this with Exited, so Faulted is seen only
+                // as it is set.
                 ProcessState = ProcessState.Faulted;
             }
             finally
             {
+                // Reset once the state is Exited: a stop asked for meanwhile is refused, so none is left pending.
                 ProcessState = ProcessState.Exited;
+                ShutdownRequested = false;
             }
         });
     }
