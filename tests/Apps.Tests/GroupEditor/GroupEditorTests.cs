@@ -20,16 +20,36 @@ public class GroupEditorTests
     private static JObject Read() => JObject.Parse(File.ReadAllText(Constants.NET_CONFIG_PATH));
 
     [Fact]
-    public void SavingAnUntouchedConfigChangesNothing()
+    public void SavingAnUntouchedConfigChangesNothingAndKeepsTheAllowedAdapters()
     {
-        var original = Write("{\"ndi\":{\"groups\":{\"send\":\"A\"},\"other\":{\"kept\":1}}}");
+        // Two allowed adapters that this machine doesn't have: shown as Auto.
+        var original = Write("{\"ndi\":{\"groups\":{\"send\":\"A\"},\"adapters\":{\"allowed\":[\"198.51.100.99\",\"198.51.100.98\"]},\"other\":{\"kept\":1}}}");
         var config = new NdiConfig();
+        var multicast = new MulticastModel();
+        ConfigEntries.ReadMulticast(config, multicast);
+        string adapter = ConfigEntries.AdapterName(config.PreferredAdapters.Value);
 
-        config.GroupsSend.Value = config.GroupsSend.Value;
-        config.TcpRecvEnabled.Value = config.TcpRecvEnabled.Value;
+        Assert.True(ConfigEntries.WriteMulticast(config, multicast));
+        config.GroupsSend.Value = ConfigEntries.Join(ConfigEntries.Split(config.GroupsSend.Value));
+        config.PreferredAdapters.Value = ConfigEntries.AllowedAdapters(config.PreferredAdapters.Value, adapter);
         config.Save();
 
         Assert.True(JToken.DeepEquals(original, Read()));
+    }
+
+    [Fact]
+    public void ASubnetsArrayLoadsAndIsSavedAsText()
+    {
+        Write("{\"ndi\":{\"multicast\":{\"recv\":{\"subnets\":[\"10.0.0.0\",\"10.1.0.0\"]}}}}");
+        var config = new NdiConfig();
+        var multicast = new MulticastModel();
+        ConfigEntries.ReadMulticast(config, multicast);
+        Assert.Equal("10.0.0.0,10.1.0.0", multicast.SubNet.Value);
+
+        multicast.SubNet.Value = "10.2.0.0";
+        Assert.True(ConfigEntries.WriteMulticast(config, multicast));
+        config.Save();
+        Assert.Equal("10.2.0.0", Read()["ndi"]!["multicast"]!["recv"]!["subnets"]!.Value<string>());
     }
 
     [Fact]
@@ -73,14 +93,23 @@ public class GroupEditorTests
     }
 
     [Fact]
-    public void MemosAreKeptApartAndReadBack()
+    public void MemosAreKeptPerListAndReadBack()
     {
         string path = Path.Combine(Path.GetTempPath(), $"memos-{Guid.NewGuid():N}.xml");
         try
         {
-            MemoStore.Save(path, new Dictionary<string, string> { ["Studio B"] = "second floor", ["Public"] = "" });
+            MemoStore.Save(path, new Dictionary<(GroupType, string), string>
+            {
+                [(GroupType.Output, "Public")] = "what we send",
+                [(GroupType.Receive, "Public")] = "what we take",
+                [(GroupType.Output, "Studio B")] = "",
+            });
 
-            Assert.Equal(new Dictionary<string, string> { ["Studio B"] = "second floor" }, MemoStore.Load(path));
+            Assert.Equal(new Dictionary<(GroupType, string), string>
+            {
+                [(GroupType.Output, "Public")] = "what we send",
+                [(GroupType.Receive, "Public")] = "what we take",
+            }, MemoStore.Load(path));
             Assert.Empty(MemoStore.Load(path + ".missing"));
         }
         finally
@@ -96,7 +125,6 @@ public class GroupEditorTests
         Assert.Equal(NetworkDeviceType.SonyCamera, ConfigEntries.DeviceTypeOf(NetworkModel.CryptoUrl + "AAAA"));
         Assert.Equal(NetworkDeviceType.NDISource, ConfigEntries.DeviceTypeOf("192.0.2.11"));
         Assert.Equal(ConfigEntries.AutoAdapter, ConfigEntries.AdapterName(new[] { "198.51.100.99" }));
-        Assert.Empty(ConfigEntries.AllowedAdapters(ConfigEntries.AutoAdapter));
         Assert.Equal(ConfigEntries.AutoAdapter, NicInfo._InterfaceNames[0]);
     }
 }

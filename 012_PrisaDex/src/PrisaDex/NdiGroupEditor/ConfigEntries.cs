@@ -48,8 +48,13 @@ namespace PrisaDex.NdiGroupEditor
         public static string AdapterName(string[] allowed) =>
             allowed.Select(NicInfo.GetInterfaceFromIp).FirstOrDefault(x => x != null)?.Name ?? AutoAdapter;
 
-        public static string[] AllowedAdapters(string adapterName) =>
-            adapterName == AutoAdapter || !NicInfo._InterfaceNames.Contains(adapterName)
+        /// <summary>
+        /// The allowed adapters to write: those loaded while the adapter shown for them is still the
+        /// chosen one, else the chosen adapter's address (none for Auto).
+        /// </summary>
+        public static string[] AllowedAdapters(string[] loaded, string adapterName) =>
+            adapterName == AdapterName(loaded) ? loaded
+            : adapterName == AutoAdapter || !NicInfo._InterfaceNames.Contains(adapterName)
                 ? Array.Empty<string>()
                 : new[] { NicInfo.GetIpV4Address(adapterName).ToString() };
 
@@ -84,28 +89,29 @@ namespace PrisaDex.NdiGroupEditor
     }
 
     /// <summary>
-    /// The memos of the groups, kept apart from the shared config (Constants.MEMO_CONFIG_PATH).
+    /// The memos of the groups, kept apart from the shared config (Constants.MEMO_CONFIG_PATH), by
+    /// list and name: a send and a receive group of the same name each have their own.
     /// </summary>
     public static class MemoStore
     {
-        public static Dictionary<string, string> Load(string path)
+        public static Dictionary<(GroupType List, string Group), string> Load(string path)
         {
             try
             {
                 return XDocument.Load(path).Root!.Elements("memo")
-                    .GroupBy(x => (string)x.Attribute("group")!)
+                    .GroupBy(x => (Enum.Parse<GroupType>((string)x.Attribute("list")!), (string)x.Attribute("group")!))
                     .ToDictionary(x => x.Key, x => x.Last().Value);
             }
             catch (Exception)
             {
-                return new Dictionary<string, string>();
+                return new Dictionary<(GroupType, string), string>();
             }
         }
 
-        public static void Save(string path, IDictionary<string, string> memos)
+        public static void Save(string path, IDictionary<(GroupType List, string Group), string> memos)
         {
             new XDocument(new XElement("memos", memos.Where(x => !string.IsNullOrEmpty(x.Value))
-                .Select(x => new XElement("memo", new XAttribute("group", x.Key), x.Value)))).Save(path);
+                .Select(x => new XElement("memo", new XAttribute("list", x.Key.List), new XAttribute("group", x.Key.Group), x.Value)))).Save(path);
         }
     }
 }

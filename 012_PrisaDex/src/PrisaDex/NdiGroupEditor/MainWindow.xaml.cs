@@ -14,7 +14,7 @@ namespace PrisaDex.NdiGroupEditor
     public partial class MainWindow : Window
     {
         private readonly NdiConfig m_config = new();
-        private readonly Dictionary<string, string> m_memos = MemoStore.Load(Constants.MEMO_CONFIG_PATH);
+        private readonly Dictionary<(GroupType List, string Group), string> m_memos = MemoStore.Load(Constants.MEMO_CONFIG_PATH);
 
         public NdiGroupManager Manager { get; } = new();
         public List<string> Adapters => NicInfo._InterfaceNames;
@@ -26,8 +26,8 @@ namespace PrisaDex.NdiGroupEditor
 
         public MainWindow()
         {
-            ConfigEntries.Split(m_config.GroupsSend.Value).ForEach(x => Manager.AddModel(new GroupModel(x, m_memos.GetValueOrDefault(x, string.Empty), GroupType.Output)));
-            ConfigEntries.Split(m_config.GroupsRecv.Value).ForEach(x => Manager.AddModel(new GroupModel(x, m_memos.GetValueOrDefault(x, string.Empty), GroupType.Receive)));
+            ConfigEntries.Split(m_config.GroupsSend.Value).ForEach(x => Manager.AddModel(new GroupModel(x, m_memos.GetValueOrDefault((GroupType.Output, x), string.Empty), GroupType.Output)));
+            ConfigEntries.Split(m_config.GroupsRecv.Value).ForEach(x => Manager.AddModel(new GroupModel(x, m_memos.GetValueOrDefault((GroupType.Receive, x), string.Empty), GroupType.Receive)));
             foreach (string entry in ConfigEntries.Split(m_config.NetworkIps.Value))
             {
                 bool secure = entry.StartsWith(NetworkModel.CryptoUrl, StringComparison.Ordinal);
@@ -113,7 +113,7 @@ namespace PrisaDex.NdiGroupEditor
             m_config.GroupsSend.Value = ConfigEntries.Join(Manager.OutputList.Select(x => x.Name.Value));
             m_config.GroupsRecv.Value = ConfigEntries.Join(Manager.ReceiveList.Select(x => x.Name.Value));
             m_config.NetworkIps.Value = ConfigEntries.Join(Manager.NetworkList.Select(x => x.UseSecureConnection.Value ? x.EncodedDeviceIp : x.DeviceIp));
-            m_config.PreferredAdapters.Value = ConfigEntries.AllowedAdapters(SelectedAdapter);
+            m_config.PreferredAdapters.Value = ConfigEntries.AllowedAdapters(m_config.PreferredAdapters.Value, SelectedAdapter);
             m_config.TcpRecvEnabled.Value = TcpRecvEnabled;
             m_config.UdpRecvEnabled.Value = UdpRecvEnabled;
             m_config.UnicastRecvEnabled.Value = UnicastRecvEnabled;
@@ -123,7 +123,7 @@ namespace PrisaDex.NdiGroupEditor
             m_memos.Clear();
             foreach (var group in Manager.OutputList.Concat(Manager.ReceiveList))
             {
-                m_memos[group.Name.Value] = group.Memo.Value;
+                m_memos[(group.GroupType, group.Name.Value)] = group.Memo.Value;
             }
             MemoStore.Save(Constants.MEMO_CONFIG_PATH, m_memos);
         }

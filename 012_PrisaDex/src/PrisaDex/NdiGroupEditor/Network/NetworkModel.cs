@@ -349,7 +349,8 @@ public class NetworkModel : BaseModel, IDataErrorInfo
     /// </summary>
     public void OnLoaded(object parameter)
     {
-        if (parameter is Menu dropDownMenu && dropDownMenu.Name.Equals("NetworkDevicesDropdownMenu"))
+        // The menu loads again each time its popup opens: it is filled once.
+        if (parameter is Menu dropDownMenu && dropDownMenu.Name.Equals("NetworkDevicesDropdownMenu") && dropDownMenu.Items.IsEmpty)
         {
             PopulateDevicesMenu(dropDownMenu);
         }

@@ -177,10 +177,10 @@ namespace PrisaDex.NdiGroupEditor.Serialization
                 return Array.Empty<string>();
             }
 
-            //if its an array, deserialize it as usual
+            // An array is read as it stands: the serializer would come back to this converter.
             if (reader.TokenType == JsonToken.StartArray)
             {
-                return serializer.Deserialize<string[]>(reader)!;
+                return JArray.Load(reader).Values<string>().Select(x => x ?? string.Empty).ToArray();
             }
 
             // Any other token type, including null, reads as an empty array.
