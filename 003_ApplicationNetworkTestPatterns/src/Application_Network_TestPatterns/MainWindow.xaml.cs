@@ -384,6 +384,7 @@ public partial class MainWindow : Window, IDisposable, INotifyPropertyChanged
             var importType = extension.ToLowerInvariant() == ".tga" ? ImportType.Tga
                 : extension.ToLowerInvariant() == ".hdr" ? ImportType.Hdr
                 : extension.ToLowerInvariant() == ".dds" ? ImportType.Dds
+                : extension.ToLowerInvariant() is ".heic" or ".heif" ? ImportType.Heif
                 : ImportType.Standard;
 
             var bytes = await File.ReadAllBytesAsync(file);

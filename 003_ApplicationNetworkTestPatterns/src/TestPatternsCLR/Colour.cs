@@ -3,7 +3,7 @@ namespace TestPatternsCLR
     /// <summary>
     /// RGB to the sender's Y'CbCr: 8-bit BT.709 for SDR images; for HDR (linear light, BT.709 primaries,
     /// 1.0 = reference white) BT.2020 with the HLG curve, reference white at 75 % signal. Both limited
-    /// range, 4:2:2 with each chroma pair averaged.
+    /// range, 4:2:2 with each chroma pair averaged. HLG samples can be re-coded to PQ.
     /// </summary>
     internal static class Colour
     {
@@ -43,6 +43,26 @@ namespace TestPatternsCLR
                     Bits16(output, o + 4, 16 + 219 * y1);
                     Bits16(output, o + 6, 128 + 224 * (cr0 + cr1) / 2);
                 }
+            }
+            return output;
+        }
+
+        /// <summary>
+        /// Y216 samples re-coded from HLG to PQ (BT.2100): HLG's inverse OETF, its OOTF for a 1000 cd/m²
+        /// display, then PQ's inverse EOTF, so that reference white (75 % HLG) lands at 203 cd/m² (58 % PQ).
+        /// </summary>
+        public static byte[] HlgToPq(byte[] y216)
+        {
+            var output = new byte[y216.Length];
+            for (int i = 0; i < y216.Length; i += 8)
+            {
+                double cb = Sample(y216, i + 2, 128, 224), cr = Sample(y216, i + 6, 128, 224);
+                var (y0, cb0, cr0) = HlgToPq(Sample(y216, i, 16, 219), cb, cr);
+                var (y1, cb1, cr1) = HlgToPq(Sample(y216, i + 4, 16, 219), cb, cr);
+                Bits16(output, i, 16 + 219 * y0);
+                Bits16(output, i + 2, 128 + 224 * (cb0 + cb1) / 2);
+                Bits16(output, i + 4, 16 + 219 * y1);
+                Bits16(output, i + 6, 128 + 224 * (cr0 + cr1) / 2);
             }
             return output;
         }
@@ -91,6 +111,32 @@ namespace TestPatternsCLR
             double b2 = Hlg(0.0164 * r + 0.0880 * g + 0.8956 * b);
             double luma = 0.2627 * r2 + 0.6780 * g2 + 0.0593 * b2;
             return (luma, (b2 - luma) / 1.8814, (r2 - luma) / 1.4746);
+        }
+
+        private static double Sample(byte[] y216, int offset, double zero, double range) => (BitConverter.ToUInt16(y216, offset) / 256.0 - zero) / range;
+
+        private static (double Y, double Cb, double Cr) HlgToPq(double luma, double cb, double cr)
+        {
+            double r = luma + 1.4746 * cr, b = luma + 1.8814 * cb;
+            double g = (luma - 0.2627 * r - 0.0593 * b) / 0.6780;
+            (r, g, b) = (HlgToLinear(r), HlgToLinear(g), HlgToLinear(b));
+            // The OOTF (gamma 1.2) for a 1000 cd/m² display, in PQ's units of 10000 cd/m².
+            double gain = 0.1 * Math.Pow(0.2627 * r + 0.6780 * g + 0.0593 * b, 0.2);
+            (r, g, b) = (Pq(r * gain), Pq(g * gain), Pq(b * gain));
+            double y = 0.2627 * r + 0.6780 * g + 0.0593 * b;
+            return (y, (b - y) / 1.8814, (r - y) / 1.4746);
+        }
+
+        private static double HlgToLinear(double signal)
+        {
+            double e = Math.Clamp(signal, 0, 1);
+            return e <= 0.5 ? e * e / 3 : (Math.Exp((e - 0.55991073) / 0.17883277) + 0.28466892) / 12;
+        }
+
+        private static double Pq(double light)
+        {
+            double p = Math.Pow(light, 0.1593017578125);
+            return Math.Pow((0.8359375 + 18.8515625 * p) / (1 + 18.6875 * p), 78.84375);
         }
 
         private static double Hlg(double linear)

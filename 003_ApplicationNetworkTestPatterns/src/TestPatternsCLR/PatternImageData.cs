@@ -45,6 +45,8 @@ namespace TestPatternsCLR
         Tga,
         Hdr,
         Dds,
+        /// <summary>HEIC and HEIF, which ImageSharp can't read.</summary>
+        Heif,
     }
 
     /// <summary>

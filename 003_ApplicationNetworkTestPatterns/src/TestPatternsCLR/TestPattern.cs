@@ -10,7 +10,8 @@ namespace TestPatternsCLR
     /// A test pattern: a built-in one (FullPath names an embedded resource of the program) or one the
     /// user imported (FullPath is its converted file). Patterns are stored gzipped as the frame width and
     /// height (two little-endian ints) and then the frame: 8-bit YUY2 (".yuy2", SDR) or 16-bit Y216
-    /// (".y216", HDR, HLG-coded). An optional alpha file holds one 8- or 16-bit sample per pixel.
+    /// (".y216", HDR, HLG-coded; sent re-coded to PQ when the pattern is set to PQ). An optional alpha
+    /// file holds one 8- or 16-bit sample per pixel.
     /// </summary>
     public sealed class TestPattern : IDisposable
     {
@@ -54,6 +55,10 @@ namespace TestPatternsCLR
         public PatternImageData GetData()
         {
             var (width, height, payload) = Read(OpenPattern(FullPath));
+            if (IsY216Format && Metadata.IsHLG == false)
+            {
+                payload = Colour.HlgToPq(payload);
+            }
             byte[]? alpha = string.IsNullOrEmpty(Metadata.AlphaPath) || !File.Exists(Metadata.AlphaPath) ? null : Read(File.OpenRead(Metadata.AlphaPath)).Payload;
             int planes = IsY216Format ? width * height * 4 : width * height * 2;
             var frame = new byte[planes + (alpha?.Length ?? 0)];
@@ -181,6 +186,13 @@ namespace TestPatternsCLR
                     }
                 }
                 return (dds.Width, dds.Height, rgba);
+            }
+
+            if (importType == ImportType.Heif)
+            {
+                using var heif = new ImageMagick.MagickImage(bytes);
+                byte[] samples = heif.GetPixels().ToByteArray(ImageMagick.PixelMapping.RGBA)!;
+                return ((int)heif.Width, (int)heif.Height, samples.Select(x => x / 255f).ToArray());
             }
 
             using var image = Image.Load<Rgba32>(bytes);

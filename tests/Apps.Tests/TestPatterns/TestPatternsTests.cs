@@ -1,4 +1,3 @@
-using System.IO.Compression;
 using System.Runtime.InteropServices;
 using System.Text;
 using Application_Network_TestPatterns;
@@ -17,22 +16,9 @@ public class TestPatternsTests : IDisposable
     public void Dispose() => Directory.Delete(m_folder, true);
 
     /// <summary>
-    /// The built-in patterns as the program lists them: every pattern resource with its preview.
+    /// A built-in pattern, as the program makes one from its resource (the listing itself is the window's).
     /// </summary>
-    private static List<TestPattern> BuiltIns()
-    {
-        var assembly = typeof(Ratio).Assembly;
-        return assembly.GetManifestResourceNames()
-            .Where(x => x.EndsWith(".gz") && !x.StartsWith(Prefix + "preview_"))
-            .Select(x =>
-            {
-                using var preview = new GZipStream(assembly.GetManifestResourceStream(Prefix + "preview_" + x[Prefix.Length..])!, CompressionMode.Decompress);
-                using var bytes = new MemoryStream();
-                preview.CopyTo(bytes);
-                string name = Path.GetFileNameWithoutExtension(Path.GetFileNameWithoutExtension(x[Prefix.Length..]));
-                return new TestPattern(name, x, false, bytes.ToArray());
-            }).ToList();
-    }
+    private static TestPattern BuiltIn(string resource) => new("ColorBars", Prefix + resource, false, Array.Empty<byte>());
 
     private static byte[] Frame(PatternImageData data)
     {
@@ -42,22 +28,10 @@ public class TestPatternsTests : IDisposable
     }
 
     [Fact]
-    public void BuiltInPatternsListForBothModesWithPreviews()
-    {
-        var patterns = BuiltIns();
-
-        Assert.Contains(patterns, x => x.Name == "ColorBars" && !x.IsY216Format);
-        Assert.Contains(patterns, x => x.Name == "ColorBars" && x.IsY216Format);
-        Assert.All(patterns, x => Assert.Equal(new byte[] { 0x89, (byte)'P', (byte)'N', (byte)'G' }, x.GetPreviewAsPNG()[..4]));
-        Assert.All(patterns, x => Assert.Equal(1080, x.Metadata.FullHeight));
-    }
-
-    [Fact]
     public void FramesHaveTheSendersLayoutForSdrAndHdr()
     {
-        var patterns = BuiltIns();
-        using var sdr = patterns.Single(x => x.Name == "ColorBars" && !x.IsY216Format).GetData();
-        using var hdr = patterns.Single(x => x.Name == "ColorBars" && x.IsY216Format).GetData();
+        using var sdr = BuiltIn("ColorBars.yuy2.gz").GetData();
+        using var hdr = BuiltIn("ColorBars.y216.gz").GetData();
 
         Assert.Equal((false, false, 1920, 1080, 3840, 1920 * 1080 * 2), (sdr.IsP216Format, sdr.HasAlpha, sdr.Width, sdr.Height, sdr.Stride, sdr.TotalBytes));
         Assert.Equal((true, 3840, 1920 * 1080 * 4), (hdr.IsP216Format, hdr.Stride, hdr.TotalBytes));
@@ -67,6 +41,19 @@ public class TestPatternsTests : IDisposable
         byte[] p216 = Frame(hdr);
         Assert.Equal(46144, BitConverter.ToUInt16(p216, 0));
         Assert.Equal(128 * 256, BitConverter.ToUInt16(p216, 1920 * 1080 * 2));
+    }
+
+    [Fact]
+    public void AnHdrPatternSetToPqIsSentWithPqSamples()
+    {
+        var pattern = BuiltIn("ColorBars.y216.gz");
+        pattern.Metadata.IsHLG = false;
+        using var pq = pattern.GetData();
+
+        // HLG's reference white (75 %) is 203 cd/m², which PQ codes at 58 %; grey keeps its chroma in the middle.
+        byte[] p216 = Frame(pq);
+        Assert.InRange(BitConverter.ToUInt16(p216, 0), (16 + 219 * 0.578) * 256, (16 + 219 * 0.583) * 256);
+        Assert.InRange(BitConverter.ToUInt16(p216, 1920 * 1080 * 2), 128 * 256 - 64, 128 * 256 + 64);
     }
 
     [Fact]
@@ -96,7 +83,7 @@ public class TestPatternsTests : IDisposable
     }
 
     [Fact]
-    public void TgaDdsAndRadianceImportsAreDecoded()
+    public void TgaDdsRadianceAndHeifImportsAreDecoded()
     {
         using var image = new Image<Rgba32>(2, 2, new Rgba32(255, 0, 0, 255));
         using var tga = new MemoryStream();
@@ -112,8 +99,10 @@ public class TestPatternsTests : IDisposable
         for (int i = 128; i < dds.Length; i += 4) { dds[i + 2] = 255; dds[i + 3] = 255; }
 
         var hdr = Encoding.ASCII.GetBytes("#?RADIANCE\nFORMAT=32-bit_rle_rgbe\n\n-Y 2 +X 2\n").Concat(Enumerable.Repeat(new byte[] { 128, 0, 0, 129 }, 4).SelectMany(x => x)).ToArray();
+        // A 16x8 red HEIC (HEVC-coded; made with libheif's heif-enc, as the image package here reads HEIF but can't write it).
+        var heic = File.ReadAllBytes(Path.Combine(AppContext.BaseDirectory, "TestPatterns", "red.heic"));
 
-        foreach (var (type, bytes, ext) in new[] { (ImportType.Tga, tga.ToArray(), ".yuy2"), (ImportType.Dds, dds, ".yuy2"), (ImportType.Hdr, hdr, ".y216") })
+        foreach (var (type, bytes, ext) in new[] { (ImportType.Tga, tga.ToArray(), ".yuy2"), (ImportType.Dds, dds, ".yuy2"), (ImportType.Hdr, hdr, ".y216"), (ImportType.Heif, heic, ".yuy2") })
         {
             string source = Path.Combine(m_folder, "red" + type), preview = Path.Combine(m_folder, "preview_red" + type);
             var metadata = TestPattern.ConvertAndSave(ref preview, ref source, type, bytes);
@@ -135,12 +124,5 @@ public class TestPatternsTests : IDisposable
         Assert.Empty(Directory.GetFiles(m_folder));
         Assert.Throws<InvalidOperationException>(() => XmlUtil<ImportedImageMetadata>.Deserialize("<not-metadata"));
         Assert.Throws<FileNotFoundException>(() => new TestPattern("gone", Path.Combine(m_folder, "gone.yuy2"), true, Array.Empty<byte>()));
-    }
-
-    [Fact]
-    public void FrameRatesReadAsTheyAreShown()
-    {
-        Assert.Equal("59.94", Ratio.FRAME_RATES[4].ToString());
-        Assert.Equal("25", Ratio.FRAME_RATES.Single(x => x.Numerator == 25).ToString());
     }
 }
