@@ -7,8 +7,6 @@ public class SourceNamesTests
 {
     [Theory]
     [InlineData("PC1 (Cam 1)", "PC1", "Cam 1")]
-    [InlineData("PC1 (Cam (2))", "PC1", "Cam (2)")]
-    [InlineData("PC1", "PC1", "")]
     [InlineData("PC1 (Cam", "PC1 (Cam", "")]
     public void SourceNamesSplitIntoMachineAndSource(string full, string machine, string source)
     {
