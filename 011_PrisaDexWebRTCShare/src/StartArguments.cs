@@ -21,12 +21,13 @@ namespace PrisaDex.WebRTCShare
                         result = result with { ChannelName = value };
                         i++;
                         break;
-                    case "/time" when int.TryParse(value, NumberStyles.Integer, CultureInfo.InvariantCulture, out int time):
-                        result = result with { Time = time };
+                    // The value after /time or /parent is theirs even when it doesn't parse, so it never becomes the link.
+                    case "/time":
+                        result = int.TryParse(value, NumberStyles.Integer, CultureInfo.InvariantCulture, out int time) ? result with { Time = time } : result;
                         i++;
                         break;
-                    case "/parent" when long.TryParse(value, NumberStyles.Integer, CultureInfo.InvariantCulture, out long handle):
-                        result = result with { ParentWindow = new IntPtr(handle) };
+                    case "/parent":
+                        result = long.TryParse(value, NumberStyles.Integer, CultureInfo.InvariantCulture, out long handle) ? result with { ParentWindow = new IntPtr(handle) } : result;
                         i++;
                         break;
                     case "/incoming":

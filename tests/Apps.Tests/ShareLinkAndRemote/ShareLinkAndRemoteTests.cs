@@ -18,7 +18,10 @@ public class ShareLinkAndRemoteTests
     public void StartArgumentsKeepTheDefaultsForMissingOrBadValues()
     {
         Assert.Equal(new StartArguments("_blank", null, false, 10, false, IntPtr.Zero), StartArguments.Parse(Array.Empty<string>()));
-        Assert.Equal(10, StartArguments.Parse(new[] { "link", "/time", "soon" }).Time);
+        var timed = StartArguments.Parse(new[] { "link", "/time", "soon" });
+        Assert.Equal(("link", 10), (timed.Url, timed.Time));
+        var parented = StartArguments.Parse(new[] { "link", "/parent", "owner" });
+        Assert.Equal(("link", IntPtr.Zero), (parented.Url, parented.ParentWindow));
         Assert.Null(StartArguments.Parse(new[] { "link", "/channel" }).ChannelName);
     }
 

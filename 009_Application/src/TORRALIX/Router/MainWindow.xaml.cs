@@ -320,22 +320,23 @@ namespace Application.TORRALIX.Router
 
 		private void PopulateRouterModels()
 		{
-			// Counting on from what a loaded file already holds keeps indexes and routing names unique.
+			// New items are numbered after the last one a loaded file holds, as the add buttons do, so
+			// indexes and routing names stay unique when an item was removed.
 			for (int i = _routerInputModels.Count; i < Default.NumInputs; ++i)
 			{
-				RouterInputModel input = new RouterInputModel(i);
+				RouterInputModel input = new RouterInputModel(i == 0 ? 0 : _routerInputModels[i - 1].Index + 1);
 				_routerInputModels.Add(input);
 			}
 
 			for (int i = _routerOutputModels.Count; i < Default.NumOutputs; ++i)
 			{
-				RouterOutputModel output = new RouterOutputModel(i);
+				RouterOutputModel output = new RouterOutputModel(i == 0 ? 0 : _routerOutputModels[i - 1].Index + 1);
 				_routerOutputModels.Add(output);
 			}
 
 			for (int i = _routerPresetModels.Count; i < Default.NumPresets; ++i)
 			{
-				RouterPresetModel preset = new RouterPresetModel(i);
+				RouterPresetModel preset = new RouterPresetModel(i == 0 ? 0 : _routerPresetModels[i - 1].Index + 1);
 				_routerPresetModels.Add(preset);
 			}
 		}
@@ -605,9 +606,10 @@ namespace Application.TORRALIX.Router
 			if (!_ignoreEvent)
 			{
 				RouterInputModel? routerInputModel = InputButtonPropertiesPopup.DataContext as RouterInputModel;
-				if (routerInputModel != null && e is SourceItem sourceItem)
+				// "None" comes as null and clears the input's source.
+				if (routerInputModel != null)
 				{
-					routerInputModel.SourceItem = sourceItem;
+					routerInputModel.SourceItem = e as SourceItem;
 				}
 				// Only the currently selected source reroutes the selected destinations.
 				if (routerInputModel != null && routerInputModel.IsSelected)
