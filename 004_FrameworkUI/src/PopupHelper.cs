@@ -6,22 +6,13 @@ using System.Windows.Controls.Primitives;
 namespace Framework.UI
 {
     /// <summary>
-    /// Callbacks, keyed by their owner, that run when a popup opens or closes.
+    /// Callbacks, keyed by their owner, kept for when a popup opens or closes.
     /// </summary>
     public static class PopupHelper
     {
         public static readonly Dictionary<int, Action<Popup>> ListOfActions2PerformWhenIsOpened = new();
 
         public static readonly Dictionary<int, Action<Popup, bool>> ListOfActions2PerformWhenIsClosed = new();
-
-        /// <summary>
-        /// Makes the popup report its opening and closing to the registered callbacks.
-        /// </summary>
-        public static void Track(Popup popup)
-        {
-            popup.Opened += (sender, args) => { foreach (var action in ListOfActions2PerformWhenIsOpened.Values) action(popup); };
-            popup.Closed += (sender, args) => { foreach (var action in ListOfActions2PerformWhenIsClosed.Values) action(popup, popup.IsMouseOver); };
-        }
     }
 
     /// <summary>

@@ -1,5 +1,8 @@
 using System.Windows;
 using System.Windows.Input;
+using System.Windows.Interop;
+using System.Windows.Media;
+using Framework.UI.Graphics;
 
 namespace Framework.UI
 {
@@ -37,8 +40,12 @@ namespace Framework.UI
 
                 if (!ignoreBoundsCheck)
                 {
-                    // Keeps the whole dialog on the working area of the primary screen.
-                    Rect area = SystemParameters.WorkArea;
+                    // Keeps the whole dialog on the working area of the screen it opens on (in
+                    // device pixels, turned into the window's units).
+                    var monitor = MONITORINFO.Emtpy;
+                    User32.GetMonitorInfo(User32.MonitorFromWindow(new WindowInteropHelper(this).Handle, MonitorOptions.MONITOR_DEFAULTTONEAREST), ref monitor);
+                    Matrix toWindow = PresentationSource.FromVisual(this).CompositionTarget.TransformFromDevice;
+                    Rect area = new Rect(toWindow.Transform(new Point(monitor.WorkArea.Left, monitor.WorkArea.Top)), toWindow.Transform(new Point(monitor.WorkArea.Right, monitor.WorkArea.Bottom)));
                     Left = Math.Max(area.Left, Math.Min(Left, area.Right - ActualWidth));
                     Top = Math.Max(area.Top, Math.Min(Top, area.Bottom - ActualHeight));
                 }

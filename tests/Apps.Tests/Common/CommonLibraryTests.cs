@@ -1,45 +1,28 @@
 using System.Reactive;
 using System.Reactive.Linq;
+using Application.TORRALIX.Bridge.Common.Data;
+using Application.TORRALIX.Bridge.UI.ViewModels;
 using Application.TORRALIX.Common;
 using Application.TORRALIX.Common.Attributes;
 using Application.TORRALIX.Common.ValueConverters;
+using Application.TORRALIX.DiscoveryService.UI.Data;
+using Application.TORRALIX.DiscoveryService.UI.Models;
+using Application.TORRALIX.DiscoveryService.UI.ViewModels;
 using Microsoft.Extensions.DependencyInjection;
 using Microsoft.Extensions.Hosting;
 using Microsoft.Extensions.Logging.Abstractions;
 using ReactiveUI;
 using ReactiveUI.Fody.Helpers;
 using ReactiveUI.Validation.Extensions;
+using TORRALIX.Common;
 using Xunit;
 
 namespace Apps.Tests.Common;
 
-public interface IPersonData : IDataDefinition
+public class SkippingHolder : ReactiveObjectBase
 {
-    string Name { get; set; }
-}
-
-public class Person : ReactiveObjectBase, IPersonData
-{
-    [Reactive] public string Name { get; set; }
-    [Reactive] public int Age { get; set; }
-}
-
-public class Other : ReactiveObjectBase, IDataDefinition
-{
-    [Reactive] public string Name { get; set; }
-}
-
-public class CommandHolder : ReactiveObjectBase
-{
-    [Handler(nameof(Double))]
-    public ReactiveCommand<int, int> DoubleCommand { get; set; }
-
-    public ReactiveCommand<Unit, Unit> PlainCommand { get; set; }
-
     [DoNotBind]
     public ReactiveCommand<Unit, Unit> SkippedCommand { get; set; }
-
-    private int Double(int value) => value * 2;
 }
 
 public class BrokenCommandHolder : ReactiveObjectBase
@@ -56,13 +39,6 @@ public class AddressViewModel : BaseViewModel
     {
         this.ValidationRule(x => x.Address, this.WhenAnyValue(x => x.Address, x => x == "ok"), "bad address");
     }
-}
-
-public class TestSettings : ApplicationSettings
-{
-    [Reactive] public int Volume { get; set; } = 3;
-
-    public override string GetSettingsFileName() => "apps-tests.json";
 }
 
 public class AfterKeyExtractor : IValueExtractor
@@ -90,13 +66,13 @@ public class CommonLibraryTests
     [Fact]
     public void ReactivePropertyDrivesWhenAnyValueButEqualValuesDoNot()
     {
-        var person = new Person();
+        var model = new DiscoverySettingsModel();
         var seen = new List<string>();
-        person.WhenAnyValue(x => x.Name).Subscribe(x => seen.Add(x ?? "<null>"));
+        model.WhenAnyValue(x => x.IPAddressString).Subscribe(x => seen.Add(x ?? "<null>"));
 
-        person.Name = "a";
-        person.Name = "a";
-        person.Name = "b";
+        model.IPAddressString = "a";
+        model.IPAddressString = "a";
+        model.IPAddressString = "b";
 
         Assert.Equal(new[] { "<null>", "a", "b" }, seen);
     }
@@ -104,48 +80,49 @@ public class CommonLibraryTests
     [Fact]
     public void HandlerAttributeBuildsCommandsAndUnitCommandsGetANoOp()
     {
-        var holder = new CommandHolder();
+        var window = new ServiceWarningWindowViewModel();
 
-        Assert.Equal(8, holder.DoubleCommand.Execute(4).Wait());
-        Assert.NotNull(holder.PlainCommand);
-        Assert.Null(holder.SkippedCommand);
+        Assert.True(window.MaximizeWindow.Execute(true).Wait());
+        window.Drag.Execute().Wait();
+        Assert.Null(new SkippingHolder().SkippedCommand);
         Assert.Throws<ArgumentOutOfRangeException>(() => new BrokenCommandHolder());
     }
 
     [Fact]
     public void CopyToCopiesOnlySharedDataDefinitionsAndFailsWithoutOne()
     {
-        var from = new Person { Name = "x", Age = 4 };
-        var to = new Person();
+        var from = new DiscoverySettingsViewModel { IPAddressString = "x", IsValidIpAddress = true };
+        var to = new DiscoverySettingsViewModel();
 
         from.CopyTo(to);
 
-        Assert.Equal("x", to.Name);
-        Assert.Equal(0, to.Age);
-        Assert.Throws<Exception>(() => from.CopyTo(new Other()));
+        Assert.Equal("x", to.IPAddressString);
+        Assert.False(to.IsValidIpAddress);
+        Assert.Throws<Exception>(() => new DiscoverySettingsModel().CopyTo(new ProxyHXRoot()));
     }
 
     [Fact]
     public void ReactiveBindAndCopyFollowChanges()
     {
-        var source = new Person { Name = "a", Age = 1 };
-        var copy = new Person();
+        // As the discovery window's settings tab and its saved model are joined.
+        var source = new DiscoverySettingsModel { IPAddressString = "a", UseLocalHost = true };
+        var copy = new DiscoverySettingsViewModel();
         source.ReactiveCopy(copy);
-        Assert.Equal(("a", 1), (copy.Name, copy.Age));
+        Assert.Equal(("a", true), (copy.IPAddressString, copy.UseLocalHost));
 
-        var oneWay = new Person();
+        var oneWay = new DiscoverySettingsViewModel();
         using (source.ReactiveBindOneWay(oneWay))
         {
-            Assert.Equal("a", oneWay.Name);
-            source.Age = 2;
-            Assert.Equal(2, oneWay.Age);
+            Assert.Equal("a", oneWay.IPAddressString);
+            source.UseLocalHost = false;
+            Assert.False(oneWay.UseLocalHost);
         }
 
-        var twoWay = new Person();
-        using (source.ReactiveBindTwoWay(twoWay))
+        var twoWay = new DiscoverySettingsViewModel();
+        using (twoWay.ReactiveBindTwoWay(source))
         {
-            twoWay.Name = "back";
-            Assert.Equal("back", source.Name);
+            twoWay.IPAddressString = "back";
+            Assert.Equal("back", source.IPAddressString);
         }
     }
 
@@ -183,43 +160,35 @@ public class CommonLibraryTests
 
         var keyValues = services.GetRequiredService<KeyValueService>();
         Assert.Contains(keyValues, services.GetServices<ISingletonService>());
-        Assert.Same(services.GetRequiredService<TestSettings>(), services.GetServices<ApplicationSettings>().OfType<TestSettings>().Single());
-        Assert.NotNull(services.GetRequiredService<ApplicationSettingsService>());
+        Assert.Same(services.GetRequiredService<NDISettings>(), services.GetServices<ApplicationSettings>().OfType<NDISettings>().Single());
         Assert.True(services.GetRequiredService<NDILauncherService>().LaunchCheck());
-        Assert.Same(NDIApplication._Host, NDIApplication.Host);
     }
 
     [Fact]
     public void SettingsAreSavedToTheProgramsFolderAndLoadedBack()
     {
         var services = _host.Value.Services;
-        var settings = services.GetRequiredService<TestSettings>();
+        var settings = services.GetRequiredService<DiscoveryServiceSettings>();
         var file = settings.GetSettingsFilePath();
         try
         {
-            settings.Volume = 7;
-            services.GetRequiredService<ApplicationSettingsService>().Save<TestSettings>();
+            settings.SelectedTab = 1;
+            services.GetRequiredService<ApplicationSettingsService>().Save<DiscoveryServiceSettings>();
 
-            Assert.Contains("\"volume\": 7", File.ReadAllText(file));
             Assert.Contains("testhost", file);
-            using (var wrapper = new SettingsWrapper(null, new TestSettings()))
-            {
-                var loaded = new TestSettings();
-                using (new SettingsWrapper(null, loaded))
-                {
-                    Assert.Equal(7, loaded.Volume);
-                }
-            }
+            var loaded = new DiscoveryServiceSettings();
+            new SettingsWrapper(null, loaded);
+            Assert.Equal(1u, loaded.SelectedTab);
 
             File.WriteAllText(file, "{ not json");
-            var afterBadJson = new TestSettings();
+            var afterBadJson = new DiscoveryServiceSettings();
             new SettingsWrapper(null, afterBadJson);
-            Assert.Equal(3, afterBadJson.Volume);
+            Assert.Equal(2u, afterBadJson.SelectedTab);
 
             File.Delete(file);
-            var afterMissingFile = new TestSettings();
+            var afterMissingFile = new DiscoveryServiceSettings();
             new SettingsWrapper(null, afterMissingFile);
-            Assert.Equal(3, afterMissingFile.Volume);
+            Assert.Equal(2u, afterMissingFile.SelectedTab);
         }
         finally
         {

@@ -4,6 +4,8 @@ using System.Reactive.Concurrency;
 using System.Reactive.Disposables;
 using System.Reactive.Linq;
 using System.Runtime.InteropServices;
+using Application.TORRALIX.Common;
+using Application.TORRALIX.DiscoveryService.UI.Data;
 using Apps.Tests.Common;
 using Application.TORRALIX.DiscoveryService.UI.Models;
 using Application.TORRALIX.DiscoveryService.UI.Services;
@@ -31,6 +33,8 @@ public class DiscoveryTests
         services.AddSingleton<FinderService>();
         services.AddSingleton<ListenerService>();
         services.AddSingleton<DiscoverySettingsViewModel>();
+        services.AddSingleton<DiscoveryServiceSettings>();
+        services.AddSingleton<ApplicationSettings>(s => s.GetRequiredService<DiscoveryServiceSettings>());
     }
 
     /// <summary>

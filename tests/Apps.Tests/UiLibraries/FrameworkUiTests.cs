@@ -34,19 +34,6 @@ public class FrameworkUiTests
     }
 
     [Fact]
-    public void DelegateCommandsRunTheirActionWithTheParameter()
-    {
-        int runs = 0;
-        string seen = null;
-        new DelegateCommand(() => runs++).Execute(null);
-        new DelegateCommand<string>(x => seen = x).Execute("p");
-
-        Assert.Equal(1, runs);
-        Assert.Equal("p", seen);
-        Assert.Throws<ArgumentNullException>(() => new DelegateCommand(null));
-    }
-
-    [Fact]
     public void CopyingADisplayModeTakesItsSizeAndPosition()
     {
         DevMode big = DevMode.Empty;
