@@ -196,9 +196,11 @@ public class DiscoveryTests
             settings.IPAddressString = "10.9.0.4";
             await Run(settings.ConnectCommand);
             Assert.Equal(EConnectionState.Connected, settings.ConnectionState);
-            Assert.Contains(finder.Sources, x => x.Name == "Coming Cam");
+            var coming = finder.Sources.Single(x => x.Name == "Coming Cam");
             // Raised in the UI step that lists it, after the connect.
             Assert.DoesNotContain("new Coming Cam", events);
+            // As a search on the senders tab lists it.
+            finder.SearchSources.Add(coming);
 
             settings.IPAddressString = "not an address!";
             await Run(settings.ConnectCommand);
@@ -214,6 +216,7 @@ public class DiscoveryTests
             Assert.DoesNotContain("gone Coming Cam", events);
             ui.Run();
             Assert.Contains("gone Coming Cam", events);
+            Assert.DoesNotContain(coming, finder.SearchSources);
 
             await Run(settings.DisconnectCommand);
             Assert.Equal(EConnectionState.Disconnected, settings.ConnectionState);
