@@ -138,11 +138,7 @@ namespace Application.TORRALIX.Bridge.Common.Services
 				.AddToDisposables(this);
 			Errors.Subscribe(x => logger.Log(LogLevel.Error, m_eventId, $"[{facilityName}] {x}"))
 				.AddToDisposables(this);
-			// A helper that can't be started or ends with an error is reported to the view models.
-			this.WhenAnyValue(x => x.Exit).Where(x => x is not (null or 0)).Select(x => $"{facilityName} stopped with exit code {x}.")
-				.Merge(this.WhenAnyValue(x => x.ProcessState).Where(x => x == ProcessState.Faulted).Select(_ => $"{facilityName} could not be started."))
-				.Subscribe(x => ErrorCommand.Execute(x).Subscribe().Dispose())
-				.AddToDisposables(this);
+			ReportFailures(facilityName);
 
 			// Each time the GPU can't take another encoder or decoder, the limit is counted.
 			m_limitHandle = this.WhenAnyValue(x => x.EncodingLimitReached, x => x.DecodingLimitReached)

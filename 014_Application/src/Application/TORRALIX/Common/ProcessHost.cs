@@ -188,6 +188,18 @@ public class ProcessHost : ReactiveObjectBase
         }
     }
     
+    /// <summary>
+    /// Executes ErrorCommand, naming the helper by facilityName, when the helper can't be started or ends
+    /// with an exit code other than 0, so that view models subscribed to it report the failure.
+    /// </summary>
+    protected void ReportFailures(string facilityName)
+    {
+        this.WhenAnyValue(x => x.Exit).Where(x => x is not (null or 0)).Select(x => $"{facilityName} stopped with exit code {x}.")
+            .Merge(this.WhenAnyValue(x => x.ProcessState).Where(x => x == ProcessState.Faulted).Select(_ => $"{facilityName} could not be started."))
+            .Subscribe(x => ErrorCommand.Execute(x).Subscribe().Dispose())
+            .AddToDisposables(this);
+    }
+
     public bool LaunchCheck(params string[] args)
     {
         if (string.IsNullOrEmpty(ProcessLaunchName))
