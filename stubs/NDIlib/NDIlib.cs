@@ -51,7 +51,7 @@ namespace NewTek
             public bool Advertised;
             public int Port;
             public string Address = MachineAddress;
-            /// <summary>What its last frames carried, as "name=value" stream details (set by the send stand-in).</summary>
+            /// <summary>The stream details its last frames carried, by event name (set by the send stand-in).</summary>
             public readonly ConcurrentDictionary<string, string> Details = new();
         }
 
