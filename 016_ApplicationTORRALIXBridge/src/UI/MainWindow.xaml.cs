@@ -61,7 +61,6 @@ namespace Application.TORRALIX.Bridge.UI
 					// true.
 					var subj = ProcessHost._ProcessHosts.Select(x => Observable.Select(x.WhenAnyValue(y => y.ProcessState), y => y is ProcessState.Exited or ProcessState.Faulted or ProcessState.Ready));
 
-					discoveryService.Kill();
 					// The subscription is made before StopAsync is called so no state change is
 					// missed; CombineLatest waits until every host has emitted at least once.
 					subj
@@ -77,6 +76,7 @@ namespace Application.TORRALIX.Bridge.UI
 						});
 					})
 					.AddToDisposables(this);
+					discoveryService.Kill();
 					// ToArray forces the lazy Select so StopAsync is actually called; the tasks
 					// are not awaited. NDILauncherService hosts are left out of the stop
 					// calls but still count toward the all-stopped check.

@@ -49,7 +49,6 @@ public partial class ConnectionViewModel : LocalViewModel, IConnectionData
     [Reactive] public bool ShowEncryptionKeyButton { get; set; }
     [Reactive] public bool IsConnecting { get; set; }
     [Reactive] public bool HasShutdown { get; set; }
-    [Reactive] public bool GPULimitsReached { get; set; }
     [Reactive] public bool CanExecuteStartCommand { get; set; }
     [Reactive] public EReflectionMode ReflectionMode { get; set; }
     [Reactive] public Dictionary<EReflectionMode, string> ReflectionModeTypes { get; set; } = new();
