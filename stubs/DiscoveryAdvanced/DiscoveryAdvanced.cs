@@ -2,8 +2,8 @@
 // not available here). Discovery servers run at addresses; send listeners connected to a running server
 // list the advertised senders, finders list every sender, receive listeners list the receivers that
 // receiver advertisers announce, carry the "connect" command to them and relay what each one shows: its
-// source's address and the stream details that source's frames carried. Everything runs on this machine,
-// so senders and receivers have its address.
+// source's address and the stream details that source's frames carried (a stream it sends none of is
+// not present). Everything runs on this machine, so senders and receivers have its address.
 using System.Collections.Concurrent;
 using System.Runtime.InteropServices;
 using NewTek;
@@ -189,7 +189,13 @@ namespace Application.TORRALIX.DiscoveryService.PInvoke
                 foreach (var receiver in _receivers.Values.Where(x => x.Source != null))
                 {
                     var source = NDIlib.Endpoints.FirstOrDefault(x => x.Name == receiver.Source);
-                    var values = new Dictionary<string, string>(source?.Details ?? new()) { ["source-name"] = receiver.Source!, ["connection-state"] = source != null ? "connected" : "disconnected" };
+                    var values = new Dictionary<string, string> { ["audio-present"] = "false", ["video-present"] = "false" };
+                    foreach (var detail in source?.Details ?? new())
+                    {
+                        values[detail.Key] = detail.Value;
+                    }
+                    values["source-name"] = receiver.Source!;
+                    values["connection-state"] = source != null ? "connected" : "disconnected";
                     if (source != null)
                     {
                         values["source-url"] = $"{source.Address}:{source.Port}";

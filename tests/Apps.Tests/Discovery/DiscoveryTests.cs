@@ -236,11 +236,12 @@ public class DiscoveryTests
     {
         var (settings, _, listener, _) = Resolve();
         Advanced.discovery_server_create("10.9.0.5");
-        IntPtr sender = Send("Detail Cam", false), data = Marshal.AllocHGlobal(16);
+        IntPtr sender = Send("Detail Cam", false), videoOnly = Send("Detail Screen", false), data = Marshal.AllocHGlobal(16);
         var video = new Sender.video_frame_v2_t { xres = 1920, yres = 1080, FourCC = Sender.FourCC_type_e.FourCC_type_UYVY, frame_rate_N = 30000, frame_rate_D = 1001, p_data = data };
         var audio = new Sender.audio_frame_v2_t { sample_rate = 48000, no_channels = 2, no_samples = 48 };
         Sender.send_send_video_v2(sender, ref video);
         Sender.send_send_audio_v2(sender, ref audio);
+        Sender.send_send_video_v2(videoOnly, ref video);
         IntPtr handle = Advanced.recv_advertiser_add_receiver("Detail Monitor", string.Empty, true);
         try
         {
@@ -258,6 +259,12 @@ public class DiscoveryTests
             Assert.Equal("29.97 fps", shown.VideoFrameRate);
             Assert.Equal("2", shown.AudioChannels);
 
+            // Re-routed to a source with video only, the panel drops the old source's audio.
+            Assert.True(listener.ConnectReceiver(monitor, NDIlib.FullName("Detail Screen")));
+            listener.Refresh();
+            Assert.False(shown.AudioPresent);
+            Assert.Equal(string.Empty, shown.AudioChannels);
+
             Advanced.discovery_server_destroy("10.9.0.5");
             listener.Refresh();
             Assert.Empty(listener.Receivers);
@@ -268,6 +275,7 @@ public class DiscoveryTests
             await Run(settings.DisconnectCommand);
             Advanced.recv_advertiser_del_receiver(handle);
             NDIlib.send_destroy(sender);
+            NDIlib.send_destroy(videoOnly);
             Marshal.FreeHGlobal(data);
             Advanced.discovery_server_destroy("10.9.0.5");
         }
