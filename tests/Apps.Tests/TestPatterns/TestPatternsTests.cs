@@ -1,3 +1,4 @@
+using System.Reflection;
 using System.Runtime.InteropServices;
 using System.Text;
 using Application_Network_TestPatterns;
@@ -17,8 +18,13 @@ public class TestPatternsTests : IDisposable
 
     /// <summary>
     /// A built-in pattern, as the program makes one from its resource (the listing itself is the window's).
+    /// The resources are the program assembly's, which is loaded first so that TestPattern finds them.
     /// </summary>
-    private static TestPattern BuiltIn(string resource) => new("ColorBars", Prefix + resource, false, Array.Empty<byte>());
+    private static TestPattern BuiltIn(string resource)
+    {
+        Assembly.Load("Application_Network_TestPatterns");
+        return new("ColorBars", Prefix + resource, false, Array.Empty<byte>());
+    }
 
     private static byte[] Frame(PatternImageData data)
     {
