@@ -101,6 +101,9 @@ public class BridgeTests
     public void JoiningWritesTheHostsAddressAndShowsTheLink()
     {
         var join = Get<MainWindowViewModel>().JoinViewModel;
+        // A shortened address fails the address rule, which keeps Start off.
+        join.IPAddressString = "192.0.2";
+        Assert.False(join.ViewModelStateIsValid);
         join.IPAddressString = "192.0.2.10";
         join.ReflectionMode = EReflectionMode.ReceiveOnly;
 

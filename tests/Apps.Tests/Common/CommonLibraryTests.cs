@@ -13,7 +13,6 @@ using Microsoft.Extensions.Hosting;
 using Microsoft.Extensions.Logging.Abstractions;
 using ReactiveUI;
 using ReactiveUI.Fody.Helpers;
-using ReactiveUI.Validation.Extensions;
 using TORRALIX.Common;
 using Xunit;
 
@@ -29,16 +28,6 @@ public class BrokenCommandHolder : ReactiveObjectBase
 {
     [Handler("Missing")]
     public ReactiveCommand<int, int> Command { get; set; }
-}
-
-public class AddressViewModel : BaseViewModel
-{
-    [Reactive] public string Address { get; set; }
-
-    public AddressViewModel()
-    {
-        this.ValidationRule(x => x.Address, this.WhenAnyValue(x => x.Address, x => x == "ok"), "bad address");
-    }
 }
 
 public class AfterKeyExtractor : IValueExtractor
@@ -123,6 +112,8 @@ public class CommonLibraryTests
         {
             twoWay.IPAddressString = "back";
             Assert.Equal("back", source.IPAddressString);
+            source.IPAddressString = "model";
+            Assert.Equal("model", twoWay.IPAddressString);
         }
     }
 
@@ -141,16 +132,6 @@ public class CommonLibraryTests
         Assert.True(service.TryGetValue<string>("runtime_mode", out var text));
         Assert.Equal("text", text);
         Assert.False(service.TryGetValue<int>("missing", out _));
-    }
-
-    [Fact]
-    public void FailedValidationRuleMakesTheViewModelInvalid()
-    {
-        var viewModel = new AddressViewModel { Address = "nope" };
-        Assert.False(viewModel.ViewModelStateIsValid);
-
-        viewModel.Address = "ok";
-        Assert.True(viewModel.ViewModelStateIsValid);
     }
 
     [Fact]
