@@ -126,5 +126,10 @@ public class GroupEditorTests
         Assert.Equal(NetworkDeviceType.NDISource, ConfigEntries.DeviceTypeOf("192.0.2.11"));
         Assert.Equal(ConfigEntries.AutoAdapter, ConfigEntries.AdapterName(new[] { "198.51.100.99" }));
         Assert.Equal(ConfigEntries.AutoAdapter, NicInfo._InterfaceNames[0]);
+
+        // Choosing Auto clears an adapter this machine has.
+        string[] own = { NicInfo.GetIpV4Address(NicInfo._InterfaceNames[1]).ToString() };
+        Assert.Equal(NicInfo._InterfaceNames[1], ConfigEntries.AdapterName(own));
+        Assert.Empty(ConfigEntries.AllowedAdapters(own, ConfigEntries.AutoAdapter));
     }
 }
