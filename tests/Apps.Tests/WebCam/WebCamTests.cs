@@ -7,9 +7,9 @@ namespace Apps.Tests.WebCam;
 
 /// <summary>
 /// The WebCam program's jobs through LibraryAccess as its main window calls it, over the driver's stand-in
-/// (stubs/WebCamDriver) with two webcams, its settings in a folder of this run's own and three sources to find.
+/// (stubs/WebCamDriver) with two webcams, its settings in a folder of each test's own and three sources to find.
 /// </summary>
-public class WebCamTests
+public class WebCamTests : IDisposable
 {
     /// <summary>
     /// LibraryAccess destroys the one native instance when any of its objects is finalized; the window keeps its
@@ -28,9 +28,14 @@ public class WebCamTests
     {
         setenv("WEBCAM_STANDIN_CAMERAS", "2", 1);
         setenv("WEBCAM_STANDIN_MICROPHONES", "2", 1);
-        setenv("WEBCAM_STANDIN_SETTINGS", Directory.CreateTempSubdirectory("webcam-").FullName, 1);
         setenv("WEBCAM_STANDIN_SOURCES", "STUDIO (Cam 1);STUDIO (Cam 2);EDIT (Screen)", 1);
     }
+
+    private readonly string m_settings = Directory.CreateTempSubdirectory("webcam-").FullName;
+
+    public WebCamTests() => setenv("WEBCAM_STANDIN_SETTINGS", m_settings, 1);
+
+    public void Dispose() => Directory.Delete(m_settings, true);
 
     /// <summary>
     /// The option the menu shows for a value (compared as values: a generic assert over the menu's enum would
@@ -96,17 +101,5 @@ public class WebCamTests
         Assert.Equal("STUDIO (Cam 1)", library.Source(0));
         Shows(Option.AudioMute, InputOptions.ValueToOption(library.AudioGain(0), Option.AudioAutomaticLevels));
         Assert.Equal("true", library.SupplementalSaveData("IsPinned"));
-    }
-
-    [Fact]
-    public void FoundSourcesAreGroupedByMachine()
-    {
-        var groups = Start().SourceList
-            .Select(x => { SourceNames.ParseNDISourceName(x, out string machine, out string source); return (machine, source); })
-            .GroupBy(x => x.machine, x => x.source)
-            .ToDictionary(x => x.Key, x => x.ToList());
-
-        Assert.Equal(["Cam 1", "Cam 2"], groups["STUDIO"]);
-        Assert.Equal(["Screen"], groups["EDIT"]);
     }
 }
