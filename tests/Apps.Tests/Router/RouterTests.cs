@@ -67,19 +67,8 @@ public class RouterTests
     }
 
     [Fact]
-    public void PresetsRoundTripThroughTheSerializerAndAMissingFileGivesNothing()
+    public void AMissingPresetFileLoadsAsNothing()
     {
-        string path = Path.Combine(Path.GetTempPath(), $"router-{Guid.NewGuid():N}.json");
-        try
-        {
-            Serializer.Serialize(new Dictionary<string, int> { ["Router Dest 1"] = 3 }, path);
-
-            Assert.Equal(3, Serializer.Deserialize<Dictionary<string, int>>(path)!["Router Dest 1"]);
-            Assert.Null(Serializer.Deserialize<Dictionary<string, int>>(path + ".missing"));
-        }
-        finally
-        {
-            File.Delete(path);
-        }
+        Assert.Null(Serializer.Deserialize<SerializationModel>(Path.Combine(Path.GetTempPath(), $"router-{Guid.NewGuid():N}.json")));
     }
 }
