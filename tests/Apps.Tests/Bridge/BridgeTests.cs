@@ -312,9 +312,9 @@ public class BridgeTests
     {
         // The log window's own queue needs WPF's dispatcher, so this follows the entries its export writes
         // and its readback reads; an entry holding an exception used to stop the export.
+        var logger = Get<ILoggerFactory>().CreateLogger("test");
         var seen = new List<LogEntry>();
         using var subscription = LogSink._Instance.LogEntries.Subscribe(seen.Add);
-        var logger = Get<ILoggerFactory>().CreateLogger("test");
         logger.Log(LogLevel.Information, new EventId((int)LogType.TimeSeries, "ProxyHX:Total (Kbit/s)"), "[ProxyHX:Total (Kbit/s)] value: 4756");
         logger.Log(LogLevel.Error, new EventId((int)LogType.General, "Bridge"), new InvalidOperationException("boom"), "helper failed");
         var entries = seen.Where(x => x.Facility is "ProxyHX" or "Bridge").ToList();
