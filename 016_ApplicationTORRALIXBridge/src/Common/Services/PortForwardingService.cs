@@ -36,11 +36,7 @@ public sealed class PortForwardingService : ProcessHost, ISingletonService
         m_logger = logger;
         m_eventId = new EventId(1, facilityName);
 
-        this.WhenAnyValue(x => x.ProcessState)
-            .Subscribe(x => logger.Log(LogLevel.Information, m_eventId, $"[{facilityName}] {x}"))
-            .AddToDisposables(this);
-        Errors.Subscribe(x => logger.Log(LogLevel.Error, m_eventId, $"[{facilityName}] {x}"))
-            .AddToDisposables(this);
+        LogStateAndErrors(m_eventId, facilityName);
         Output.Subscribe(x => logger.Log(LogLevel.Information, m_eventId, $"[{facilityName}] {x}"))
             .AddToDisposables(this);
 

@@ -133,11 +133,7 @@ namespace Application.TORRALIX.Bridge.Common.Services
 			m_discoveryService = discoveryService;
 			m_settingsService = settingsService;
 
-			this.WhenAnyValue(x => x.ProcessState)
-				.Subscribe(x => logger.Log(LogLevel.Information, m_eventId, $"[{facilityName}] {x}"))
-				.AddToDisposables(this);
-			Errors.Subscribe(x => logger.Log(LogLevel.Error, m_eventId, $"[{facilityName}] {x}"))
-				.AddToDisposables(this);
+			LogStateAndErrors(m_eventId, facilityName);
 			ReportFailures(facilityName);
 
 			// Each time the GPU can't take another encoder or decoder, the limit is counted.

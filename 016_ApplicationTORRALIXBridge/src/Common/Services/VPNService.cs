@@ -77,11 +77,7 @@ namespace Application.TORRALIX.Bridge.Common.Services
             m_discoveryService = discoveryService;
             m_settingsService = settingsService;
 
-            this.WhenAnyValue(x => x.ProcessState)
-                .Subscribe(x => logger.Log(LogLevel.Information, m_eventId, $"[{facilityName}] {x}"))
-                .AddToDisposables(this);
-            Errors.Subscribe(x => logger.Log(LogLevel.Error, m_eventId, $"[{facilityName}] {x}"))
-                .AddToDisposables(this);
+            LogStateAndErrors(m_eventId, facilityName);
             ReportFailures(facilityName);
             Output.Subscribe(ReadLinkState).AddToDisposables(this);
             BuildStatisticsLoggers();

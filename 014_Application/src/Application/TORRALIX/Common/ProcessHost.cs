@@ -189,6 +189,18 @@ public class ProcessHost : ReactiveObjectBase
     }
     
     /// <summary>
+    /// Logs each state change and each error line of the helper under eventId, prefixed with "[facilityName]".
+    /// </summary>
+    protected void LogStateAndErrors(EventId eventId, string facilityName)
+    {
+        this.WhenAnyValue(x => x.ProcessState)
+            .Subscribe(x => m_logger.Log(LogLevel.Information, eventId, $"[{facilityName}] {x}"))
+            .AddToDisposables(this);
+        Errors.Subscribe(x => m_logger.Log(LogLevel.Error, eventId, $"[{facilityName}] {x}"))
+            .AddToDisposables(this);
+    }
+
+    /// <summary>
     /// Executes ErrorCommand, naming the helper by facilityName, when the helper can't be started or ends
     /// with an exit code other than 0, so that view models subscribed to it report the failure.
     /// </summary>
