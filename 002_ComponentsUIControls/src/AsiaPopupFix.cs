@@ -21,6 +21,6 @@ namespace Components.UI.Controls
         [DllImport("user32.dll", CharSet = CharSet.Auto)]
         static extern IntPtr GetParent(IntPtr hWnd);
 
-        public const int GW_OWNER = 6; 
+        public const int GW_OWNER = 4; 
 	}
 }
