@@ -692,7 +692,7 @@ namespace Components.UI.Controls
             // Each step takes the logical parent. When that result is not a T, the walk may jump
             // further, to a Popup's PlacementTarget or to a TemplatedParent. It ends only when
             // none of the three exists. obj itself is never passed to the action.
-            do
+            while (parent != null && !(parent is T))
             {
                 actualParent = LogicalTreeHelper.GetParent(parent);
                 if (actualParent != null)
@@ -706,7 +706,7 @@ namespace Components.UI.Controls
                     else if (actualParent == null)
                         parent = null; //no logical, popup or templated parent is left
                 }
-            } while (parent != null && !(parent is T));//do cylce
+            }
             if (parent != null)
             {
                 action(parent as T);
@@ -729,14 +729,14 @@ namespace Components.UI.Controls
             // Climbs by logical parent and falls back to the templated parent only where the
             // logical chain ends. Stops at the first T whose Name equals strName, so T must be a
             // FrameworkElement type.
-            do
+            while (parent != null && !((parent is T) && (parent as FrameworkElement).Name.Equals(strName)))
             {
                 actualParent = LogicalTreeHelper.GetParent(parent);
                 if (actualParent != null)
                     parent = actualParent;
                 else if (parent is FrameworkElement fe)
                     parent = fe.TemplatedParent;   //parent equals the Root type eg. StackPanel in the case of ToolTips
-            } while (parent != null && !((parent is T) && (parent as FrameworkElement).Name.Equals(strName)));//do cylce
+            }
             if (parent != null)
             {
                 action(parent as T);
@@ -771,14 +771,14 @@ namespace Components.UI.Controls
 
             // Visual parents come first; at the visual root, the templated parent continues the
             // walk.
-            do
+            while (parent != null && (parent == obj || !(parent is T)))
             {
                 actualParent = VisualTreeHelper.GetParent(parent);
                 if (actualParent != null)
                     parent = actualParent;
                 else if (parent is FrameworkElement fe)
                     parent = fe.TemplatedParent;   //parent equals the Root type eg. StackPanel in the case of ToolTips
-            } while (parent != null && !(parent is T));//do cylce
+            }
             if (parent != null)
                 action(parent as T);
         }
@@ -798,10 +798,10 @@ namespace Components.UI.Controls
                  in a style that is set by the Style property in XAML or the parent control
                  TemplatedParent will be set to the elements parent
                 */
-                do
+                while (parent != null && !(parent is T))
                 {
                     parent = LogicalTreeHelper.GetParent(parent);
-                } while (parent != null && !(parent is T));//do cylce
+                }
             if (parent != null)
                 action(parent as T);
         }
@@ -945,7 +945,7 @@ namespace Components.UI.Controls
             if (dictionary.TryGetValue(key, out sublist))
                 if (NoDuplicate)
                     sublist.AddRange(value.Where(x =>
-                            sublist.FirstOrDefault(y => y.Equals(x)) == null).ToList());
+                            !sublist.Contains(x)).ToList());
                 else
                     sublist.AddRange(value);
             else
@@ -1191,7 +1191,7 @@ namespace Components.UI.Controls
 
         public static int ExtractNumberAtStart(this string expr)
         {
-            if (expr.Any(Char.IsDigit))
+            if (expr.Length > 0 && Char.IsDigit(expr[0]))
                 return Convert.ToInt32(System.Text.RegularExpressions.Regex.Match(expr, @"^\d+").Value);
             else
                 return -1;
@@ -1677,6 +1677,8 @@ namespace Components.UI.Controls
 
                                     }
                                 } //foreach TargetXA
+                                if (!bRet)
+                                    break;
                             }
                         }
                     } //missing element
@@ -1752,7 +1754,7 @@ namespace Components.UI.Controls
                     //  «XmlDeepCopy+Matching_XML_Attributes_And_Taking_Source_As_Truth».«extension method»
                     if (bMatchingAttributesAndNullMissing)
                     {
-                        var targetAttrNames = TargetXE.Attributes().Select(attr => attr.Name.LocalName);
+                        var targetAttrNames = TargetXE.Attributes().Select(attr => attr.Name.LocalName).ToList();
                         var srcAttrNames = SourceXE.Attributes().Select(attr => attr.Name.LocalName);
                         if (targetAttrNames != null && srcAttrNames != null)
                             targetAttrNames.Except(srcAttrNames).ForEach(missingSrcAttr =>
@@ -1872,7 +1874,7 @@ namespace Components.UI.Controls
                     {
                         if (xele.Name.LocalName.Equals(xeName))
                         {
-                            if (null != EleAttrMapping && EleAttrMapping.Count((KeyValuePair<string, string> kv) => kv.Key.Equals(Xo.Parent.Name.LocalName)) > 0)
+                            if (null != EleAttrMapping && EleAttrMapping.Count((KeyValuePair<string, string> kv) => kv.Key.Equals(xele.Name.LocalName)) > 0)
                             {
                                 XElement xeTemp = new XElement(xele.Name.LocalName);
                                 EleAttrMapping.ForEach((kv) =>
@@ -1889,14 +1891,14 @@ namespace Components.UI.Controls
                             break;
                         }
 
-                        if (null != EleAttrMapping && EleAttrMapping.Count((KeyValuePair<string, string> kv) => kv.Key.Equals(Xo.Parent.Name.LocalName)) > 0)
+                        if (null != EleAttrMapping && EleAttrMapping.Count((KeyValuePair<string, string> kv) => kv.Key.Equals(xele.Name.LocalName)) > 0)
                         {
                             XElement xeTemp = new XElement(xele.Name.LocalName);
                             EleAttrMapping.ForEach((kv) =>
                             {
-                                if (kv.Key.Equals(Xo.Parent.Name.LocalName)
-                                  && Xo.Parent.Attribute(kv.Value) is not null)
-                                    xeTemp.Add(new XAttribute(Xo.Parent.Attribute(kv.Value).Name.LocalName, Xo.Parent.Attribute(kv.Value).Value));
+                                if (kv.Key.Equals(xele.Name.LocalName)
+                                  && xele.Attribute(kv.Value) is not null)
+                                    xeTemp.Add(new XAttribute(xele.Attribute(kv.Value).Name.LocalName, xele.Attribute(kv.Value).Value));
                             });
                             xeBuiltXML = new XElement(xele.Name.LocalName, xeTemp.Attributes(), xeBuiltXML);
                         }
@@ -2057,7 +2059,7 @@ namespace Components.UI.Controls
         public static T GetAttributeValue<T>(this XElement element, string name) where T : class
         {
             var attr = element?.Attribute(name);
-            return attr == null ? null : (attr as T);
+            return attr == null ? null : ((attr as T) ?? (attr.Value as T));
         }
 
         #endregion
@@ -2626,6 +2628,8 @@ namespace Components.UI.Controls
             // Pops down to the first element equal to element, then pushes the others back in
             // their old order: a, b, c (top first) minus b leaves a, c. Recursion depth equals the
             // element's depth in the stack.
+            if (stack.Count == 0)
+                return default(T);
             var temp = stack.Pop();
             if (temp is null || temp.Equals(element))
             {
@@ -2663,7 +2667,10 @@ namespace Components.UI.Controls
             if (Encoding.UTF8.GetByteCount(input) > maxLenth)
             {
                 byte[] byteArray = Encoding.UTF8.GetBytes(input);
-                truncatedString = Encoding.UTF8.GetString(byteArray, 0, maxLenth);
+                int len = maxLenth;
+                while (len > 0 && (byteArray[len] & 0xC0) == 0x80)
+                    len--;
+                truncatedString = Encoding.UTF8.GetString(byteArray, 0, len);
             }
             return truncatedString;
         }
@@ -2957,7 +2964,7 @@ RepeatedString + i.ToString()).ToList();
             // empty sequence.
             try
             {
-                return Directory.EnumerateFiles(root, searchPattern, SearchOption.AllDirectories);
+                return Directory.EnumerateFiles(root, searchPattern, SO);
             }
             //if the user doesn't have the permissions to access the directory
             catch (ArgumentException e)
@@ -2989,7 +2996,7 @@ RepeatedString + i.ToString()).ToList();
             // Same lazy rule as EnumerateFiles: only errors raised by this call are caught.
             try
             {
-                return Directory.EnumerateDirectories(root, searchPattern, SearchOption.AllDirectories);
+                return Directory.EnumerateDirectories(root, searchPattern, SO);
             }
             //if the user doesn't have the permissions to access the directory
             catch (ArgumentException e)
@@ -3300,6 +3307,8 @@ RepeatedString + i.ToString()).ToList();
                             pos++;
                             charsCount++;
                         }
+                        if (*pos == '\0')
+                            break;
                     }
                     else if (cSeparator == *pos)
                     {
@@ -3387,7 +3396,7 @@ RepeatedString + i.ToString()).ToList();
 
             while (true)
             {
-                idxPattern = original.IndexOf(pattern, idxPattern + 1, comparisonType);
+                idxPattern = original.IndexOf(pattern, idxLast, comparisonType);
                 if (idxPattern < 0)
                 {
                     result.Append(original, idxLast, original.Length - idxLast);
