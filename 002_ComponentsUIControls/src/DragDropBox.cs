@@ -64,7 +64,7 @@ namespace Components.UI.Controls
         {
             if (e.Data.GetDataPresent("QueueItems") == true)
             {
-                DragDropItem i = this.Items[this.Items.Count - 1] as DragDropItem;
+                DragDropItem i = this.Items.Count > 0 ? this.Items[this.Items.Count - 1] as DragDropItem : null;
                 if (i != null)
                     this.OnSelectedItemPreviewDrop(i, e);
             }
@@ -111,6 +111,23 @@ namespace Components.UI.Controls
         /// </summary>
         private void OnItemsCollectionChanged(object sender, NotifyCollectionChangedEventArgs e)
         {
+            if (e.Action == NotifyCollectionChangedAction.Reset)
+            {
+                foreach (object item in this.Items)
+                {
+                    DragDropItem i = item as DragDropItem;
+                    if (i != null)
+                    {
+                        i.PreviewDrop -= OnSelectedItemPreviewDrop;
+                        i.PreviewDragOver -= OnSelectedItemPreviewDragOver;
+                        i.PreviewMouseLeftButtonDown -= OnItemPreviewMouseButtonDown;
+                        i.PreviewDrop += OnSelectedItemPreviewDrop;
+                        i.PreviewDragOver += OnSelectedItemPreviewDragOver;
+                        i.PreviewMouseLeftButtonDown += OnItemPreviewMouseButtonDown;
+                    }
+                }
+            }
+
             if (e.NewItems != null && e.NewItems.Count > 0)
             {
                 foreach (object newItem in e.NewItems)
@@ -227,11 +244,13 @@ namespace Components.UI.Controls
                     {
                         int index = this.Items.IndexOf(i);
                         // Example: a target at index 4 marked below gives insertion index 5,
-                        // computed before the dragged items are removed.
+                        // before dragged items above it are accounted for.
                         index += i.IsDraggingBelow ? 1 : 0;
 
                         if (dragItems != null && dragItems.Count > 0)
                         {
+                            // Dragged items above the insertion point shift it up once removed.
+                            index -= dragItems.Count(dItem => { int p = this.Items.IndexOf(dItem); return p >= 0 && p < index; });
                             bool canInsert = true;
                             IList source;
                             if (this.ItemsSource != null)
@@ -259,7 +278,7 @@ namespace Components.UI.Controls
                             {
                                 if (source != null && canInsert == true)
                                     source.Insert(index, dragged);
-                                else
+                                else if (source != null)
                                     source.Add(dragged);
 
                                 // The moved items end up selected.
@@ -331,7 +350,6 @@ namespace Components.UI.Controls
                 this.SelectedIndex = 0;
                 this.SelectedItem = null;
                 this.SelectedValue = null;
-                this.SelectedValuePath = string.Empty;
                 i.IsSelected = true;
 
                 this.SetTrueLastItem(i);
