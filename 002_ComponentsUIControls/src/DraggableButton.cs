@@ -29,6 +29,7 @@ namespace Components.UI.Controls
             this.PreviewMouseDown += OnPreviewMouseDown;
             this.PreviewMouseUp += OnPreviewMouseUp;
             this.PreviewMouseMove += OnPreviewMouseMove;
+            this.LostMouseCapture += OnLostMouseCapture;
         }
 
         #endregion
