@@ -121,12 +121,10 @@ namespace Components.UI.Controls
             bool have = base.TryGetMember(binder, out result);
             if (have == false)
             {
-                result = this.GetPropertyValue(binder.Name);
-                // Only non-null values count as found; a stored null is reported as a missing
-                // member.
-                if (result != null) //dictionary has it!
+                // Any stored key counts as found, including one whose value is null.
+                lock (this.SyncContext)
                 {
-                    have = true;
+                    have = this.m_DictonaryValues.TryGetValue(binder.Name, out result); //dictionary has it!
                 }
             }
 
