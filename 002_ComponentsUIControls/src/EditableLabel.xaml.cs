@@ -25,6 +25,7 @@ namespace Components.UI.Controls
 			{
 				Initialized += OnInitalized;
 				Unloaded += OnUnloaded;
+				Loaded += OnLoaded;
 			}
 
 			this.InitializeComponent();
@@ -184,6 +185,15 @@ namespace Components.UI.Controls
 		{
 			Header_Label.MouseLeave -= OnMouseLeave;
 			Header_Label.MouseLeftButtonUp -= OnMouseLeftButtonUp;
+		}
+
+
+		private void OnLoaded(object sender, RoutedEventArgs e)
+		{
+			Unloaded -= OnUnloaded;
+			Unloaded += OnUnloaded;
+			Header_Label.MouseLeftButtonDown -= OnMouseLeftButtonDown;
+			Header_Label.MouseLeftButtonDown += OnMouseLeftButtonDown;
 		}
 
 
