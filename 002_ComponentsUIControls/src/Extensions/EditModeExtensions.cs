@@ -77,8 +77,7 @@ public sealed class EditModeExtensions
         {
             obj?.SetValue(SupportsEditModeProperty, value);
 
-            // Only Control instances are registered, and setting false leaves a control
-            // registered.
+            // Only Control instances are registered, and setting false unregisters a control.
             if (value == true)
                 TryRegisterControl(obj as Control);
         }
@@ -90,6 +89,12 @@ public sealed class EditModeExtensions
     /// </summary>
     private static void OnSupportsEditModeChanged(DependencyObject sender, DependencyPropertyChangedEventArgs args)
     {
+        if (args.NewValue is not true)
+        {
+            if (sender is Control unsupported)
+                UnregisterControl(unsupported);
+            return;
+        }
         // Attempt to register any controls that support edit mode.
         if (TryRegisterControl(sender as Control))
         {
@@ -136,10 +141,38 @@ public sealed class EditModeExtensions
             !RegisteredControls.Contains(control))
         {
             RegisteredControls.Add(control);
+            control.Unloaded -= OnRegisteredControlUnloaded;
+            control.Unloaded += OnRegisteredControlUnloaded;
             control?.SetValue(EditModeEnabledProperty, bIsInEditMode);
             hasRegistered = true;
         }
 
         return hasRegistered;
+    }
+
+    private static void OnRegisteredControlUnloaded(object sender, RoutedEventArgs e)
+    {
+        if (sender is not Control control)
+            return;
+
+        UnregisterControl(control);
+        control.Loaded += OnUnregisteredControlLoaded;
+    }
+
+    private static void OnUnregisteredControlLoaded(object sender, RoutedEventArgs e)
+    {
+        if (sender is not Control control)
+            return;
+
+        control.Loaded -= OnUnregisteredControlLoaded;
+        if (GetSupportsEditMode(control))
+            TryRegisterControl(control);
+    }
+
+    private static void UnregisterControl(Control control)
+    {
+        RegisteredControls.Remove(control);
+        control.Unloaded -= OnRegisteredControlUnloaded;
+        control.Loaded -= OnUnregisteredControlLoaded;
     }
 }
