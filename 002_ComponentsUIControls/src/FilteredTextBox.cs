@@ -13,11 +13,24 @@ namespace Components.UI.Controls
     public class FilteredTextBox : TextBox
     {
         /// <summary>
-        /// Default Constructor sets up class command binds for pasting.
+        /// Static constructor sets up class command binds for pasting once for the type.
+        /// </summary>
+        static FilteredTextBox()
+        {
+            CommandManager.RegisterClassCommandBinding(typeof(FilteredTextBox), new CommandBinding(ApplicationCommands.Paste, OnClassPaste));
+        }
+
+        /// <summary>
+        /// Default Constructor.
         /// </summary>
         public FilteredTextBox()
         {
-            CommandManager.RegisterClassCommandBinding(typeof(FilteredTextBox), new CommandBinding(ApplicationCommands.Paste, OnPaste));
+        }
+
+        // Routes the class Paste command to the instance that received it
+        private static void OnClassPaste(object sender, ExecutedRoutedEventArgs e)
+        {
+            ((FilteredTextBox)sender).OnPaste(sender, e);
         }
 
         /// <summary>
