@@ -82,7 +82,7 @@ public partial class GradientEditor : UserControl {
     // childBase records how many canvas children precede the stop markers. Every marker at canvas
     // index i maps to gradient stop i - childBase, so markers and stops must be added and removed
     // in step.
-    childBase = ColorStopCanvas.Children.Capacity;
+    childBase = ColorStopCanvas.Children.Count;
 
     //event handler for resizing
     ColorStopCanvas.SizeChanged += new SizeChangedEventHandler( OnReSize );
@@ -102,8 +102,16 @@ public partial class GradientEditor : UserControl {
 
   //--------------------
   public void OnReSize( object sender, EventArgs e ) {
+    Shape shp = (Shape)GetValue( SelectedShapeProperty );
+    int sel = ( null != shp ) ? ColorStopCanvas.Children.IndexOf( shp ) : -1;
+
     //redo initial fill with gradient
     populateStops();
+
+    //reselect the marker that now stands for the same stop
+    SetValue( SelectedShapeProperty,
+      ( ( sel >= childBase ) && ( sel < ColorStopCanvas.Children.Count ) ) ?
+        ColorStopCanvas.Children[sel] : null );
 
     //set height of the display panel
     GradientContainer.Height = Math.Max( 1.0, ColorStopCanvas.ActualHeight * 0.6 );
