@@ -22,8 +22,8 @@ return null;
 // Inputs of the wrong type fall back to zero, so 2.456 with a non-int decimals count shows "2".
 double value       = values[0] is double  ? (double)values[0]  : 0.0;
 int    roundToInt  = values[1] is int     ? (int)values[1]     : 0;
-string prefix      = values[2] as string ?? string.Empty;
-string postfix     = values[3] as string ?? string.Empty;
+string prefix      = values.Length > 2 ? (values[2] as string ?? string.Empty) : string.Empty;
+string postfix     = values.Length > 3 ? (values[3] as string ?? string.Empty) : string.Empty;
 
 double rounded = System.Math.Round(value, roundToInt);
 // With 2 decimals, prefix "$" and 3.14159, this yields "$3.14".
@@ -32,16 +32,15 @@ string result  = prefix + rounded.ToString("F" + roundToInt) + postfix;
 // Percentage formatting when no prefix or postfix is set
 if (string.IsNullOrEmpty(prefix) && string.IsNullOrEmpty(postfix))
 {
-if (values[4] is bool isPerc && isPerc)
+if (values.Length > 4 && values[4] is bool isPerc && isPerc)
 {
-result = decimal.Parse(value.ToString()).ToString("P" + roundToInt);
+result = value.ToString("P" + roundToInt);
 }
-else if (values[5] is bool isPerc2 && isPerc2)
+else if (values.Length > 5 && values[5] is bool isPerc2 && isPerc2)
 {
-if (values[6] is double minVal && values[7] is double maxVal)
+if (values.Length > 7 && values[6] is double minVal && values[7] is double maxVal)
 {
-_ = maxVal;
-result = (value / minVal).ToString("P" + roundToInt);
+result = ((value - minVal) / (maxVal - minVal)).ToString("P" + roundToInt);
 }
 }
 }
