@@ -1017,6 +1017,12 @@ namespace Components.UI.Controls
             m_fiveBrush = null;
             m_normalBrush = null;
             m_Loaded = false;
+            _LastUpdates.Remove(this);
+            if (_DeferredUpdates.ContainsKey(this))
+            {
+                _DeferredUpdates[this].Stop();
+                _DeferredUpdates.Remove(this);
+            }
         }
         private void UserControl_Unloaded(object sender, RoutedEventArgs e)
         {
@@ -1240,6 +1246,10 @@ namespace Components.UI.Controls
             {
                 timecodeToSet = CalculatedMaximum - timecodeToSet;
             }
+            else if (CountsUpFromMinimum)
+            {
+                timecodeToSet += CalculatedMinimum;
+            }
 
             if (timecodeToSet < CalculatedMinimum)
             {
@@ -1330,6 +1340,10 @@ namespace Components.UI.Controls
 
         public void ClearSlaves(TimeCodeDisplay slaveToAdd)
         {
+            foreach (TimeCodeDisplay slave in m_SlaveList)
+            {
+                slave.IsSlave = false;
+            }
             m_SlaveList.Clear();
         }
 
