@@ -168,8 +168,8 @@ namespace Components.UI.Controls
             bool changed = false;
 
             // Only marks the meter dirty; the caller must call RenderRectangle to redraw. Indices
-            // 4 and above are ignored and give false.
-            if (index < 4)
+            // beyond Ratio are ignored and give false.
+            if (index < Ratio.Length)
             {
                 if (Ratio[index] != value)
                 {
