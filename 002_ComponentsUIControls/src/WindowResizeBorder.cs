@@ -76,6 +76,7 @@ namespace Components.UI.Controls
                         {
                             if (thumb.Name.Contains("Top") || thumb.Name.Contains("Bottom"))
                             {
+                                thumb.DragDelta -= HandleResize;
                                 thumb.DragDelta += HandleResize;
                                 thumb.IsEnabled = true;
                             }
@@ -84,6 +85,7 @@ namespace Components.UI.Controls
                         {
                             if (thumb.Name.Equals("Top") || thumb.Name.Equals("Bottom"))
                             {
+                                thumb.DragDelta -= HandleResize;
                                 thumb.DragDelta += HandleResize;
                                 thumb.IsEnabled = true;
                             }
@@ -117,6 +119,7 @@ namespace Components.UI.Controls
                         {
                             if (thumb.Name.Contains("Left") || thumb.Name.Contains("Right"))
                             {
+                                thumb.DragDelta -= HandleResize;
                                 thumb.DragDelta += HandleResize;
                                 thumb.IsEnabled = true;
                             }
@@ -125,6 +128,7 @@ namespace Components.UI.Controls
                         {
                             if (thumb.Name.Equals("Left") || thumb.Name.Equals("Right"))
                             {
+                                thumb.DragDelta -= HandleResize;
                                 thumb.DragDelta += HandleResize;
                                 thumb.IsEnabled = true;
                             }
@@ -155,6 +159,12 @@ namespace Components.UI.Controls
                 {
                     thumb.DragDelta += HandleResize;
                 }
+            }
+
+            if (!_EnableHorz || !_EnableVert)
+            {
+                EnableHorz = _EnableHorz;
+                EnableVert = _EnableVert;
             }
         }
 
