@@ -56,6 +56,7 @@ namespace Application_Network_TestPatterns
                         {
                             if (thumb.Name.Contains("Top") || thumb.Name.Contains("Bottom"))
                             {
+                                thumb.DragDelta -= this.HandleResize;
                                 thumb.DragDelta += this.HandleResize;
                                 thumb.IsEnabled = true;
                             }
@@ -64,6 +65,7 @@ namespace Application_Network_TestPatterns
                         {
                             if (thumb.Name.Equals("Top") || thumb.Name.Equals("Bottom"))
                             {
+                                thumb.DragDelta -= this.HandleResize;
                                 thumb.DragDelta += this.HandleResize;
                                 thumb.IsEnabled = true;
                             }
@@ -97,6 +99,7 @@ namespace Application_Network_TestPatterns
                         {
                             if (thumb.Name.Contains("Left") || thumb.Name.Contains("Right"))
                             {
+                                thumb.DragDelta -= this.HandleResize;
                                 thumb.DragDelta += this.HandleResize;
                                 thumb.IsEnabled = true;
                             }
@@ -105,6 +108,7 @@ namespace Application_Network_TestPatterns
                         {
                             if (thumb.Name.Equals("Left") || thumb.Name.Equals("Right"))
                             {
+                                thumb.DragDelta -= this.HandleResize;
                                 thumb.DragDelta += this.HandleResize;
                                 thumb.IsEnabled = true;
                             }
@@ -165,6 +169,8 @@ namespace Application_Network_TestPatterns
                     thumb.DragDelta += this.HandleResize;
                 }
             }
+            this.EnableHorz = _enableHorz;
+            this.EnableVert = _enableVert;
         }
 
         private void HandleResize(object sender, DragDeltaEventArgs e)
