@@ -134,7 +134,7 @@ namespace Framework.UI
                 return 0;
 
             return GetFiles(dir)
-                .Where(x => Regex.IsMatch(x, string.Format(@"\\{0}\d+{1}", m_base_filename, m_extension)) && (!m_empty_files_not_included_in_count || new FileInfo(x).Length > 0))
+                .Where(x => Regex.IsMatch(x, string.Format(@"\\{0} \d+{1}", m_base_filename, m_extension)) && (!m_empty_files_not_included_in_count || new FileInfo(x).Length > 0))
                 .Count();
         }
 
