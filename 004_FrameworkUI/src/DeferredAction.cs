@@ -38,12 +38,12 @@ namespace Framework.UI
         /// then prevents it from reactivating for a delay interval.</param>
         public static DeferredAction Create(Action action, bool? ReverseDefer = null)
         {
-            if (action == null || (ReverseDefer.HasValue && ReverseDefer.Value))
+            if (action == null)
                 throw new ArgumentNullException("action");
 
-            // A null ReverseDefer gives the ordinary trailing defer. False gives the leading-edge
+            // A null ReverseDefer gives the ordinary trailing defer. Any value gives the leading-edge
             // mode, which fires on Defer and then holds further fires back.
-            return new DeferredAction(action, ReverseDefer);
+            return new DeferredAction(action, ReverseDefer.HasValue ? (bool?)false : null);
         }
 
 
