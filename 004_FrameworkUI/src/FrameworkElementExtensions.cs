@@ -62,7 +62,7 @@ namespace Framework.UI
 					{
 						timeoutCancellationSource.Cancel();
 					}
-					CompositionTarget.Rendering -= renderHandler;
+					await element.Dispatcher.InvokeAsync(() => { CompositionTarget.Rendering -= renderHandler; });
 					if (invokeOnTimeout)
 					{
 						await element.Dispatcher.InvokeAsync(callback, DispatcherPriority.ContextIdle);
