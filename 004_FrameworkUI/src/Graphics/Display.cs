@@ -12,8 +12,7 @@ using System.Windows.Interop;
 namespace Framework.UI.Graphics;
 
 /// <summary>
-/// One monitor identified by its device name. Equality uses only DisplayName, while GetHashCode
-/// does not use it.
+/// One monitor identified by its device name. Equality and GetHashCode use only DisplayName.
 /// </summary>
 public sealed class Display
 {
@@ -121,7 +120,7 @@ public sealed class Display
 
     public override int GetHashCode()
     {
-        return base.GetHashCode();
+        return DisplayName == null ? 0 : DisplayName.GetHashCode();
     }
 
     public override string ToString()
