@@ -69,8 +69,15 @@ namespace Framework.UI.Graphics
             };
 
             DialogHost.Show();
-            // The host is the dialog owner, so the dialog opens on the host's display.
-            return FileDialog.ShowDialog(DialogHost);
+            try
+            {
+                // The host is the dialog owner, so the dialog opens on the host's display.
+                return FileDialog.ShowDialog(DialogHost);
+            }
+            finally
+            {
+                DialogHost.Close();
+            }
         }
     }
 }
