@@ -146,10 +146,10 @@ namespace Framework.UI.Graphics
         {
             get
             {
-                // AsReadOnly wraps the live list without copying it, so later additions by
-                // UpdateDisplays show through the returned collection.
+                // A copy of the list is wrapped, so later additions by UpdateDisplays do not
+                // show through the returned collection.
                 _DisplayChangeLock.WaitOne();
-                    ReadOnlyCollection<Display>    activeDisplays = _ActiveDisplays.AsReadOnly();
+                    ReadOnlyCollection<Display>    activeDisplays = new List<Display>(_ActiveDisplays).AsReadOnly();
                 _DisplayChangeLock.Release();
                 return activeDisplays;
             }
@@ -163,7 +163,7 @@ namespace Framework.UI.Graphics
             get
             {
                 _DisplayChangeLock.WaitOne();
-                    ReadOnlyCollection<Display>     attachedDisplays = _AttachedDisplays.AsReadOnly();
+                    ReadOnlyCollection<Display>     attachedDisplays = new List<Display>(_AttachedDisplays).AsReadOnly();
                 _DisplayChangeLock.Release();
                 return attachedDisplays;
             }
@@ -177,14 +177,14 @@ namespace Framework.UI.Graphics
         {
             get
             {
-                // Empty whenever PrimaryDisplay is null; otherwise every active display that is
+                // Empty whenever PrimaryDisplay is null; otherwise every attached display that is
                 // neither primary nor a case display, in list order.
                 List<Display> multiDisplays = new List<Display>();
                 if (PrimaryDisplay != null)
                 {
                     // Reads _ActiveDisplays without taking _DisplayChangeLock, which keeps it
                     // callable from inside UpdateDisplays while that lock is held.
-                    var list = _ActiveDisplays.Where(d => !d.IsPrimaryDisplay && !d.IsCaseDisplay());
+                    var list = _ActiveDisplays.Where(d => d.IsAttached && !d.IsPrimaryDisplay && !d.IsCaseDisplay());
                     foreach (Display display in list)
                         multiDisplays.Add(display);
                 }
@@ -233,7 +233,10 @@ namespace Framework.UI.Graphics
         // Display 'changes' triggered by Windows means are processed after roughly 1.5 seconds.
         public static void Initialize(int numExpectedCaseDisplays)
         {
-            Initialize(false, numExpectedCaseDisplays);
+            if (IsInitialized)
+                UpdateDisplays(numExpectedCaseDisplays);
+            else
+                Initialize(false, numExpectedCaseDisplays);
         }
 
         /// <summary>
@@ -430,10 +433,10 @@ namespace Framework.UI.Graphics
             }
 
             // No system primary was accepted, so the attached displays are searched with nvidia
-            // preferred over intel.
+            // preferred over intel, then any other adapter.
             if (PrimaryDisplay.IsAttached == false)
             {
-                var adaptersSortedByPriority = new string[] { "nvidia", "intel" };
+                var adaptersSortedByPriority = new string[] { "nvidia", "intel", "" };
 
                 for (int j = 0; j < adaptersSortedByPriority.Length && PrimaryDisplay.IsAttached == false; ++j)
                 {
@@ -441,9 +444,9 @@ namespace Framework.UI.Graphics
 
                     foreach (var display in _AttachedDisplays)
                     {
-                        // The || means any attached non-case display with an adapter name is
-                        // accepted at once, whatever the vendor order.
-                        if (display.AdapterName != null && (display.AdapterName.ToLower().StartsWith(targetDisplayName) || display.IsCaseDisplay() == false))
+                        // Only an attached non-case display whose adapter name begins with the
+                        // current vendor is accepted, following the vendor order.
+                        if (display.AdapterName != null && (display.AdapterName.ToLower().StartsWith(targetDisplayName) && display.IsCaseDisplay() == false))
                         {
                             display.IsPrimaryDisplay = true;
                             Display disp1 = display;
@@ -672,6 +675,8 @@ namespace Framework.UI.Graphics
 
                 if (WpfUtilities.FindVisualParent<Window>(target) == mainWin)
                     pos = target.TransformToAncestor(mainWin).Transform(new System.Windows.Point(0.0, 0.0));
+                else
+                    pos = mainWin.PointFromScreen(pos);
                 
                 var display = GetDisplayFromPoint(mainWin.PointToScreen(new System.Windows.Point(pos.X, pos.Y)));
                 
