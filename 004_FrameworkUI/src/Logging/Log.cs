@@ -116,7 +116,9 @@ namespace Framework.UI.Logging
                         {
                             // Formatters may return empty for filtered entries, and those produce
                             // no line.
-                            var msg = m_formatter.Format(m_entries.Take());
+                            if (!m_entries.TryTake(out var next, Timeout.Infinite))
+                                continue;
+                            var msg = m_formatter.Format(next);
                             if (!string.IsNullOrEmpty(msg))
                                 m_logStream.WriteLine(msg);
                             m_logStream.Flush();
@@ -141,6 +143,8 @@ namespace Framework.UI.Logging
                 // From here on WriteEntry ignores new entries, and the writer switches to draining
                 // the queue.
                 m_signalDown = true;
+                if (!m_isDisposed)
+                    m_entries.CompleteAdding();
                 WriteEntry(new LogEntry
                 {
                     Level = LogLevel.INFO,
@@ -180,7 +184,7 @@ namespace Framework.UI.Logging
 
             public override void WriteEntry(LogEntry entry)
             {
-                if (m_signalDown)
+                if (m_signalDown || !m_initialized)
                     return;
                 if (string.IsNullOrEmpty(entry.Trace))
                     entry.Trace = Environment.StackTrace;
