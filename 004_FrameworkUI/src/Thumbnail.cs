@@ -228,6 +228,10 @@ namespace Framework.UI
                     _binThumbnalItems.CompleteAdding();
                     break;
                 }
+                catch (ObjectDisposedException)
+                {
+                    break;
+                }
                 catch
                 {
                 }
