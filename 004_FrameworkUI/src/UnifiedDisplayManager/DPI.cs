@@ -41,6 +41,7 @@ namespace Framework.UI.UnifiedDisplayManager
         public static readonly DPI DPI_225 = new DPI(225);
         public static readonly DPI DPI_250 = new DPI(250);
         public static readonly DPI DPI_300 = new DPI(300);
+        public static readonly DPI DPI_350 = new DPI(350);
         public static readonly DPI DPI_400 = new DPI(400);
         public static readonly DPI DPI_450 = new DPI(450);
         public static readonly DPI DPI_500 = new DPI(500);
