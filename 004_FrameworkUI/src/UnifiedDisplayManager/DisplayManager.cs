@@ -336,7 +336,10 @@ public static class DisplayManager
             // Index 88 is passed to GetDeviceCaps, and the result is divided by 96 to give a
             // divisor. For example, 144 / 96 = 1.5. Any failure, including having no main window,
             // falls back to the expected divisor.
-            var realDPI = GetDeviceCaps(System.Drawing.Graphics.FromHwnd(new WindowInteropHelper(System.Windows.Application.Current.MainWindow).Handle).GetHdc(), 88) / 96f;
+            using var graphics = System.Drawing.Graphics.FromHwnd(new WindowInteropHelper(System.Windows.Application.Current.MainWindow).Handle);
+            var hdc = graphics.GetHdc();
+            var realDPI = GetDeviceCaps(hdc, 88) / 96f;
+            graphics.ReleaseHdc(hdc);
             // Exact float comparison, so any tiny difference returns the device value.
             if (!realDPI.Equals(expectedDPIDivisor))
             {
@@ -482,10 +485,10 @@ public static class DisplayManager
                 if (disp.Screen.WorkingArea.Width / div < minXRes.Value || 
                     disp.Screen.WorkingArea.Height / div < minYRes.Value)
                 {
-                    // Because of the loop increment, resetting n to 0 restarts the check at
-                    // display 1, so display 0 is not re-checked at the lower level.
+                    // Because of the loop increment, resetting n to -1 restarts the check at
+                    // display 0, so every display is re-checked at the lower level.
                     dpiLim = DPI.ScaleBackOnce(DPI.DPIFromUINT(dpiLim)).Value;
-                    n = 0;
+                    n = -1;
                 }
             }
         }
