@@ -82,7 +82,15 @@ namespace Components.UI.Config.Config2
         /// </summary>
         private async Task ctor()
         {
-            UseWMI = GetOrCreateUseWMIRegistryValue(@"SOFTWARE\Selroto\Feature", "UseWMI", "1");
+            try
+            {
+                UseWMI = GetOrCreateUseWMIRegistryValue(@"SOFTWARE\Selroto\Feature", "UseWMI", "1");
+            }
+            catch (Exception ex)
+            {
+                Utilities.FrameworkDebugOutput(ex.ToString(), "WPF");
+                UseWMI = true;
+            }
             if (UseWMI)
             {
                 var drives = await GetReadyDrivesWMIAsync(m_b_min_gig, m_b_fixed_drives_only, m_b_allow_network_drives);
@@ -343,7 +351,7 @@ namespace Components.UI.Config.Config2
                     _cachedDrives = await Task.Run(() => DriveInfo.GetDrives().ToList(), ct);
                     _lastUpdate = DateTime.Now;
                 }
-                return _cachedDrives.Where(d =>
+                return await Task.Run(() => _cachedDrives.Where(d =>
                 {
                     ct.ThrowIfCancellationRequested(); // Check during iteration
 
@@ -371,7 +379,7 @@ namespace Components.UI.Config.Config2
                     // If IsReady or a property read throws an IOException, all flags stay false
                     // and the drive is left out instead of failing the whole query.
                     return allowSystemDriveValue && isReady && driveTypeMatches && spaceAvailableMatches;
-                }).ToList();   
+                }).ToList(), ct);
             }
             finally
             {
@@ -448,6 +456,7 @@ namespace Components.UI.Config.Config2
             }
             else
             {
+                ct.ThrowIfCancellationRequested();
                 // FAILURE: The scan is hanging at a C++ level.
                 Utilities.FrameworkDebugOutput($@"Drive retrieval hung. Terminating process...", "MEDIA.BROWSER");
 
