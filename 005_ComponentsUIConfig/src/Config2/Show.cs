@@ -1190,8 +1190,9 @@ namespace Components.UI.Config.Config2
 		/// </summary>
 		public bool SaveState(string entity, XElement xml_state)
 		{
-			// Writes only into session folders that already exist and always returns true; a
-			// failed write is left for callers to detect.
+			// Writes only into session folders that already exist and returns true when at least
+			// one copy was written; otherwise false is left for callers to report.
+			bool b_saved = false;
 			for (Int32 drive_i = 0; drive_i < m_drives.Count; drive_i++)
 			{
 				string path = GetSessionPathOnDrive(drive_i);
@@ -1210,6 +1211,8 @@ namespace Components.UI.Config.Config2
 						{
 							xml_state.Save(xw);
 						}
+
+						b_saved = true;
 					}
 					catch
 					{
@@ -1219,7 +1222,7 @@ namespace Components.UI.Config.Config2
 				}
 			}
 
-			return true;
+			return b_saved;
 		}
 
 
