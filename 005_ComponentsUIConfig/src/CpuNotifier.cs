@@ -145,6 +145,7 @@ namespace Components.UI.Config
                 // Only quiet ticks accumulate time; a tick that stays in a warning band without
                 // posting adds nothing.
                 _MsSinceLastWarning += _FrequencyMilliseconds;
+                _LastCpuWarningLevel = 0;
             }
         }
 
