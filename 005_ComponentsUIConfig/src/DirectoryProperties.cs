@@ -103,7 +103,10 @@ namespace Components.UI.Config
 
             // "C:/a//b" becomes "C:\a\b"; only one pair of doubled backslashes is collapsed per
             // occurrence.
+            bool isSharePath = thePath.Replace("/", "\\").StartsWith("\\\\");
             thePath = thePath.Replace("/", "\\").Replace("\\\\", "\\");
+            if (isSharePath)
+                thePath = "\\" + thePath;
 
             // An empty path throws here, outside the try, rather than returning false.
             if (thePath[thePath.Length - 1] != '\\' && thePath[thePath.Length - 1] != '/')
@@ -114,7 +117,7 @@ namespace Components.UI.Config
                 var driveRoot = Path.GetPathRoot(thePath);
                 // A drive that is not present is remapped to the drive this assembly runs from,
                 // e.g. "X:\Media\" becomes "C:\Media\" when X: is missing.
-                if (!Directory.GetLogicalDrives().Contains(driveRoot, StringComparer.OrdinalIgnoreCase))
+                if (!driveRoot.StartsWith("\\\\") && !Directory.GetLogicalDrives().Contains(driveRoot, StringComparer.OrdinalIgnoreCase))
                 {
                     var alRoot = Path.GetPathRoot(Assembly.GetExecutingAssembly().Location);
                     thePath = thePath.Replace(driveRoot, alRoot);
