@@ -38,7 +38,7 @@ namespace Components.UI.Config
         /// </summary>
         private void PerformanceGaugePane_IsVisibleChanged(object sender, System.Windows.DependencyPropertyChangedEventArgs e)
         {
-            if (this.Visibility == System.Windows.Visibility.Visible)
+            if (this.IsVisible)
             {
                 m_viewModel?.StartTimer();
             } else
