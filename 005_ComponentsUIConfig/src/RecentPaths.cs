@@ -202,7 +202,7 @@ namespace Components.UI.Config
                 // the same queue order.
                 _LastPaths.ToList().ForEach(pathItem =>
                 {
-                    saveElement.Add(new XElement("path_item", new XAttribute("path", pathItem.FullPath)));
+                    saveElement.Add(new XElement("path_item", pathItem.FullPath != null ? new XAttribute("path", pathItem.FullPath) : null));
                 });
 
                 UserHandler.GetUserHandler().SetXmlElement(saveElement, false);
