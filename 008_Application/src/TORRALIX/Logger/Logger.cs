@@ -35,8 +35,8 @@ namespace TORRALIX.Logger
             m_fileName = fileName + "_" + DateTime.Now.ToString("yyyy-MM-dd") + ".txt";
             m_headerTitle = headerTitle;
             m_headerWidth = headerWidth;
-            var tw = Console.Out;
-            m_tl = new TextWriterTraceListener(tw);
+            m_tl = new ConsoleTraceListener();
+            Trace.Listeners.Add(m_tl);
             // A trailing backslash is added so that joining the folder and the file name does not
             // merge them into one name.
             if (!m_path.EndsWith("\\"))
@@ -53,8 +53,8 @@ namespace TORRALIX.Logger
         {
             m_headerTitle = headerTitle;
             m_headerWidth = headerWidth;
-            var tw = Console.Out;
-            m_tl = new TextWriterTraceListener(tw);
+            m_tl = new ConsoleTraceListener();
+            Trace.Listeners.Add(m_tl);
         }
 
         /// <summary>
@@ -65,6 +65,7 @@ namespace TORRALIX.Logger
             if (m_tl != null)
             {
                 m_tl.Close();
+                Trace.Listeners.Remove(m_tl);
                 m_tl.Dispose();
             }
         }
@@ -213,6 +214,7 @@ namespace TORRALIX.Logger
             if (m_tl != null)
             {
                 m_tl.Close();
+                Trace.Listeners.Remove(m_tl);
                 m_tl.Dispose();
             }
             // Dispose has already released the listener, so the finalizer does not need to run.
