@@ -254,13 +254,13 @@ namespace Application.TORRALIX.Router
 						RouterPresetModels = _serializationModel.RouterPresetModels;
 				}
 
-				// Returning false here means there are too few sources, destinations or presets.
+				// Returning false here means there are no sources, destinations or presets at all.
 				// The constructor then calls PopulateRouterModels, which appends defaults to the
 				// collections just assigned. On a preset load the check uses the current preset
 				// collection, and the caller discards the result.
-				if (_routerInputModels.Count < Default.DefaultNumSources ||
-					_routerOutputModels.Count < Default.DefaultNumDestinations ||
-					_routerPresetModels.Count < Default.DefaultNumPresets)
+				if (_routerInputModels.Count == 0 &&
+					_routerOutputModels.Count == 0 &&
+					_routerPresetModels.Count == 0)
 				{
 					// Test to see if we don't have any input models, if not create the default models,
 					// so something is in the preview UI list.
