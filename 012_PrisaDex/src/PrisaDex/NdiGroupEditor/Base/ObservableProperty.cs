@@ -49,9 +49,9 @@ public class ObservableProperty<T>: INotifyPropertyChanged
     /// </summary>
     public override bool Equals(object? obj)
     {
-        var result = false;
+        var result = ReferenceEquals(this, obj);
 
-        if ((obj != null) && (_value != null))
+        if (!result && (obj != null) && (_value != null))
         {
             result = _value.Equals(obj);
         }
