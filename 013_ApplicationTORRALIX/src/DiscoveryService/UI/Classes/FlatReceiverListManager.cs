@@ -242,6 +242,11 @@ namespace Application.TORRALIX.DiscoveryService.UI.Classes
 
         private void OnInputReceiverCollectionChanged(object? sender, NotifyCollectionChangedEventArgs e)
         {
+            if (!_uiDispatcher.CheckAccess())
+            {
+                _uiDispatcher.BeginInvoke(() => OnInputReceiverCollectionChanged(sender, e));
+                return;
+            }
             // Removed groups are detached before the owner lookup, so a stale group's events stop
             // even if the owner is no longer mapped.
             if (e.OldItems != null)
