@@ -91,9 +91,12 @@ public partial class MainWindow
 
    private void LockAll_Click(object sender, RoutedEventArgs e)
    {
-      // Unlike unlock, this does not check ListenerService or Listeners for null before walking
+      // Like unlock, this checks ListenerService and Listeners for null before walking
       // them.
       if (DataContext is not MainWindowViewModel viewmodel)
+         return;
+
+      if (viewmodel.ListenerService?.Listeners == null)
          return;
 
       // Stays false when no receiver exists, so an empty network reports nothing locked.
