@@ -94,15 +94,15 @@ public abstract class ReactiveObjectBase : ReactiveObject, ICompositDisposable
                 var methodParamType = method.GetParameters().FirstOrDefault()?.ParameterType;
 
                 Type delegateType;
-                if (!hasTaskReturn && returnType == typeof(Unit) && methodParamType is null)
+                if (!hasTaskReturn && method.ReturnType == typeof(void) && methodParamType is null)
                 {
                     delegateType = typeof(Action);
                 }
-                else if (!hasTaskReturn && returnType == typeof(Unit) && methodParamType is not null)
+                else if (!hasTaskReturn && method.ReturnType == typeof(void) && methodParamType is not null)
                 {
                     delegateType = typeof(Action<>).MakeGenericType(methodParamType);
                 }
-                else if (!hasTaskReturn && returnType == typeof(Unit))
+                else if (!hasTaskReturn && method.ReturnType == typeof(void))
                 {
                     delegateType = typeof(Action<>).MakeGenericType(Type.EmptyTypes);
                 }
@@ -117,7 +117,7 @@ public abstract class ReactiveObjectBase : ReactiveObject, ICompositDisposable
 
                 // dynamic lets the runtime pick the ReactiveCommand overload that fits the
                 // delegate type built above.
-                dynamic dg = method.CreateDelegate(delegateType, this);
+                dynamic dg = method.IsStatic ? method.CreateDelegate(delegateType) : method.CreateDelegate(delegateType, this);
                 dynamic createCommand;
                 if (!hasTaskReturn)
                 {
