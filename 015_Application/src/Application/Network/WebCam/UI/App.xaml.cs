@@ -54,10 +54,10 @@ namespace Application.Network.WebCam.UI {
             var logger = NDIApplication._Host.Services.GetRequiredService<ILogger<App>>();
             logger.LogCritical(e.Exception, $"An unhandled exception occurred: {e.Exception.Message}");
         }
-        private async void Application_Exit(object sender, ExitEventArgs e) {
+        private void Application_Exit(object sender, ExitEventArgs e) {
             // The host is stopped first and then disposed when the using block ends.
             using (NDIApplication._Host) {
-                await NDIApplication._Host.StopAsync();
+                Task.Run(() => NDIApplication._Host.StopAsync()).GetAwaiter().GetResult();
             }
         }
         #endregion
@@ -71,6 +71,7 @@ namespace Application.Network.WebCam.UI {
     /// </summary>
     internal class LibraryAccess {
         static IntPtr m_library_instance = IntPtr.Zero;
+        static int m_instance_count = 0;
 
         [DllImport("Processing.Network.WebCam.x64.dll")]
         static extern IntPtr WebCamlib_create(IntPtr hInst, IntPtr hWnd, IntPtr hIcon, IntPtr HRSRC_handle);
@@ -126,14 +127,16 @@ namespace Application.Network.WebCam.UI {
         static extern void WebCamLib_taskbar_restarted(IntPtr p_instance);
 
         public LibraryAccess() {
+            System.Threading.Interlocked.Increment(ref LibraryAccess.m_instance_count);
             if (LibraryAccess.m_library_instance != IntPtr.Zero) {
                 return;
             }
             LibraryAccess.m_library_instance = WebCamlib_create(IntPtr.Zero, IntPtr.Zero, IntPtr.Zero, IntPtr.Zero);
         }
         ~LibraryAccess() {
-            if (LibraryAccess.m_library_instance != IntPtr.Zero) {
+            if (System.Threading.Interlocked.Decrement(ref LibraryAccess.m_instance_count) == 0 && LibraryAccess.m_library_instance != IntPtr.Zero) {
                 WebCamlib_destroy(LibraryAccess.m_library_instance);
+                LibraryAccess.m_library_instance = IntPtr.Zero;
             }
         }
         /// <summary>
