@@ -37,7 +37,8 @@ namespace TORRALIX.Logger
             m_headerTitle = headerTitle;
             m_headerWidth = headerWidth;
 
-            m_tl = new(System.Console.Out);
+            m_tl = new ConsoleTraceListener();
+            Trace.Listeners.Add(m_tl);
 
             // Appending the backslash keeps the folder and file name from running together when
             // the caller leaves it off.
@@ -57,15 +58,15 @@ namespace TORRALIX.Logger
         {
             m_headerTitle = headerTitle;
             m_headerWidth = headerWidth;
-            m_tl = new(System.Console.Out);
+            m_tl = new ConsoleTraceListener();
+            Trace.Listeners.Add(m_tl);
         }
 
         ~Logger()
         {
             if (m_tl != null)
             {
-                m_tl.Close();
-                m_tl.Dispose();
+                Trace.Listeners.Remove(m_tl);
             }
         }
 
