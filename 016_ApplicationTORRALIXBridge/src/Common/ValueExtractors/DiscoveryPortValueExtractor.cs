@@ -8,5 +8,5 @@ public sealed class DiscoveryPortValueExtractor : IValueExtractor
   /// Returns the text after the last occurrence of the key, so "port: 5960" gives "5960"; a line
   /// without the key comes back whole and trimmed.
   /// </summary>
-  public Func<string, string> ExtractionFunction( string key ) => s => string.IsNullOrEmpty( key ) ? null : s.Split( [ key ], StringSplitOptions.RemoveEmptyEntries ).Last().Trim();
+  public Func<string, string> ExtractionFunction( string key ) => s => string.IsNullOrEmpty( key ) ? null : s.Split( [ key ], StringSplitOptions.RemoveEmptyEntries ).LastOrDefault()?.Trim();
 }
