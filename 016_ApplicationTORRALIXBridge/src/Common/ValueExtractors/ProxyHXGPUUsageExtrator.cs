@@ -12,7 +12,7 @@ public class ProxyHXGPUUsageExtrator : IValueExtractor
     var result = s.Split(' ')
         .Where(x => x.Contains(key))
         .SingleOrDefault(x => x.Split('=')[0].Trim() == key)
-        ?.Split('=')[1]
+        ?.Split('=').ElementAtOrDefault(1)
         ?.TrimEnd('%', '.');
 
     // Parsed invariantly and re-emitted in the current culture, so "12.5%" can become "12,5".
