@@ -15,7 +15,7 @@ public class VPNBpsValueExtrator : IValueExtractor
     var result = s.Split(' ')
         .Where(x => x.Contains(key))
         .SingleOrDefault(x => x.Split('=')[0].Trim() == key)
-        ?.Split('=')[1]
+        ?.Split('=').ElementAtOrDefault(1)
         ?.TrimEnd('B', 'p', 's', '.');
 
     return string.IsNullOrEmpty( result ) ? null : result;
@@ -33,7 +33,7 @@ public class VPNStatsValueExtrator : IValueExtractor
     var result = s.Split(' ')
         .Where(x=>x.Contains(key))
         .SingleOrDefault( x => x.Split( '=' )[0].Trim() == key )
-        ?.Split( '=' )[1]
+        ?.Split( '=' ).ElementAtOrDefault( 1 )
         ?.TrimEnd('u', 's', '.');
 
     return string.IsNullOrEmpty(result)?null:result;
