@@ -111,7 +111,7 @@ public class HXEncoderSettingsViewModel : BaseDialogViewModel, IHXEncoderSetting
 
         // Keeps SelectedGPU pointing at an entry of GPUList: a null, empty or unlisted choice
         // falls back to the first GPU. Nothing happens while the list is null or empty.
-        this.WhenAnyPropertyChanged(nameof(SelectedGPU))
+        this.WhenAnyValue(x => x.SelectedGPU, x => x.GPUList)
             .Subscribe(x =>
             {
                 if (GPUList is null || GPUList.Count is 0) return;
@@ -181,14 +181,15 @@ public class HXEncoderSettingsViewModel : BaseDialogViewModel, IHXEncoderSetting
             {
                 // A new dictionary is assigned rather than cleared in place, so the reactive
                 // property raises a change and bound views refresh the codec list.
-                OutputEncoderTypes = [];
+                var outputEncoderTypes = new Dictionary<EOutputEncoderType, string>();
                 foreach (var value in x)
                 {
                     // Every offered encoder needs a DisplayNameAttribute for its label in the
                     // list.
                     var displayName = value.GetAttribute<DisplayNameAttribute>();
-                    OutputEncoderTypes.Add(value, displayName.DisplayName);
+                    outputEncoderTypes.Add(value, displayName.DisplayName);
                 }
+                OutputEncoderTypes = outputEncoderTypes;
             })
             .AddToDisposables(this);
 
