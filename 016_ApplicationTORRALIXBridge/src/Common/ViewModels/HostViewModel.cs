@@ -243,16 +243,18 @@ public class HostViewModel : ConnectionViewModel, IHostData
             else
             {
                 // Wait for a running port validation test to finish.
-                while (this.IsPortValidationRunning)
+                if (this.IsPortValidationRunning)
                 {
-                    // This blocks the thread running the command, one second per poll, until port
-                    // validation ends. TryAgain also holds IsPortValidationRunning true, so a
-                    // queued retest lengthens the wait.
-                    Thread.Sleep(1000);
+                    // The one-shot handler starts the watchdog once port validation ends. TryAgain
+                    // also holds IsPortValidationRunning true, so a queued retest lengthens the wait.
+                    this.PropertyChanged -= HostViewModel_PropertyChanged;
+                    this.PropertyChanged += HostViewModel_PropertyChanged;
                 }
-
-                // Now we can start the watchdog.
-                this.m_vpnService.StartVPNAsync(this);
+                else
+                {
+                    // Now we can start the watchdog.
+                    this.m_vpnService.StartVPNAsync(this);
+                }
                 // The host runtime mode is recorded only on the start path, never on stop.
                 keyValueService.SetValue("runtime_mode", RuntimeMode.Host);
             }
@@ -350,7 +352,7 @@ public class HostViewModel : ConnectionViewModel, IHostData
     {
         // Users may have restarted service to get a more optimal port forward mapping. We need to take the latest
         // public IP address if we have it.
-        this.IPAddressString = String.IsNullOrEmpty(this.IPAddressString) || this.m_portForwardingService.PublicIPAddress == null ? "127.0.0.1" : this.m_portForwardingService.PublicIPAddress.ToString();
+        this.IPAddressString = String.IsNullOrEmpty(this.IPAddressString) ? "127.0.0.1" : this.m_portForwardingService?.PublicIPAddress == null ? this.IPAddressString : this.m_portForwardingService.PublicIPAddress.ToString();
     }
 
     /// <summary>
