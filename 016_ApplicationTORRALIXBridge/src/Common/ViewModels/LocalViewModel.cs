@@ -128,10 +128,10 @@ namespace Application.TORRALIX.Bridge.Common.ViewModels {
                 .BindTo(this, x => x.IsNotShuttingDown)
                 .AddToDisposables(this);
 
-            // Every value of IsRunning, true or false, writes None here; StartCommand and autorun
+            // Only a false value of IsRunning writes None here; StartCommand and autorun
             // write Local after starting.
             this.WhenAnyValue(x => x.IsRunning)
-                .Select(x => !x)
+                .Where(x => !x)
                 .Subscribe(x => {                    
                     keyValueService.SetValue("runtime_mode", RuntimeMode.None);
                 })
@@ -218,14 +218,15 @@ namespace Application.TORRALIX.Bridge.Common.ViewModels {
                         return;
                     }
 
-                    // Blocks the thread running the command until the port validation test ends,
-                    // checked once a second; the start below never overlaps a validation run.
-                    while (IsPortValidationRunning) {
-                        Thread.Sleep(1000);
-                    }
-
-                    hxService.StartProxyHXAsync(settings!.LocalModel);
-                    keyValueService.SetValue("runtime_mode", RuntimeMode.Local);
+                    // Waits, without blocking the thread running the command, until the port
+                    // validation test ends; the start below never overlaps a validation run.
+                    this.WhenAnyValue(v => v.IsPortValidationRunning)
+                        .Where(v => !v)
+                        .Take(1)
+                        .Subscribe(_ => {
+                            hxService.StartProxyHXAsync(settings!.LocalModel);
+                            keyValueService.SetValue("runtime_mode", RuntimeMode.Local);
+                        });
                 })
                 .AddToDisposables(this);
 
