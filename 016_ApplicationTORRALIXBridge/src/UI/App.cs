@@ -71,6 +71,10 @@ public partial class App : System.Windows.Application
                 {
                     // Window calls must run on the UI thread. Normal restores a minimized window
                     // before it is shown.
+                    if (_MainWindow == null)
+                    {
+                        return;
+                    }
                     _MainWindow!.WindowState = WindowState.Normal;
                     _MainWindow.Show();
                     _MainWindow.Activate();
