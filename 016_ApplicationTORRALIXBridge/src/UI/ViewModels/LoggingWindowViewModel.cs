@@ -212,16 +212,16 @@ public class LoggingWindowViewModel : BaseWindowViewModel
         // lineSeries, and the plot renders from the same collection.
         lock (model.SyncRoot)
         {
-            values.AsParallel().ForEach(x =>
+            values.ForEach(x =>
             {
                 var value = x.Value ?? 0;
                 var dateTime = DateTimeAxis.CreateDataPoint(x.Timestamp, value);
                 lineSeries.Points.Add(dateTime);
             });
 
-            // Last() throws when no queued entry matches the series. The window opens 2 s before
-            // the newest point and ends 28 s after it, a 30 s span.
-            var time = values.Last().Timestamp;
+            // With no queued entry matching the series the window starts from the current time. The
+            // window opens 2 s before the newest point and ends 28 s after it, a 30 s span.
+            var time = values.Count > 0 ? values.Last().Timestamp : DateTime.UtcNow;
             minDateTime = DateTimeAxis.ToDouble(time - TimeSpan.FromSeconds(2));
             maxDateTime = DateTimeAxis.ToDouble(time.AddSeconds(28));
         }
@@ -399,7 +399,7 @@ public class LoggingWindowViewModel : BaseWindowViewModel
 
         var oscWindow = m_logSink.LogEntries
             .Where(CanLogTimeSeries)
-            .Where(y => y.EventName == SelectedTimeSeries?.Name)
+            .Where(y => y.EventName == SelectedTimeSeries?.Name && y.Facility == SelectedTimeSeries?.Facility)
             .Where(y => Facilities.SingleOrDefault(z => z.Facility == y.Facility)?.IsEnabled ?? true);
 
         m_plotModelHandle = CreatePlotModel(SelectedTimeSeries, oscWindow, out var model);
