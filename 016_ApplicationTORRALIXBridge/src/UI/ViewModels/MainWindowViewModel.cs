@@ -112,11 +112,11 @@ public sealed class MainWindowViewModel : BaseWindowViewModel
         //in normal not-autorun mode.
         if (launchArgumentsService.AutorunFlag)
         {
-            // Take(1) lets port validation contribute a single value and then stop, so later
-            // changes come only from the three IsRunning streams.
+            // TakeUntil lets port validation contribute values until it first reports not
+            // validating and then stop, so later changes come only from the three IsRunning streams.
             var autoRunCompleted = hostViewModel
                 .WhenAnyValue(x => x.IsPortValidationRunning)
-                .Take(1);
+                .TakeUntil(x => !x);
 
             // Merge is not a logical OR. IsRunningAggregate takes whichever source emitted most
             // recently.
