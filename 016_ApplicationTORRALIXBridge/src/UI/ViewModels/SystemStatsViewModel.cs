@@ -266,11 +266,12 @@ public class SystemStatsViewModel : BaseWindowViewModel
 
     m_timer = Observable.Interval(TimeSpan.FromSeconds(1));
 
-    // Merge emits the latest change from either service, not their combined state, so a false from
-    // one service resets the statistics even if the other is still running.
-    m_isRunning = Observable.Merge(
+    // CombineLatest emits the combined state of both services, so the flag is true while either
+    // service is running.
+    m_isRunning = Observable.CombineLatest(
       vpnService.WhenAnyValue(x => x.ProcessState).Select(x => x == ProcessState.Running),
-      hxService.WhenAnyValue(x => x.ProcessState).Select(x => x == ProcessState.Running)
+      hxService.WhenAnyValue(x => x.ProcessState).Select(x => x == ProcessState.Running),
+      (isVpnRunning, isGpuRunning) => isVpnRunning || isGpuRunning
     );
 
     // WhenAnyValue emits the current state on subscribe, so if both services are stopped at
