@@ -32,12 +32,12 @@ namespace Application_Network_TestPatterns
             NDIApplication._Host.Services.GetRequiredService<ILogger<App>>().LogCritical(e.Exception, $"An unhandled exception occurred: {e.Exception.Message}");
         }
 
-        private async void Application_Exit(object sender, ExitEventArgs e)
+        private void Application_Exit(object sender, ExitEventArgs e)
         {
             // Disposes the host after StopAsync finishes, including when StopAsync throws.
             using (NDIApplication._Host)
             {
-                await NDIApplication._Host.StopAsync();
+                Task.Run(() => NDIApplication._Host.StopAsync()).GetAwaiter().GetResult();
             }
         }
     }

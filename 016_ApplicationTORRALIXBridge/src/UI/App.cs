@@ -245,13 +245,13 @@ public partial class App : System.Windows.Application
             $"An unhandled exception occurred: {e.Exception.Message}");
     }
 
-    private async void Application_Exit(object sender, ExitEventArgs e)
+    private void Application_Exit(object sender, ExitEventArgs e)
     {
         // On exit kill host
         using (NDIApplication._Host)
         {
             // Stop the host
-            await NDIApplication._Host!.StopAsync();
+            Task.Run(() => NDIApplication._Host!.StopAsync()).GetAwaiter().GetResult();
         }
 
 

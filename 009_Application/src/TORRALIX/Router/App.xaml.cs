@@ -61,14 +61,14 @@ public partial class App : System.Windows.Application, IDisposable
 			.LogCritical(e.Exception, $"An unhandled exception occurred: {e.Exception.Message}");
 	}
 
-	private async void Application_Exit(object sender, ExitEventArgs e)
+	private void Application_Exit(object sender, ExitEventArgs e)
 	{
 		// Releases the destinations' routings.
 		Dispose();
 
 		using (NDIApplication._Host)
 		{
-			await NDIApplication._Host.StopAsync();
+			Task.Run(() => NDIApplication._Host.StopAsync()).GetAwaiter().GetResult();
 		}
 	}
 }

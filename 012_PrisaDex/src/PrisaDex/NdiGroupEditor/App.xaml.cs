@@ -212,12 +212,12 @@ namespace PrisaDex.NdiGroupEditor
         /// <summary>
         /// The using disposes _Host once StopAsync has completed.
         /// </summary>
-        private async void Application_Exit(object? sender, ExitEventArgs e)
+        private void Application_Exit(object? sender, ExitEventArgs e)
         {
             using (NDIApplication._Host)
             {
                 // Wait for the host to stop before exiting the application
-                await NDIApplication._Host.StopAsync();
+                Task.Run(() => NDIApplication._Host.StopAsync()).GetAwaiter().GetResult();
             }
         }
     }

@@ -119,10 +119,10 @@ public partial class App : System.Windows.Application
       NDIApplication.Host.Services.GetRequiredService<ILogger<App>>().LogCritical(e.Exception, "An unhandled exception occurred: {ExceptionMessage}", e.Exception.Message);
    }
 
-   private async void Application_Exit(object sender, ExitEventArgs e)
+   private void Application_Exit(object sender, ExitEventArgs e)
    {
       // Disposes the host once StopAsync has finished.
       using var host = NDIApplication.Host;
-      await NDIApplication.Host.StopAsync();
+      Task.Run(() => NDIApplication.Host.StopAsync()).GetAwaiter().GetResult();
    }
 }
