@@ -41,6 +41,10 @@ public partial class App : System.Windows.Application
             // dispatcher.
             Current.Dispatcher.BeginInvoke(() =>
             {
+               if (AppMainWindow == null)
+               {
+                  return;
+               }
                AppMainWindow.WindowState = WindowState.Normal;
                AppMainWindow.Show();
                AppMainWindow.Activate();
