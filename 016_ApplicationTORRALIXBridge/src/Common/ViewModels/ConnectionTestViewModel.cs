@@ -124,7 +124,7 @@ namespace Application.TORRALIX.Bridge.Common.ViewModels
                         // and strips trailing "m", "s" and "." characters, so
                         // "TotalMaxBufferNeeded=350ms." yields "350". SingleOrDefault throws if
                         // two tokens carry that exact name.
-                        var resultValue = x.Split(' ').Where(a => a.Contains(key)).SingleOrDefault(s => s.Split('=')[0].Trim() == key)?.Split('=')[1]?.TrimEnd(@"ms.", StringComparison.CurrentCulture);
+                        var resultValue = x.Split(' ').Where(a => a.Contains(key)).SingleOrDefault(s => s.Split('=')[0].Trim() == key)?.Split('=').ElementAtOrDefault(1)?.TrimEnd(@"ms.", StringComparison.CurrentCulture);
                         // The recommendation only ever rises while a test runs and is capped at
                         // the service's maximum. With a maximum of 500, results of 300, 200 and
                         // 800 give 300, 300 and 500. ResetTestUI sets it back to 0.
