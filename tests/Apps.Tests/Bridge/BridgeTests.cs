@@ -5,6 +5,7 @@ using Application.TORRALIX.Bridge.Common;
 using Application.TORRALIX.Bridge.Common.Data;
 using Application.TORRALIX.Bridge.Common.Logging;
 using Application.TORRALIX.Bridge.Common.Services;
+using Application.TORRALIX.Bridge.Common.ValueExtractors;
 using Application.TORRALIX.Bridge.Common.ViewModels;
 using Application.TORRALIX.Bridge.UI.ViewModels;
 using Application.TORRALIX.Common;
@@ -262,7 +263,14 @@ public class BridgeTests
         TestSupport.WaitUntil(() => settings.GPUList?.Count == 1);
 
         Assert.Equal(["Test GPU"], settings.GPUList);
+        // The listed GPU is chosen as soon as the list arrives.
+        Assert.Equal("Test GPU", settings.SelectedGPU);
         Assert.Equal([EOutputEncoderType.H264, EOutputEncoderType.NDI_HIGH_BANDWIDTH], settings.OutputEncoderTypes!.Keys);
+        // A codec found later reaches the list's views with the whole list.
+        var offered = new List<int>();
+        using (settings.WhenAnyValue(x => x.OutputEncoderTypes).Skip(1).Subscribe(x => offered.Add(x!.Count)))
+            settings.HEVC10EncodingEnabled = true;
+        Assert.Equal([3], offered);
         settings.SelectedGPU = "unknown";
         Assert.Equal("Test GPU", settings.SelectedGPU);
 
@@ -299,6 +307,8 @@ public class BridgeTests
         try
         {
             TestSupport.WaitUntil(() => stats.ProcessGPUEncodeString == "12.5 %" && stats.UpTime > TimeSpan.Zero);
+            // A helper line that names a statistic without its value reads as nothing.
+            Assert.Null(new VPNStatsValueExtrator().ExtractionFunction("latency")("latency unknown"));
         }
         finally
         {
