@@ -166,12 +166,12 @@ namespace Framework.UI.Logging
             }
 
             obj.GetType().GetProperties().ToList().ForEach(x => {
-                var z = ((PropertyInfo)x).PropertyType.ToString();
+                var z = x.PropertyType.ToString();
                 // Only non-indexed primitive properties show their value; all others show just
                 // their type name. Indexed properties make GetValue throw.
-                if (((PropertyInfo)x).PropertyType.IsPrimitive && ((PropertyInfo)x).GetIndexParameters().Length == 0)
-                    z = $"{((PropertyInfo)x).GetValue(obj, null)}";
-                sb.AppendLine($"PROPERTY: {((PropertyInfo)x).Name}; VALUE: {z}");
+                if (x.PropertyType.IsPrimitive && x.GetIndexParameters().Length == 0)
+                    z = $"{x.GetValue(obj, null)}";
+                sb.AppendLine($"PROPERTY: {x.Name}; VALUE: {z}");
             });
 
             return sb.ToString();
