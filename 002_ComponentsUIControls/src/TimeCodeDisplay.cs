@@ -1324,16 +1324,16 @@ namespace Components.UI.Controls
             ForceUpdate();
         }
 
-        public void RemoveSlave(TimeCodeDisplay slaveToAdd)
+        public void RemoveSlave(TimeCodeDisplay slaveToRemove)
         {
             // A null argument is ignored. The removed display keeps its last text until its own
             // Seconds changes.
-            if (slaveToAdd != null)
+            if (slaveToRemove != null)
             {
-                slaveToAdd.IsSlave = false;
-                if (m_SlaveList.Contains(slaveToAdd))
+                slaveToRemove.IsSlave = false;
+                if (m_SlaveList.Contains(slaveToRemove))
                 {
-                    m_SlaveList.Remove(slaveToAdd);
+                    m_SlaveList.Remove(slaveToRemove);
                 }
             }
         }
