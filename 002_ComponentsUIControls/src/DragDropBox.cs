@@ -111,30 +111,19 @@ namespace Components.UI.Controls
         /// </summary>
         private void OnItemsCollectionChanged(object sender, NotifyCollectionChangedEventArgs e)
         {
-            if (e.Action == NotifyCollectionChangedAction.Reset)
+            // A Reset, from a new items source or a cleared list, names no items, so every item now
+            // in the box is handled as new; removing first keeps an item from getting a second copy.
+            IList newItems = e.Action == NotifyCollectionChangedAction.Reset ? this.Items : e.NewItems;
+            if (newItems != null && newItems.Count > 0)
             {
-                foreach (object item in this.Items)
+                foreach (object newItem in newItems)
                 {
-                    DragDropItem i = item as DragDropItem;
+                    DragDropItem i = newItem as DragDropItem;
                     if (i != null)
                     {
                         i.PreviewDrop -= OnSelectedItemPreviewDrop;
                         i.PreviewDragOver -= OnSelectedItemPreviewDragOver;
                         i.PreviewMouseLeftButtonDown -= OnItemPreviewMouseButtonDown;
-                        i.PreviewDrop += OnSelectedItemPreviewDrop;
-                        i.PreviewDragOver += OnSelectedItemPreviewDragOver;
-                        i.PreviewMouseLeftButtonDown += OnItemPreviewMouseButtonDown;
-                    }
-                }
-            }
-
-            if (e.NewItems != null && e.NewItems.Count > 0)
-            {
-                foreach (object newItem in e.NewItems)
-                {
-                    DragDropItem i = newItem as DragDropItem;
-                    if (i != null)
-                    {
                         i.PreviewDrop += OnSelectedItemPreviewDrop;
                         i.PreviewDragOver += OnSelectedItemPreviewDragOver;
                         i.PreviewMouseLeftButtonDown += OnItemPreviewMouseButtonDown;
