@@ -103,8 +103,9 @@ namespace Components.UI.Config
 
             // "C:/a//b" becomes "C:\a\b"; only one pair of doubled backslashes is collapsed per
             // occurrence.
-            bool isSharePath = thePath.Replace("/", "\\").StartsWith("\\\\");
-            thePath = thePath.Replace("/", "\\").Replace("\\\\", "\\");
+            thePath = thePath.Replace("/", "\\");
+            bool isSharePath = thePath.StartsWith("\\\\");
+            thePath = thePath.Replace("\\\\", "\\");
             if (isSharePath)
                 thePath = "\\" + thePath;
 
