@@ -7,7 +7,7 @@ using System.Security;
 using System.Security.Principal;
 using System.Threading;
 
-namespace b
+namespace CrtImplementationDetails
 {
     /// <summary>
     /// A process-wide stack of cleanup handlers. They run in reverse order of registration.

@@ -2,10 +2,10 @@ using System;
 using System.Runtime.Serialization;
 using System.Security;
 
-namespace b
+namespace CrtImplementationDetails
 {
     [Serializable]
-    internal class ModuleLoadExceptionHandlerException : b.ModuleLoadException
+    internal class ModuleLoadExceptionHandlerException : CrtImplementationDetails.ModuleLoadException
     {
         /// <summary>
         /// The placeholders are the type, message, inner (primary) exception and nested exception,
