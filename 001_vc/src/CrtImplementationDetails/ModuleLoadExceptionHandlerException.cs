@@ -5,7 +5,7 @@ using System.Security;
 namespace CrtImplementationDetails
 {
     [Serializable]
-    internal class ModuleLoadExceptionHandlerException : CrtImplementationDetails.ModuleLoadException
+    internal class ModuleLoadExceptionHandlerException : ModuleLoadException
     {
         /// <summary>
         /// The placeholders are the type, message, inner (primary) exception and nested exception,
@@ -41,20 +41,20 @@ namespace CrtImplementationDetails
         public override string ToString() {
 
             // A missing inner or nested exception prints as an empty block, not as null.
-            var str0 = (InnerException != null) ? InnerException.ToString() : string.Empty;
+            var innerText = (InnerException != null) ? InnerException.ToString() : string.Empty;
 
-            var str1 = (NestedException != null) ? NestedException.ToString() : string.Empty;
+            var nestedText = (NestedException != null) ? NestedException.ToString() : string.Empty;
 
-            object[] arr_val0 = new object[] {
+            object[] formatArgs = new object[] {
                 GetType(),
                 (Message != null) ? Message : string.Empty,
-                (str0 != null) ? str0 : string.Empty,
-                (str1 != null) ? str1 : string.Empty,
+                (innerText != null) ? innerText : string.Empty,
+                (nestedText != null) ? nestedText : string.Empty,
             };
 
-            var str_val0 = string.Format(formatString, arr_val0);
+            var text = string.Format(formatString, formatArgs);
             GC.KeepAlive(this);
-            return str_val0;
+            return text;
         }
 
         [SecurityCritical]
