@@ -13,10 +13,7 @@ namespace FrameWork.Win32Utilities
         public unsafe static bool _SET_DPI_AWARENESS_STD() {
 
             // SetProcessDPIAware returns nonzero on success. The result is turned into a bool.
-            var g0 = SetProcessDPIAware();
-
-            var g1 = (g0 == 0) ? (byte)0 : (byte)1;
-            return g1 != 0;
+            return SetProcessDPIAware() != 0;
         }
     }
 
