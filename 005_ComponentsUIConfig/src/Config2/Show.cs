@@ -77,7 +77,7 @@ namespace Components.UI.Config.Config2
 				{
 					Drive d = new Drive();
 
-					d.m_id = new Guid((string)(string)drive.Attribute("GUID"));
+					d.m_id = new Guid((string)drive.Attribute("GUID"));
 					d.m_camA = -1;
 					d.m_camB = -1;
 
