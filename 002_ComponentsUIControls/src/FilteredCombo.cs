@@ -120,9 +120,11 @@ namespace Components.UI.Controls
             }
             else if (e.Key == Key.Escape)
             {
+                // Escape discards the browsed selection and returns to the committed one, taken
+                // before closing, which commits the browsed one.
+                Object committedItem = this.TrueSelectedItem;
                 this.IsDropDownOpen = false;
-                // Escape discards the browsed selection and returns to the committed one.
-                this.SelectedItem = this.TrueSelectedItem;
+                this.SelectedItem = committedItem;
             }
             // This correction is taking in consideration the filtering. 
             else if (e.Key == Key.Right && IsDropDownOpen && (this.SelectedIndex >= 0 && this.SelectedIndex < this.Items.Count - 1))
