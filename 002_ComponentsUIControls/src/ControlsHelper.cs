@@ -895,10 +895,12 @@ namespace Components.UI.Controls
         public static void AddOrUpdateList<TKey, TValue>(this ConcurrentDictionary<TKey, HashSet<TValue>> dictionary, TKey key, TValue value)
         {
             HashSet<TValue> sublist;
+            // A set is changed under its own lock, and an add that loses the race for a new key
+            // goes to the set that won it.
             if (dictionary.TryGetValue(key, out sublist))
-                sublist.Add(value);
-            else
-                dictionary.TryAdd(key, new HashSet<TValue> { value });
+                lock (sublist) sublist.Add(value);
+            else if (!dictionary.TryAdd(key, new HashSet<TValue> { value }))
+                dictionary.AddOrUpdateList(key, value);
         }
 
         public static void AddOrUpdateList<TKey, TValue>(this ConcurrentDictionary<TKey, HashSet<TValue>> dictionary, TKey key, HashSet<TValue> value)
@@ -907,12 +909,12 @@ namespace Components.UI.Controls
             // the dictionary.
             HashSet<TValue> sublist;
             if (dictionary.TryGetValue(key, out sublist))
-                value.ForEach(hs =>
+                lock (sublist) value.ForEach(hs =>
                 {
                     sublist.Add(hs);
                 });
-            else
-                dictionary.TryAdd(key, value);
+            else if (!dictionary.TryAdd(key, value))
+                dictionary.AddOrUpdateList(key, value);
         }
 
         /// <summary>
@@ -926,15 +928,18 @@ namespace Components.UI.Controls
 
             if (dictionary.TryGetValue(key, out sublist))
             {
-                if (false == NoDuplicates ||
-                    true == NoDuplicates && false == sublist.Contains(value))
+                lock (sublist)
                 {
-                    sublist.Add(value);
+                    if (false == NoDuplicates ||
+                        true == NoDuplicates && false == sublist.Contains(value))
+                    {
+                        sublist.Add(value);
+                    }
                 }
             }
-            else
+            else if (!dictionary.TryAdd(key, new List<TValue> { value }))
             {
-                dictionary.TryAdd(key, new List<TValue> { value });
+                dictionary.AddOrUpdateList(key, value, NoDuplicates);
             }
         }
 
@@ -943,13 +948,14 @@ namespace Components.UI.Controls
         {
             List<TValue> sublist;
             if (dictionary.TryGetValue(key, out sublist))
-                if (NoDuplicate)
-                    sublist.AddRange(value.Where(x =>
-                            !sublist.Contains(x)).ToList());
-                else
-                    sublist.AddRange(value);
-            else
-                dictionary.TryAdd(key, value);
+                lock (sublist)
+                    if (NoDuplicate)
+                        sublist.AddRange(value.Where(x =>
+                                !sublist.Contains(x)).ToList());
+                    else
+                        sublist.AddRange(value);
+            else if (!dictionary.TryAdd(key, value))
+                dictionary.AddOrUpdateList(key, value, NoDuplicate);
         }
 
         /// <summary>
